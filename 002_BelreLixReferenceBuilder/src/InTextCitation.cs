@@ -1,0 +1,32 @@
+using System.Collections;
+using AlroNor;
+using System.Xml;
+
+namespace BelreLix.ReferenceBuilder
+{
+	public class InTextCitation : CitationComponent
+	{
+		public ComponentCollection Components;
+
+		/// <summary>
+		/// Reads only the first ComponentGroup child; any others are ignored.
+		/// </summary>
+		public InTextCitation(XmlNode node) : base(node)
+		{
+			Components = new ComponentCollection(node.SelectSingleNode("ComponentGroup"));
+		}
+
+		public string Format(ReferenceFormats root, Style style, AlroNorSetTM.biblioRow citation, FormatterErrorLog errorLog, Hashtable parameters)
+		{
+			return ToInternalRTFString(root, style, citation, errorLog, parameters);
+		}
+
+		/// <summary>
+		/// Delegates to the group, so the in-text output is the group's joined text.
+		/// </summary>
+		public override string ToString(ReferenceFormats root, Style style, AlroNorSetTM.biblioRow citationRow, FormatterErrorLog errorLog, Hashtable parameters)
+		{
+			return Components.ToInternalRTFString(root, style, citationRow, errorLog, parameters);
+		}
+	}
+}

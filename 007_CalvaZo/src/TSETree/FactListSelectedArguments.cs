@@ -1,0 +1,7 @@
+namespace CalvaZo.TSETree
+{
+	/// <summary>
+	/// Handler raised when a list of facts is chosen in the tree.
+	/// </summary>
+	public delegate void FactListSelectedHandler ( object sender, FactListSelectedArguments args );
+}

@@ -1,0 +1,14 @@
+using System.Data;
+
+namespace CalvaZo.TSETree
+{
+	/// <summary>
+	/// Exposes the chosen facts both as data rows and as their integer keys.
+	/// </summary>
+	public interface ISelectedFactsProvider
+	{
+		DataRow[] SelectedFacts { get; }
+		int[] SelectedFactsKeys { get; }
+
+	}//end of inteface ISelectedFactsProvider
+}

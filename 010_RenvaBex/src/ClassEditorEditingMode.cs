@@ -1,0 +1,7 @@
+namespace RenvaBex
+{
+    /// <summary>
+    /// Class Editor Editing Mode
+    /// </summary>
+    public enum ClassEditorEditingMode { Editing, Adding }
+}

@@ -1,0 +1,12 @@
+namespace RenvaBex.MenuContext
+{
+	/// <summary>
+	/// Carries no data; it only signals that the menu context changed.
+	/// </summary>
+	public class MenuContextChangedArgs
+	{
+		public MenuContextChangedArgs()
+		{
+		}
+	}
+}
