@@ -13,10 +13,10 @@ namespace RTFToHTML
 		#region Member Variables
 		private const string STARTFONT = "{\\fonttbl";
 		/// <summary>
-		/// The leading ";" is part of the search text because the first colour-table entry is the
-		/// empty default. Explicit colours therefore start at cf1.
+		/// Where a ";" follows, the first colour-table entry is the empty default and explicit
+		/// colours start at cf1; otherwise (as Mono's RichTextBox writes it) the first entry is cf0.
 		/// </summary>
-		private const string STARTCOLOR = "{\\colortbl ;";
+		private const string STARTCOLOR = "{\\colortbl ";
 		/// <summary>
 		/// Body parsing starts just past this keyword and the character that follows it.
 		/// </summary>
@@ -265,7 +265,7 @@ namespace RTFToHTML
 			}
 			int start = htmlText.ToString().LastIndexOf("<Font");
 			int end = htmlText.ToString().LastIndexOf("</Font");
-			if(end != -1 && start > end)
+			if(start > end)
 			{
 				htmlText.Append("</Font>");
 			}
@@ -308,7 +308,7 @@ namespace RTFToHTML
 			}
 			int start = htmlText.ToString().LastIndexOf("<Font");
 			int end = htmlText.ToString().LastIndexOf("</Font");
-			if(end != -1 && start > end)
+			if(start > end)
 			{
 				htmlText.Append("</Font>");
 			}
@@ -371,6 +371,10 @@ namespace RTFToHTML
 			try
 			{
 				nIndex = rtfTxtBx.Text.IndexOf(STARTCOLOR) + STARTCOLOR.Length;
+				if(rtfTxtBx.Text.Substring(nIndex,1) == ";")
+					nIndex++;
+				else
+					fontCnt = 0;
 				
 				do
 				{
@@ -413,6 +417,9 @@ namespace RTFToHTML
 			{
 				int newIndex;
 				int oldIndex = rtfTxtBx.Text.IndexOf(STARTTEXT) + STARTTEXT.Length+1;
+				// Mono's RichTextBox writes no \viewkind: its body starts at the first \pard.
+				if(rtfTxtBx.Text.IndexOf(STARTTEXT) == -1)
+					oldIndex = rtfTxtBx.Text.IndexOf("\\pard");
 				while(true)
 				{
 					oldIndex++;
@@ -598,11 +605,11 @@ namespace RTFToHTML
 						{
 							fontSze =4;
 						}
-						else if((Int32.Parse(str) > 33) && (Int32.Parse(str) <=44))
+						else if((Int32.Parse(str) > 32) && (Int32.Parse(str) <=44))
 						{
 							fontSze =5;
 						}
-						else if((Int32.Parse(str) > 45) && (Int32.Parse(str) <=56))
+						else if((Int32.Parse(str) > 44) && (Int32.Parse(str) <=56))
 						{
 							fontSze =6;
 						}
