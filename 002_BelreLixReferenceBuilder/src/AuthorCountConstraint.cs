@@ -4,7 +4,7 @@ using CalvaZo;
 using AlroNor;
 using AlroNor.XML;
 using AlroNor.NullableTypes;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace BelreLix.ReferenceBuilder
 {

@@ -1,7 +1,7 @@
 using System;
 using AlroNor;
 using AlroNor.XML;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using System.Xml;
 
 namespace BelreLix.ReferenceBuilder

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 using System.Xml;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using AlroNor.XML;
 using System;
 

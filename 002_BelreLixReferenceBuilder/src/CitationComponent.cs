@@ -4,7 +4,7 @@ using System.Xml;
 using CalvaZo;
 using AlroNor;
 using AlroNor.XML;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using AlroNor.NullableTypes;
 using System.Text.RegularExpressions;
 using System.Collections;

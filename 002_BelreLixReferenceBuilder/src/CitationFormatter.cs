@@ -1,6 +1,6 @@
 using System.Xml;
 using AlroNor;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using System.Collections;
 
 namespace BelreLix.ReferenceBuilder

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace BelreLix.ReferenceBuilder
 {

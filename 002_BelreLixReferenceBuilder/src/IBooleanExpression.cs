@@ -1,4 +1,4 @@
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace BelreLix.ReferenceBuilder
 {

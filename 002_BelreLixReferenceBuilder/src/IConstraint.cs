@@ -1,5 +1,5 @@
 using System.Collections;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace BelreLix.ReferenceBuilder
 {

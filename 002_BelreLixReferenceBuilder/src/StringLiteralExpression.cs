@@ -1,6 +1,6 @@
 using System.Xml;
 using AlroNor.XML;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using CalvaZo;
 
 namespace BelreLix.ReferenceBuilder

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Xml;
 using AlroNor;
 using AlroNor.XML;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using CalvaZo;
 
 namespace BelreLix.ReferenceBuilder

@@ -1,5 +1,5 @@
 using AlroNor.XML;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace BelreLix.ReferenceBuilder
 {

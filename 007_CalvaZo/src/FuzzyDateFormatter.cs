@@ -3,7 +3,7 @@ using System.Text;
 using System.Collections;
 using System.Text.RegularExpressions;
 using System.Globalization;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 
 namespace CalvaZo {
 	public class FuzzyDateFormatter {

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using DataAccess = AlroNorAccess.DataAccess;
+using DataAccess = AlroNor.DataAccess;
 
 namespace AlroNor
 {
@@ -27,7 +27,7 @@ namespace AlroNor
 
         public AlroNorSetTM.citation_columnsDataTable LoadColumnDatatypes()
         {
-            return AlroNorAccess.DataAccess.GetTMDataSet(oleDbDataAdapter_LoadSaveCitationColumns).citation_columns;
+            return DataAccess.GetTMDataSet(oleDbDataAdapter_LoadSaveCitationColumns).citation_columns;
         }
 
         #endregion //Data Access Methods

@@ -11,6 +11,16 @@ namespace AlroNor{
 		URL = 3,
 		PageRange = 4,
 		ISBN = 5,
-		DateReference = 6
+		DateReference = 6,
+		/// <summary>
+		/// The names the editors and the style files use; String and Author name the same kinds as
+		/// Text and AuthorList.
+		/// </summary>
+		String = Text,
+		Author = AuthorList,
+		None = 7,
+		Date = 8,
+		Int = 9,
+		DateTime = 10
 	}
 }

@@ -9,7 +9,6 @@ using System.Collections.Specialized;
 
 namespace AlroNor
 {
-	public delegate void DataAccessEventHandler(object sender, DataAccessEventArgs e);
 	#region Class Definiton:
 	public abstract class DataAccess
 	{
@@ -156,7 +155,10 @@ namespace AlroNor
 							SearchMSDE(null, EventArgs.Empty);
 						
 						//Start the service while creating the connection object
-						ServiceController[] services = ServiceController.GetServices();
+						ServiceController[] services;
+						// Mono has no service manager: there this step is passed over.
+						try { services = ServiceController.GetServices(); }
+						catch(NotImplementedException) { services = new ServiceController[0]; }
 						for(int i=0; i< services.Length;i++)
 						{
 							// Only the service with this exact name is started, and the loop stops

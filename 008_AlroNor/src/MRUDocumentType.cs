@@ -5,6 +5,7 @@ namespace AlroNor{
 	public enum MRUDocumentType{
 		Outline = 0,
 		WordProcessor = 1,
-		Spreadsheet = 2
+		Spreadsheet = 2,
+		Word = WordProcessor
 	}
 }

@@ -7,7 +7,7 @@ using System.Data;
 using SubSystems;
 using CalvaZo;
 using AlroNor;
-using AlroNor.AlroNorSetTM;
+using static AlroNor.AlroNorSetTM;
 using BelreLix.ReferenceBuilder;
 using FenveRix;
 using EVRIREN;

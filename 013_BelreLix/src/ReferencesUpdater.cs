@@ -10,7 +10,6 @@ using CalvaZo;
 using Syncfusion.Windows.Forms.Grid;
 
 using AlroNor.com.elnedor.ws.xmldefinitions;
-using AlroNor.com.elnedor.ws.myaccount;
 
 using BelreLix.ReferenceBuilder;
 

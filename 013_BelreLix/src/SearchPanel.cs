@@ -10,7 +10,6 @@ using Syncfusion.Windows.Forms.Tools;
 
 
 using AlroNor;
-using AlroNor.BiblioBO;
 using AlroNor.NullableTypes;
 using AlroNor.PublicationDefinitions;
 

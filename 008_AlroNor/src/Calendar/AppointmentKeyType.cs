@@ -9,6 +9,12 @@ namespace AlroNor.Calendar
 		ClassLecture = 1,
 		Assignment = 2,
 		AssignmentTask = 3,
-		ClassLab = 4
+		ClassLab = 4,
+		/// <summary>
+		/// The shorter names the calendar and the org center read. A key written with either name
+		/// of a value is parsed back by that same name.
+		/// </summary>
+		Generic = GenericAppointment,
+		Task = AssignmentTask
 	}
 }

@@ -6,7 +6,6 @@ using System.Data;
 using System.Threading;
 using Infragistics.Win.UltraWinSchedule;
 using AlroNor.GlobalEvents;
-using AlroNor.Classes;
 using AlroNor.Logging;
 
 namespace AlroNor.Calendar

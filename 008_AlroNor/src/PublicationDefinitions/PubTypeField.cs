@@ -24,7 +24,7 @@ namespace AlroNor.PublicationDefinitions
 			ColumnName			  = XMLUtils.GetStringAttribute( node, "ColumnName",   true );
 			FieldHeading		  = XMLUtils.GetStringAttribute( node, "FieldHeading", true );
 			HelpText			  = XMLUtils.GetStringAttribute( node, "HelpText",     false, null );
-			ShowColumn			  =   (bool)XMLUtils.GetBoolAttribute  ( node, "ShowColumn",   false, null );
+			ShowColumn			  =   (bool)XMLUtils.GetBoolAttribute  ( node, "ShowColumn",   false, false );
 
 		}
 
