@@ -86,7 +86,10 @@ namespace RestoreDB
 		 
 			try
 			{
-				ServiceController[] services =  ServiceController.GetServices();
+				ServiceController[] services;
+				// Mono has no service manager: there this step is passed over.
+				try { services = ServiceController.GetServices(); }
+				catch(NotImplementedException) { services = new ServiceController[0]; }
 				for(int i = 0; i< services.Length; i++)
 				{
 					// Service names are unique, so the loop stops at the first match; a running

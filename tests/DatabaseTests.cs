@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using AlroNor;
+using AlroNor.Caches;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+	// Against the SQL Server stand-in and MariaDB that .ci/run starts (stubs/servers.sh).
+	public class DatabaseTests
+	{
+		[Fact]
+		public void RestoreDBInstallsBothDatabases()
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "RestoreDB.exe");
+			start.UseShellExecute = false;
+			start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			using (Process restore = Process.Start(start))
+			{
+				bool exited = restore.WaitForExit(120000);
+				if (!exited) restore.Kill();
+				Assert.True(exited, "RestoreDB did not finish (an error dialog is open)");
+			}
+			Assert.Empty(new AuthorsDB().LoadAllAuthors().Rows);
+			DataTable decks = DataAccess.GetDataSetTM("SELECT Id,Name FROM dbo.DeckMaster (NOLOCK)");
+			Assert.Equal(new[] { "Id", "Name" }, decks.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+			Assert.Empty(decks.Rows);
+			Assert.Equal(3, DataAccess.GetAssignmentDS(1).Tables.Count);
+		}
+
+		[Fact]
+		public void StoredProcedureReturnsItsOutputParameter()
+		{
+			int first = DataAccess.UpdateDeckMaster("Biology");
+			int second = DataAccess.UpdateDeckMaster("Chemistry");
+			Assert.True(first > 0);
+			Assert.Equal(first + 1, second);
+			DataRow deck = DataAccess.GetDataSetTM("SELECT Id,Name FROM dbo.DeckMaster (NOLOCK)").Select("Id = " + second).Single();
+			Assert.Equal("Chemistry", deck["Name"]);
+		}
+
+		[Fact]
+		public void AdapterFillsAndStoresAuthorsWithTheirIdentity()
+		{
+			AlroNorSetTM.authorsDataTable authors = AuthorsCache.GetAuthorsCache();
+			AlroNorSetTM.authorsRow added = authors.AddauthorsRow("Kernighan, Brian" + Guid.NewGuid());
+			Assert.True(added.author_id < 0);
+			Assert.Throws<ConstraintException>(() => authors.AddauthorsRow(added.author));
+			AuthorsCache.UpdateCache();
+			// SELECT @@identity gave the row its key in the database.
+			Assert.True(added.author_id > 0);
+			AlroNorSetTM.authorsRow stored = new AuthorsDB().LoadAllAuthors().FindByauthor_id(added.author_id);
+			Assert.Equal(added.author, stored.author);
+
+			added.author = "Ritchie, Dennis" + Guid.NewGuid();
+			AuthorsCache.UpdateCache();
+			Assert.Equal(added.author, new AuthorsDB().LoadAllAuthors().FindByauthor_id(added.author_id).author);
+
+			authors.FindByauthor_id(added.author_id).Delete();
+			AuthorsCache.UpdateCache();
+			Assert.Null(new AuthorsDB().LoadAllAuthors().FindByauthor_id(stored.author_id));
+		}
+
+		[Fact]
+		public void ServerErrorsReachTheCallerAsSqlException()
+		{
+			AlroNorSetTM first = new AlroNorSetTM();
+			string name = "Knuth, Donald" + Guid.NewGuid();
+			first.authors.AddauthorsRow(name);
+			new AuthorsDB(first).StoreAuthors();
+			AlroNorSetTM second = new AlroNorSetTM();
+			second.authors.AddauthorsRow(name);
+			SqlException e = Assert.Throws<SqlException>(() => new AuthorsDB(second).StoreAuthors());
+			Assert.Contains("Duplicate entry", e.Message);
+			// The shared connection stays usable after the error.
+			Assert.NotNull(new AuthorsDB().LoadAllAuthors().Select("author = '" + name.Replace("'", "''") + "'").Single());
+		}
+
+		[Fact]
+		public void ProcedureWithThreeResultSetsFillsThreeTables()
+		{
+			DataSet ds = DataAccess.GetAssignmentDS(-1);
+			Assert.Equal(3, ds.Tables.Count);
+			Assert.Equal("Task_key", ds.Tables[0].Columns[0].ColumnName);
+			Assert.Equal("Filename", ds.Tables[1].Columns[3].ColumnName);
+			Assert.Equal("URL", ds.Tables[2].Columns[2].ColumnName);
+		}
+	}
+}
