@@ -15,7 +15,8 @@ start)
     fi
     mariadbd --no-defaults --user="$(id -un)" --datadir="$data/db" --socket="$data/mysql.sock" \
       --port=3307 --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-name-resolve \
-      --pid-file="$data/mysql.pid" --log-error="$data/mysql.err" &
+      --character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci \
+      --pid-file="$data/mysql.pid" --log-error="$data/mysql.err" >"$data/mysql.out" 2>&1 &
     for i in $(seq 60); do mariadb-admin --socket="$data/mysql.sock" -uroot ping >/dev/null 2>&1 && break; sleep 0.5; done
   fi
   # The backups where RestoreDB's RESTORE statements look for them (C: is $data/C).
