@@ -21,8 +21,6 @@ namespace BelreLix.ReferenceBuilder
 	/// A comparison is made only for Equals, NotEquals, Contains and DoesntContain. Those operators
 	/// need CompareTo to be set.
 	/// </summary>
-	public enum ExpressionOperator { Empty, NotEmpty, IsANumber, IsNotANumber, Equals, NotEquals, Contains, DoesntContain, EndsWithNumericalDigit, DoesntEndWithNumericalDigit };
-
 	public class BooleanExpression : IBooleanExpression
 	{
 		public ExpressionOperator Operator;

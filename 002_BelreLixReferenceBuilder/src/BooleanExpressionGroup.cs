@@ -9,8 +9,6 @@ using static AlroNor.AlroNorSetTM;
 namespace BelreLix.ReferenceBuilder
 {
 	
-	public enum BooleanOperator /* Acts between all children */ { AND, OR };
-
 	/// <summary>
 	/// Combines child expressions and nested groups. Evaluation stops at the first child that
 	/// decides the result.

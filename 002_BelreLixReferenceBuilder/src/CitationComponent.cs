@@ -11,9 +11,6 @@ using System.Collections;
 
 namespace BelreLix.ReferenceBuilder
 {
-	public enum WrapCharacters { None, SingleQuotes, DoubleQuotes, Parentheses, AngledBrackets, SquareBrackets, CurlyBrackets, StraightDoubleQuotes, Custom }
-	public enum PunctuationRule { OutsideWrapCharacters, InsideWrapCharacters }
-
 	/// <summary>
 	/// Base class for one piece of a reference. It applies shared formatting, a condition with an
 	/// optional Else branch, and RTF escaping.

@@ -18,7 +18,9 @@ namespace BelreLix.ReferenceBuilder
 
 		public string Format(ReferenceFormats root, Style style, AlroNorSetTM.biblioRow citation, FormatterErrorLog errorLog, Hashtable parameters)
 		{
-			return ToInternalRTFString(root, style, citation, errorLog, parameters);
+			string rtn = ToInternalRTFString(root, style, citation, errorLog, parameters);
+			// Escape backslashes in RTF and turn the internal markers back into RTF, as ToRTFString does
+			return rtn == null ? string.Empty : rtn.Replace(@"\", @"\\").Replace(CitationComponent.ELNEDOR_BACKSLASH_ESCAPE, @"\");
 		}
 
 		/// <summary>

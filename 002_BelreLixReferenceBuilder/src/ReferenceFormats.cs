@@ -55,11 +55,11 @@ namespace BelreLix.ReferenceBuilder
 			// callers that already hold the previous object keep a consistent set.
 			formats_ = new ReferenceFormats();
 
-			// Style files are read from an XMLDefs folder next to the calling assembly; the folder
+			// Style files are read from an XMLdefs folder next to the calling assembly; the folder
 			// is created if it does not exist, so an empty install loads no styles.
 			string path = new FileInfo(Assembly.GetCallingAssembly().Location).Directory.FullName;
-			Directory.CreateDirectory(path + @"\XMLDefs");
-			DirectoryInfo definitionsDir = new DirectoryInfo(path + @"\XMLDefs");
+			Directory.CreateDirectory(path + @"\XMLdefs");
+			DirectoryInfo definitionsDir = new DirectoryInfo(path + @"\XMLdefs");
 			FileInfo[] files = definitionsDir.GetFiles("*.xml");
 			foreach(FileInfo info in files)
 			{

@@ -63,6 +63,7 @@ namespace BelreLix.ReferenceBuilder
 		AngledBrackets,
 		SquareBrackets,
 		CurlyBrackets,
+		StraightDoubleQuotes,
 		Custom
 	};
 

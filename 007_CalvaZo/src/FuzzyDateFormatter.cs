@@ -7,7 +7,7 @@ using static AlroNor.AlroNorSetTM;
 
 namespace CalvaZo {
 	public class FuzzyDateFormatter {
-		public static string FormatDate(datesRow dateRow, string[] formatStrings) {
+		public static string FormatDate(datesRow dateRow, params string[] formatStrings) {
 			try {
 				// The first pattern whose components are all known wins. Null means no pattern
 				// fits the row.

@@ -41,6 +41,9 @@ namespace BelreLix
 		private bool atLeastOneStyleDownloaded_ = false;
 		private bool userAttemptedDownload_ = false;
 
+		// The XMLdefs folder beside the assemblies, where ReferenceFormats and PublicationDefinitions read them.
+		private static readonly string xmlDefsDir_ = new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).Directory.FullName + @"\XMLdefs";
+
 		public ReferencesUpdater()
 		{
 			InitializeComponent();
@@ -516,8 +519,8 @@ namespace BelreLix
 				string content = wsXMLDefs.DownloadStyleDefinition(1.0, style.Filename);
 
 				// Write this style to the XMLdefs dir
-				Directory.CreateDirectory("XMLdefs");
-				Directory.CreateDirectory(@"XMLdefs\PublicationTypes");
+				Directory.CreateDirectory(xmlDefsDir_);
+				Directory.CreateDirectory(xmlDefsDir_ + @"\PublicationTypes");
 				// File.CreateText overwrites any existing file with the same name.
 				StreamWriter stream = File.CreateText(GetStylePath(style.Filename));
 				stream.Write(content);
@@ -530,17 +533,17 @@ namespace BelreLix
 				if (!downloadedXSD_)
 				{
 					content = wsXMLDefs.DownloadStylesXSD(1.0);
-					stream = File.CreateText(@"XMLdefs\ReferenceFormats.xsd");
+					stream = File.CreateText(xmlDefsDir_ + @"\ReferenceFormats.xsd");
 					stream.Write(content);
 					stream.Close();
 
 					content = wsXMLDefs.DownloadPublicationTypesXSD(1.0);
-					stream = File.CreateText(@"XMLdefs\PublicationTypes\PublicationDefinitions.xsd");
+					stream = File.CreateText(xmlDefsDir_ + @"\PublicationTypes\PublicationDefinitions.xsd");
 					stream.Write(content);
 					stream.Close();
 
 					content = wsXMLDefs.DownloadPublicationTypesXML(1.0);
-					stream = File.CreateText(@"XMLdefs\PublicationTypes\PublicationDefinitions.xml");
+					stream = File.CreateText(xmlDefsDir_ + @"\PublicationTypes\PublicationDefinitions.xml");
 					stream.Write(content);
 					stream.Close();
 
@@ -558,7 +561,7 @@ namespace BelreLix
 
 		private static string GetStylePath(string fileName)
 		{
-			string baseDir = Path.GetFullPath("XMLdefs") + Path.DirectorySeparatorChar;
+			string baseDir = Path.GetFullPath(xmlDefsDir_) + Path.DirectorySeparatorChar;
 			string fullPath = Path.GetFullPath(Path.Combine(baseDir, fileName));
 			// Keeps a server-supplied file name from escaping the XMLdefs folder, for example
 			// through "..\" segments or a rooted path. The trailing separator on baseDir stops a
