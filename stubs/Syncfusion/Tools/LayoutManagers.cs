@@ -1,0 +1,488 @@
+// Stand-in for Syncfusion Essential Studio Windows Forms controls (Syncfusion.Windows.Forms.Tools),
+// written from the suite's callers: layout managers that arrange the children of a container
+// control each time it lays out: a card layout (one named child shown at a time, filling the
+// container) and a flow layout (children placed in rows, with per-child constraints).
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Syncfusion.Windows.Forms.Tools
+{
+	/// <summary>
+	/// What the layout managers share: the container they arrange, its margins, the sizes the
+	/// designer registered for children, and when to lay out (on the container's Layout event,
+	/// not while initialising, never re-entered).
+	/// </summary>
+	public abstract class LayoutManager : Component, ISupportInitialize
+	{
+		private Control container_;
+		private int initCount_;
+		private bool inLayout_;
+		private readonly Hashtable minimumSizes_ = new Hashtable();
+		private readonly Hashtable preferredSizes_ = new Hashtable();
+		private int topMargin_, bottomMargin_, horzNearMargin_, horzFarMargin_;
+
+		protected LayoutManager(IContainer container)
+		{
+			if (container != null)
+				container.Add(this);
+		}
+
+		/// <summary>The control whose children are arranged.</summary>
+		public Control ContainerControl
+		{
+			get { return container_; }
+			set
+			{
+				if (container_ == value)
+					return;
+				if (container_ != null)
+				{
+					container_.Layout -= new LayoutEventHandler(container_Layout);
+					container_.ControlAdded -= new ControlEventHandler(container_ControlsChanged);
+					container_.ControlRemoved -= new ControlEventHandler(container_ControlsChanged);
+				}
+				container_ = value;
+				if (container_ != null)
+				{
+					container_.Layout += new LayoutEventHandler(container_Layout);
+					container_.ControlAdded += new ControlEventHandler(container_ControlsChanged);
+					container_.ControlRemoved += new ControlEventHandler(container_ControlsChanged);
+				}
+				LayoutContainer();
+			}
+		}
+
+		public int TopMargin { get { return topMargin_; } set { topMargin_ = value; LayoutContainer(); } }
+		public int BottomMargin { get { return bottomMargin_; } set { bottomMargin_ = value; LayoutContainer(); } }
+		public int HorzNearMargin { get { return horzNearMargin_; } set { horzNearMargin_ = value; LayoutContainer(); } }
+		public int HorzFarMargin { get { return horzFarMargin_; } set { horzFarMargin_ = value; LayoutContainer(); } }
+
+		public void SetMinimumSize(Control control, Size size)
+		{
+			minimumSizes_[control] = size;
+			LayoutContainer();
+		}
+
+		internal Size GetMinimumSize(Control control)
+		{
+			object o = minimumSizes_[control];
+			return o == null ? Size.Empty : (Size)o;
+		}
+
+		public void SetPreferredSize(Control control, Size size)
+		{
+			preferredSizes_[control] = size;
+			LayoutContainer();
+		}
+
+		/// <summary>The registered preferred size, or the control's current size.</summary>
+		internal Size GetPreferredSize(Control control)
+		{
+			object o = preferredSizes_[control];
+			Size size = o == null ? control.Size : (Size)o;
+			Size min = GetMinimumSize(control);
+			return new Size(Math.Max(size.Width, min.Width), Math.Max(size.Height, min.Height));
+		}
+
+		/// <summary>The part of the container's client area inside the margins.</summary>
+		protected Rectangle LayoutArea
+		{
+			get
+			{
+				Rectangle r = container_.DisplayRectangle;
+				return new Rectangle(r.X + horzNearMargin_, r.Y + topMargin_,
+					Math.Max(0, r.Width - horzNearMargin_ - horzFarMargin_),
+					Math.Max(0, r.Height - topMargin_ - bottomMargin_));
+			}
+		}
+
+		/// <summary>Arranges the container's children now.</summary>
+		public void LayoutContainer()
+		{
+			if (container_ == null || initCount_ > 0 || inLayout_ || container_.IsDisposed)
+				return;
+			inLayout_ = true;
+			try
+			{
+				container_.SuspendLayout();
+				try
+				{
+					Arrange();
+				}
+				finally
+				{
+					container_.ResumeLayout(false);
+				}
+			}
+			finally
+			{
+				inLayout_ = false;
+			}
+		}
+
+		protected abstract void Arrange();
+
+		private void container_Layout(object sender, LayoutEventArgs e)
+		{
+			LayoutContainer();
+		}
+
+		private void container_ControlsChanged(object sender, ControlEventArgs e)
+		{
+			if (e.Control != null)
+			{
+				e.Control.VisibleChanged -= new EventHandler(child_VisibleChanged);
+				if (e.Control.Parent == container_)
+					e.Control.VisibleChanged += new EventHandler(child_VisibleChanged);
+			}
+			LayoutContainer();
+		}
+
+		private void child_VisibleChanged(object sender, EventArgs e)
+		{
+			LayoutContainer();
+		}
+
+		public void BeginInit()
+		{
+			initCount_++;
+		}
+
+		public void EndInit()
+		{
+			if (initCount_ > 0)
+				initCount_--;
+			LayoutContainer();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				ContainerControl = null;
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>How the selected card is placed; every mode fills the area inside the margins.</summary>
+	public enum CardLayoutMode
+	{
+		Stacked,
+		HorizontalMargins
+	}
+
+	/// <summary>
+	/// Shows one child of the container at a time: the one whose card name is SelectedCard. It
+	/// fills the container inside the margins; the other named children are hidden.
+	/// </summary>
+	public class CardLayout : LayoutManager
+	{
+		private readonly Hashtable cardNames_ = new Hashtable();
+		private string selectedCard_ = string.Empty;
+		private CardLayoutMode layoutMode_;
+
+		public CardLayout(IContainer container) : base(container)
+		{
+		}
+
+		public void SetCardName(Control control, string cardName)
+		{
+			if (control == null)
+				return;
+			if (string.IsNullOrEmpty(cardName))
+				cardNames_.Remove(control);
+			else
+				cardNames_[control] = cardName;
+			LayoutContainer();
+		}
+
+		internal string GetCardName(Control control)
+		{
+			return control == null ? null : cardNames_[control] as string;
+		}
+
+		/// <summary>The name of the card shown; setting it shows that card and hides the rest.</summary>
+		public string SelectedCard
+		{
+			get { return selectedCard_; }
+			set
+			{
+				value = value ?? string.Empty;
+				if (selectedCard_ == value)
+					return;
+				selectedCard_ = value;
+				LayoutContainer();
+			}
+		}
+
+		public CardLayoutMode LayoutMode
+		{
+			get { return layoutMode_; }
+			set { layoutMode_ = value; LayoutContainer(); }
+		}
+
+		protected override void Arrange()
+		{
+			Rectangle area = LayoutArea;
+			foreach (Control c in ContainerControl.Controls)
+			{
+				string name = GetCardName(c);
+				if (name == null)
+					continue;
+				bool show = name == selectedCard_;
+				if (show)
+				{
+					if (c.Bounds != area)
+						c.Bounds = area;
+					if (!c.Visible)
+						c.Visible = true;
+				}
+				else if (c.Visible)
+					c.Visible = false;
+			}
+		}
+	}
+
+	/// <summary>How a flow layout places each row (or, for ChildConstraints, each control by its constraint).</summary>
+	public enum FlowAlignment
+	{
+		Near,
+		Center,
+		Far,
+		Justify,
+		ChildConstraints,
+		Left,
+		Right,
+		Top,
+		TopLeft,
+		Middle
+	}
+
+	/// <summary>Horizontal placement of a control in its row.</summary>
+	public enum HorzFlowAlign
+	{
+		Left,
+		Center,
+		Right,
+		Justify,
+		Fill,
+		Stretch
+	}
+
+	/// <summary>Vertical placement of a control in its row; WrapToNext ends the row after it.</summary>
+	public enum VertFlowAlign
+	{
+		Top,
+		Center,
+		Bottom,
+		Fill,
+		WrapToNext
+	}
+
+	/// <summary>How one control takes part in a flow layout.</summary>
+	public class FlowLayoutConstraints
+	{
+		private readonly bool active_;
+		private readonly HorzFlowAlign horzAlign_;
+		private readonly VertFlowAlign vertAlign_;
+		private readonly bool expandHorizontally_;
+		private readonly bool expandVertically_;
+		private readonly bool proportional_;
+
+		public FlowLayoutConstraints(bool active, HorzFlowAlign horzAlign, VertFlowAlign vertAlign,
+			bool expandHorizontally, bool expandVertically, bool proportional)
+		{
+			active_ = active;
+			horzAlign_ = horzAlign;
+			vertAlign_ = vertAlign;
+			expandHorizontally_ = expandHorizontally;
+			expandVertically_ = expandVertically;
+			proportional_ = proportional;
+		}
+
+		internal bool Active { get { return active_; } }
+		internal HorzFlowAlign HAlign { get { return horzAlign_; } }
+		internal VertFlowAlign VAlign { get { return vertAlign_; } }
+		internal bool ExpandHorizontally { get { return expandHorizontally_; } }
+		internal bool ExpandVertically { get { return expandVertically_; } }
+
+		/// <summary>Whether the control takes the width left in its row.</summary>
+		internal bool FillsRow
+		{
+			get { return active_ && (horzAlign_ == HorzFlowAlign.Fill || horzAlign_ == HorzFlowAlign.Stretch || horzAlign_ == HorzFlowAlign.Justify || expandHorizontally_); }
+		}
+	}
+
+	/// <summary>
+	/// Places the container's visible children left to right in rows (in Controls order), HGap
+	/// apart, starting a new row when the next one does not fit or the previous one asks for it
+	/// (VertFlowAlign.WrapToNext); rows are VGap apart. A control whose constraint fills or
+	/// expands takes the width left in its row. With AutoHeight the container's height follows
+	/// the rows.
+	/// </summary>
+	public class FlowLayout : LayoutManager
+	{
+		private readonly Hashtable constraints_ = new Hashtable();
+		private FlowAlignment alignment_ = FlowAlignment.Near;
+		private bool autoHeight_;
+		private int hGap_ = 5;
+		private int vGap_ = 5;
+
+		public FlowLayout(IContainer container) : base(container)
+		{
+		}
+
+		public FlowAlignment Alignment { get { return alignment_; } set { alignment_ = value; LayoutContainer(); } }
+		public bool AutoHeight { get { return autoHeight_; } set { autoHeight_ = value; LayoutContainer(); } }
+		public int HGap { get { return hGap_; } set { hGap_ = value; LayoutContainer(); } }
+		public int VGap { get { return vGap_; } set { vGap_ = value; LayoutContainer(); } }
+
+		public void SetConstraints(Control control, FlowLayoutConstraints constraints)
+		{
+			if (control == null)
+				return;
+			if (constraints == null)
+				constraints_.Remove(control);
+			else
+				constraints_[control] = constraints;
+			LayoutContainer();
+		}
+
+		internal FlowLayoutConstraints GetConstraints(Control control)
+		{
+			return control == null ? null : constraints_[control] as FlowLayoutConstraints;
+		}
+
+		private sealed class Cell
+		{
+			public Control Control;
+			public Size Size;
+			public FlowLayoutConstraints Constraints;
+		}
+
+		protected override void Arrange()
+		{
+			Control container = ContainerControl;
+			Rectangle area = LayoutArea;
+			ArrayList rows = new ArrayList();
+			ArrayList row = new ArrayList();
+			int rowWidth = 0;
+			bool rowFull = false;
+
+			foreach (Control c in container.Controls)
+			{
+				if (!c.Visible)
+					continue;
+				Cell cell = new Cell();
+				cell.Control = c;
+				cell.Constraints = GetConstraints(c);
+				cell.Size = GetPreferredSize(c);
+				if (cell.Constraints != null && !cell.Constraints.Active)
+					cell.Constraints = null;
+				int needed = (row.Count > 0 ? hGap_ : 0) + cell.Size.Width;
+				if (row.Count > 0 && (rowFull || rowWidth + needed > area.Width))
+				{
+					rows.Add(row);
+					row = new ArrayList();
+					rowWidth = 0;
+					rowFull = false;
+					needed = cell.Size.Width;
+				}
+				row.Add(cell);
+				rowWidth += needed;
+				if (cell.Constraints != null && (cell.Constraints.VAlign == VertFlowAlign.WrapToNext || cell.Constraints.FillsRow))
+					rowFull = true;
+			}
+			if (row.Count > 0)
+				rows.Add(row);
+
+			int y = area.Y;
+			foreach (ArrayList r in rows)
+			{
+				int height = 0;
+				int width = 0;
+				int fillers = 0;
+				foreach (Cell cell in r)
+				{
+					height = Math.Max(height, cell.Size.Height);
+					width += cell.Size.Width;
+					if (cell.Constraints != null && cell.Constraints.FillsRow)
+						fillers++;
+				}
+				width += hGap_ * (r.Count - 1);
+				int spare = Math.Max(0, area.Width - width);
+
+				// Controls that fill share the spare width; otherwise the row is aligned.
+				int x = area.X;
+				int gapExtra = 0;
+				if (fillers > 0)
+				{
+					int share = spare / fillers;
+					foreach (Cell cell in r)
+						if (cell.Constraints != null && cell.Constraints.FillsRow)
+							cell.Size.Width += share;
+					spare = 0;
+				}
+				else
+				{
+					FlowAlignment align = alignment_;
+					if (align == FlowAlignment.ChildConstraints)
+					{
+						FlowLayoutConstraints first = ((Cell)r[0]).Constraints;
+						HorzFlowAlign h = first == null ? HorzFlowAlign.Left : first.HAlign;
+						align = h == HorzFlowAlign.Center ? FlowAlignment.Center : h == HorzFlowAlign.Right ? FlowAlignment.Right : FlowAlignment.Left;
+					}
+					switch (align)
+					{
+						case FlowAlignment.Center:
+						case FlowAlignment.Middle:
+							x += spare / 2;
+							break;
+						case FlowAlignment.Far:
+						case FlowAlignment.Right:
+							x += spare;
+							break;
+						case FlowAlignment.Justify:
+							if (r.Count > 1)
+								gapExtra = spare / (r.Count - 1);
+							break;
+					}
+				}
+
+				foreach (Cell cell in r)
+				{
+					int w = Math.Min(cell.Size.Width, Math.Max(0, area.Right - x));
+					if (w <= 0)
+						w = cell.Size.Width;
+					int h = cell.Size.Height;
+					int top = y;
+					VertFlowAlign v = cell.Constraints == null ? VertFlowAlign.Top : cell.Constraints.VAlign;
+					if (cell.Constraints != null && cell.Constraints.ExpandVertically)
+						v = VertFlowAlign.Fill;
+					switch (v)
+					{
+						case VertFlowAlign.Center: top = y + (height - h) / 2; break;
+						case VertFlowAlign.Bottom: top = y + height - h; break;
+						case VertFlowAlign.Fill: h = height; break;
+					}
+					Rectangle bounds = new Rectangle(x, top, w, h);
+					if (cell.Control.Bounds != bounds)
+						cell.Control.Bounds = bounds;
+					x += w + hGap_ + gapExtra;
+				}
+				y += height + vGap_;
+			}
+
+			if (autoHeight_ && container.Dock != DockStyle.Fill && !(container is Form))
+			{
+				int contentBottom = (rows.Count > 0 ? y - vGap_ : area.Y) + BottomMargin;
+				int extra = container.Height - container.ClientSize.Height;
+				int wanted = contentBottom - container.DisplayRectangle.Y + extra;
+				if (wanted > 0 && container.Height != wanted)
+					container.Height = wanted;
+			}
+		}
+	}
+}
