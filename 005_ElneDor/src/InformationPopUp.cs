@@ -5,8 +5,6 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Licensing = Infralution.Licensing;
-using Infralution.Licensing;
 using AlroNor;
 namespace ElneDor
 {
@@ -612,6 +610,8 @@ namespace ElneDor
 					break;
 				}
 			}
+			// Closed here so that OK can write the file again.
+			XmlReader.Close();
 
 			// This call reuses the preview handler and also shows its "enter valid file name"
 			// message when the box is empty.

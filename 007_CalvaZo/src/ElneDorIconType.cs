@@ -16,6 +16,13 @@ namespace CalvaZo
         OutlinerWindowIcon,
         OrgCenterWindowIcon,
         WordProcessorWindowIcon,
-        CalendarWindowIcon
+        CalendarWindowIcon,
+        ALROLIO,
+        ALROLIOBuildIcon,
+        AssignmentEditor,
+        Citation,
+        Crossed_arrows,
+        Normal,
+        Search
     }
 }

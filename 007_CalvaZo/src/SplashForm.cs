@@ -212,9 +212,10 @@ namespace CalvaZo
         // Close it. Supposed to be called by the [owner] thread
         public static void CloseForm()
         {
-            // Make sure we do not operate if not previously instantiated.
+            // Make sure we do not operate if not previously instantiated. The form belongs to the
+            // splash thread, so that thread hides it.
             if (ms_frmSplash != null)
-                ms_frmSplash.Hide();
+                ms_frmSplash.Invoke(new MethodInvoker(ms_frmSplash.Hide));
 
             // With these cleared, SetStatus does nothing and ShowSplashScreen can start a fresh
             // splash thread.
@@ -275,6 +276,7 @@ namespace CalvaZo
 			objXMLReader.XmlResolver		= null;
 			XmlDocument	objXMLFile			= new XmlDocument();
 			objXMLFile.Load(objXMLReader);
+			objXMLReader.Close();
 			XmlElement root					= objXMLFile.DocumentElement;
 			foreach(XmlNode node in root.ChildNodes)
 			{

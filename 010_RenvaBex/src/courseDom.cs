@@ -654,7 +654,7 @@ namespace RenvaBex
 
 				//set up checkbox validator for days of week - this means the class will get scheduled eventually
                 CalvaZo.Validation.CheckBoxValidator daysScheduledValidator = new CalvaZo.Validation.CheckBoxValidator(dayOfWeekCheckboxes_,
-                    CalvaZo.Validation.CheckBoxValidatorRule.AtLeastOne, "You must select at least one day that this class is scheduled for");                                                                      
+                    CalvaZo.Validation.CheckBoxValidatorRule.AtLeastOneChecked, "You must select at least one day that this class is scheduled for");                                                                      
 				v.AddValidator(daysScheduledValidator);
 
 

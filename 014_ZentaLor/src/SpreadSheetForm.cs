@@ -1735,8 +1735,8 @@ namespace ZentaLor
         }
 
 		/// <summary>
-		/// Applies the dialog's style to the ranges stored by OnBrItmFormatCellsClick. It then
-		/// rereads the combined style from the grid so the field reflects what the cells now hold.
+		/// Applies the dialog's style to the ranges stored by OnBrItmFormatCellsClick. The field
+		/// stays the object the dialog edits, so OK applies later changes too.
 		/// </summary>
 		protected void OnApplyButtonClick(Object sender, System.EventArgs e)
 		{
@@ -1746,8 +1746,6 @@ namespace ZentaLor
             {
                 this.gridControl1.Model.ChangeCells(range, style, StyleModifyType.Replace);
             }
-
-            style = (GridStyleInfo)this.gridControl1.Model.GetCombinedStyle(this.ranges);
 
 		}
 
@@ -1908,9 +1906,10 @@ namespace ZentaLor
             {
                 return;
             }
-            this.ActiveBorderPanel.Location = new Point(e.X - 125, e.Y - 125);
-            ((Hashtable)this.ActiveBorderPanel.Tag)["X"] = e.X - 125;
-            ((Hashtable)this.ActiveBorderPanel.Tag)["Y"] = e.Y - 125;
+            Point pt = this.gridControl1.PointToClient(new Point(e.X, e.Y));
+            this.ActiveBorderPanel.Location = new Point(pt.X - 125, pt.Y - 125);
+            ((Hashtable)this.ActiveBorderPanel.Tag)["X"] = pt.X - 125;
+            ((Hashtable)this.ActiveBorderPanel.Tag)["Y"] = pt.Y - 125;
         }
 
         private void OnGridControlMouseDown(object sender, MouseEventArgs e)

@@ -11,7 +11,6 @@ using Syncfusion.Windows.Forms.Grid;
 using AlroNor;
 using Infragistics.Win.UltraWinSchedule;
 using System.Reflection;
-using Infragistics.Shared;
 using CalvaZo;
 
 namespace RenleDor
@@ -376,6 +375,7 @@ namespace RenleDor
 		[STAThread]
 		static void Main() 
 		{
+			CalendarDataStore.InitializeCalendarGlobalEvents();
 			Application.Run(new StartPage());
 		}
 
@@ -391,7 +391,7 @@ namespace RenleDor
                 else
                     mainPnl.Controls.RemoveAt(0);
 
-				if(e.EventType ==NavEventType.LoadBitmap)
+				if(e.EventType ==NavEventType.LoadControl)
 				{
 					BitmapControl bmpControl = new BitmapControl();
 					bmpControl.LoadBitmap(e.Bitmap);

@@ -101,6 +101,7 @@ namespace RenleDor
 	
 				XmlDocument d = new XmlDocument();
 				d.Load(r);
+				r.Close();
 			
 				XmlElement root = d.DocumentElement;
 				//load the userName

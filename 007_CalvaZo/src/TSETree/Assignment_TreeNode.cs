@@ -8,7 +8,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Assignment level. Children are the assignments of the nearest ancestor class, or all

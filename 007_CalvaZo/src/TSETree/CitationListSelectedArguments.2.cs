@@ -1,4 +1,4 @@
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Handlers raised when a citation list or citation type is chosen in the tree.

@@ -3,7 +3,7 @@ using System;
 using AlroNor;
 using Syncfusion.Windows.Forms.Tools;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Event data for a selected citation list: the loaded citation table and the node it was

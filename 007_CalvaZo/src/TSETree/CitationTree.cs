@@ -6,7 +6,7 @@ using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Reference browser with three roots: references by class and assignment, references by type,

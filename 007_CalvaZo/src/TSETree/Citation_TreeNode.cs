@@ -6,7 +6,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Citation level. Reports its type as Class, so key lookups by Class type can stop at this

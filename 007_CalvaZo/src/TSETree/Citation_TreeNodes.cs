@@ -9,7 +9,7 @@ using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
     /// <summary>
     /// Class level node. Its children follow the rest of the parent's hierarchy.
@@ -108,6 +108,15 @@ namespace CalvaZo.TSETree
 
     public class Fact_TreeNode : InfoManagerTreeNode
 	{
+        public Fact_TreeNode(
+            Syncfusion.Windows.Forms.Tools.TreeViewAdv parentTree,
+            InfoManagerTreeNode parentNode,
+            int key, string name,
+            FactTreeNodeType[] childNodeHierarchy) :
+            base(parentTree, parentNode, key, name, childNodeHierarchy)
+        {
+        }
+
         public override FactTreeNodeType FactTreeNodeType
         {
             get

@@ -1,4 +1,4 @@
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Handler raised when a list of facts is chosen in the tree.

@@ -1,6 +1,6 @@
 using System;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Kind of a fact tree node; the explicit numbers keep values stable when serialized.

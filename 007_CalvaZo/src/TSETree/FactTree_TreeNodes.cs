@@ -7,7 +7,7 @@ using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
     /// <summary>
     /// Carries the loaded facts table and the tree node it was loaded for. The table may be null

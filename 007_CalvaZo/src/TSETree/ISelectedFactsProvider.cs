@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Exposes the chosen facts both as data rows and as their integer keys.

@@ -8,7 +8,7 @@ using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
     /// <summary>
     /// Base for the browse trees. A subclass supplies the root nodes in InitializeTree, and this

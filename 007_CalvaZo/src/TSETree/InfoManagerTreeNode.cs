@@ -8,7 +8,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 using AlroNor;
 
-namespace CalvaZo.TSETree
+namespace CalvaZo.ALROLIOTree
 {
 	/// <summary>
 	/// Base node for the navigation tree. Each node carries the remaining drill-down levels below

@@ -268,13 +268,29 @@ namespace Syncfusion.Windows.Forms.Grid
 			DrawText(g, content, style, text);
 		}
 
+		/// <summary>Set while a grid prints on a printer under Mono, whose printing draws text
+		/// 100/72 too large and too far out and drops text clipped to its box: the text is then
+		/// scaled back and drawn unclipped.</summary>
+		[ThreadStatic]
+		internal static bool MonoPrinting;
+
 		internal static void DrawText(Graphics g, Rectangle content, GridStyleInfo style, string text)
 		{
 			if (string.IsNullOrEmpty(text) || content.Width <= 0 || content.Height <= 0)
 				return;
 			using (StringFormat sf = MakeFormat(style, style.WrapText))
 			using (SolidBrush brush = new SolidBrush(TextColor(style)))
+			{
+				System.Drawing.Drawing2D.GraphicsState state = g.Save();
+				if (MonoPrinting)
+				{
+					g.ResetClip();
+					g.ScaleTransform(0.72f, 0.72f);
+					sf.FormatFlags |= StringFormatFlags.NoClip;
+				}
 				g.DrawString(text, style.Font.GdipFont, brush, content, sf);
+				g.Restore(state);
+			}
 		}
 
 		internal static Rectangle ButtonBounds(Rectangle bounds, Size buttonSize)

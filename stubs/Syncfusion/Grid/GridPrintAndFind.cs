@@ -128,6 +128,19 @@ namespace Syncfusion.Windows.Forms.Grid
 		protected override void OnPrintPage(PrintPageEventArgs e)
 		{
 			base.OnPrintPage(e);
+			GridCellPainter.MonoPrinting = Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview;
+			try
+			{
+				PrintPage(e);
+			}
+			finally
+			{
+				GridCellPainter.MonoPrinting = false;
+			}
+		}
+
+		private void PrintPage(PrintPageEventArgs e)
+		{
 			Graphics g = e.Graphics;
 			Rectangle bounds = e.MarginBounds;
 			GridModel m = grid_.Model;

@@ -1,0 +1,125 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using AlroNor.Calendar;
+using CalvaZo;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+
+namespace ElneDor
+{
+	/// <summary>
+	/// The suite's main window: an MDI container whose menus the modules' windows merge into by
+	/// MergeOrder, with a side panel for the active module's tree.
+	/// </summary>
+	public class MainForm : System.Windows.Forms.Form
+	{
+		private IContainer components = new Container();
+		private MainFrameBarManager mainFrameBarManager;
+		private Bar menuBar;
+		private ParentBarItem mnuFile;
+		private ParentBarItem mnuEdit;
+		private ParentBarItem mnuWindow;
+		private ParentBarItem mnuTools;
+		private BarItem brItmExit;
+		private BarItem brItmCascade;
+		private BarItem brItmTile;
+		private BarItem brItmOptions;
+		/// <summary>
+		/// The module windows put their tree or side panel here.
+		/// </summary>
+		public Panel SidePanel;
+		private Splitter splitter;
+
+		public MainForm()
+		{
+			this.Text = "ElneDor";
+			this.IsMdiContainer = true;
+			this.WindowState = FormWindowState.Maximized;
+			this.SidePanel = new Panel();
+			this.SidePanel.Dock = DockStyle.Left;
+			this.SidePanel.Width = 220;
+			this.splitter = new Splitter();
+			this.splitter.Dock = DockStyle.Left;
+			this.Controls.Add(this.splitter);
+			this.Controls.Add(this.SidePanel);
+
+			this.mainFrameBarManager = new MainFrameBarManager(this.components, this);
+			this.brItmExit = NewItem("E&xit", new EventHandler(OnExitClick));
+			this.brItmCascade = NewItem("&Cascade", new EventHandler(OnCascadeClick));
+			this.brItmTile = NewItem("&Tile", new EventHandler(OnTileClick));
+			this.brItmOptions = NewItem("&Options...", new EventHandler(OnOptionsClick));
+			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
+			this.mnuFile = NewMenu("&File", 10, this.brItmExit);
+			this.mnuEdit = NewMenu("&Edit", 20);
+			this.mnuWindow = NewMenu("&Window", 80, this.brItmCascade, this.brItmTile);
+			this.mnuTools = NewMenu("&Tools", 90, this.brItmOptions);
+			this.menuBar = new Bar(this.mainFrameBarManager, "MainMenu");
+			this.menuBar.BarStyle = BarStyle.IsMainMenu | BarStyle.Visible;
+			this.menuBar.Items.AddRange(new BarItem[] { this.mnuFile, this.mnuEdit, this.mnuWindow, this.mnuTools });
+			this.mainFrameBarManager.Bars.Add(this.menuBar);
+		}
+
+		private BarItem NewItem(string text, EventHandler click)
+		{
+			BarItem item = new BarItem(text);
+			item.Click += click;
+			this.mainFrameBarManager.Items.Add(item);
+			return item;
+		}
+
+		private ParentBarItem NewMenu(string text, int mergeOrder, params BarItem[] items)
+		{
+			ParentBarItem menu = new ParentBarItem();
+			menu.Text = text;
+			menu.MergeOrder = mergeOrder;
+			menu.MergeType = MenuMerge.MergeItems;
+			menu.Items.AddRange(items);
+			this.mainFrameBarManager.Items.Add(menu);
+			return menu;
+		}
+
+		private void OnExitClick(object sender, EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void OnCascadeClick(object sender, EventArgs e)
+		{
+			this.LayoutMdi(MdiLayout.Cascade);
+		}
+
+		private void OnTileClick(object sender, EventArgs e)
+		{
+			this.LayoutMdi(MdiLayout.TileHorizontal);
+		}
+
+		private void OnOptionsClick(object sender, EventArgs e)
+		{
+			using (InformationPopUp options = new InformationPopUp())
+			{
+				options.ShowDialog(this);
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				this.components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// The suite's start: the splash, the calendar store's events before anything else, then
+		/// the main window, which closes the splash once it shows.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			SplashForm.ShowSplashScreen();
+			CalendarDataStore.InitializeCalendarGlobalEvents();
+			MainForm mainForm = new MainForm();
+			mainForm.Shown += delegate { SplashForm.CloseForm(); };
+			Application.Run(mainForm);
+		}
+	}
+}

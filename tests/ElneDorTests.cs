@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlroNor;
+using ElneDor;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+	public class ElneDorTests
+	{
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>
+		/// Runs action while a timer answers every message box it opens; returns their captions.
+		/// </summary>
+		static List<string> AnsweringMessageBoxes(Action action)
+		{
+			List<string> shown = new List<string>();
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 200;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToArray())
+					{
+						shown.Add(box.Text);
+						box.Close();
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return shown;
+		}
+
+		[Fact]
+		public void MainWindowOpensWithItsMenusAndFileExitClosesIt()
+		{
+			MainForm main = new MainForm();
+			main.Show();
+			Assert.True(main.IsMdiContainer);
+			ToolStripMenuItem[] menus = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().ToArray();
+			Assert.Equal(new[] { "&File", "&Edit", "&Window", "&Tools" }, menus.Select(m => m.Text));
+			Assert.Equal("&Options...", menus[3].DropDownItems[0].Text);
+			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
+			Assert.True(main.IsDisposed);
+		}
+
+		[Fact]
+		public void OptionsKeepTheUserNameAndRemindersAndRefuseBadOnes()
+		{
+			string config = Path.Combine(Application.StartupPath, "Config.xml");
+			string saved = File.ReadAllText(config);
+			int red = Convert.ToInt32(DataAccess.GetRemaindersConfiguration().Rows[1]["Value"]);
+			int yellow = Convert.ToInt32(DataAccess.GetRemaindersConfiguration().Rows[2]["Value"]);
+			try
+			{
+				using (InformationPopUp options = new InformationPopUp())
+				{
+					AnsweringMessageBoxes(() => options.Show());
+					Find<TextBox>(options, "txtName").Text = "";
+					Button ok = Find<Button>(options, "btnOk");
+					Assert.Equal(new[] { "ElneDor" }, AnsweringMessageBoxes(() => ok.PerformClick()));
+					Assert.NotEqual(DialogResult.OK, options.DialogResult);
+
+					Find<TextBox>(options, "txtName").Text = "Ada Lovelace";
+					Find<NumericUpDown>(options, "numUpDownRed").Value = 4;
+					Find<NumericUpDown>(options, "numUpDownYellow").Value = 4;
+					Assert.Equal(new[] { "ElneDor" }, AnsweringMessageBoxes(() => ok.PerformClick()));
+					Assert.NotEqual(DialogResult.OK, options.DialogResult);
+
+					Find<NumericUpDown>(options, "numUpDownYellow").Value = 6;
+					AnsweringMessageBoxes(() => ok.PerformClick());
+					Assert.Equal(DialogResult.OK, options.DialogResult);
+				}
+				using (InformationPopUp again = new InformationPopUp())
+				{
+					AnsweringMessageBoxes(() => again.Show());
+					Assert.Equal("Ada Lovelace", Find<TextBox>(again, "txtName").Text);
+					Assert.Equal(4, Find<NumericUpDown>(again, "numUpDownRed").Value);
+					Assert.Equal(6, Find<NumericUpDown>(again, "numUpDownYellow").Value);
+				}
+			}
+			finally
+			{
+				File.WriteAllText(config, saved);
+				DataAccess.UpdateRemaindersConfig("DefalultRedColorAlert", red.ToString());
+				DataAccess.UpdateRemaindersConfig("DefalultYellowColorAlert", yellow.ToString());
+			}
+		}
+	}
+}
