@@ -48,6 +48,11 @@ namespace Enterprise.Tests
 			ToolStripMenuItem[] menus = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().ToArray();
 			Assert.Equal(new[] { "&File", "&Edit", "&Window", "&Tools" }, menus.Select(m => m.Text));
 			Assert.Equal("&Options...", menus[3].DropDownItems[0].Text);
+			ToolStripMenuItem newMenu = menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&New");
+			newMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Spreadsheet").PerformClick();
+			Form spreadsheet = Application.OpenForms.OfType<ZentaLor.SpreadSheetForm>().Single();
+			Assert.True(spreadsheet.Visible);
+			spreadsheet.Dispose();
 			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}

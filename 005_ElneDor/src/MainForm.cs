@@ -20,6 +20,8 @@ namespace ElneDor
 		private ParentBarItem mnuEdit;
 		private ParentBarItem mnuWindow;
 		private ParentBarItem mnuTools;
+		private ParentBarItem mnuNew;
+		private BarItem brItmNewSpreadsheet;
 		private BarItem brItmExit;
 		private BarItem brItmCascade;
 		private BarItem brItmTile;
@@ -44,12 +46,14 @@ namespace ElneDor
 			this.Controls.Add(this.SidePanel);
 
 			this.mainFrameBarManager = new MainFrameBarManager(this.components, this);
+			this.brItmNewSpreadsheet = NewItem("&Spreadsheet", new EventHandler(OnNewSpreadsheetClick));
 			this.brItmExit = NewItem("E&xit", new EventHandler(OnExitClick));
 			this.brItmCascade = NewItem("&Cascade", new EventHandler(OnCascadeClick));
 			this.brItmTile = NewItem("&Tile", new EventHandler(OnTileClick));
 			this.brItmOptions = NewItem("&Options...", new EventHandler(OnOptionsClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
-			this.mnuFile = NewMenu("&File", 10, this.brItmExit);
+			this.mnuNew = NewMenu("&New", 0, this.brItmNewSpreadsheet);
+			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
 			this.mnuWindow = NewMenu("&Window", 80, this.brItmCascade, this.brItmTile);
 			this.mnuTools = NewMenu("&Tools", 90, this.brItmOptions);
@@ -76,6 +80,17 @@ namespace ElneDor
 			menu.Items.AddRange(items);
 			this.mainFrameBarManager.Items.Add(menu);
 			return menu;
+		}
+
+		/// <summary>
+		/// The spreadsheet has its own menus and toolbars, so it opens as a window of its own.
+		/// </summary>
+		private void OnNewSpreadsheetClick(object sender, EventArgs e)
+		{
+			ZentaLor.SpreadSheetForm spreadsheet = new ZentaLor.SpreadSheetForm();
+			spreadsheet.WindowState = FormWindowState.Normal;
+			spreadsheet.Show();
+			spreadsheet.BringToFront();
 		}
 
 		private void OnExitClick(object sender, EventArgs e)
