@@ -11,6 +11,12 @@ namespace Enterprise.Tests
 {
 	public class ElneDorTests
 	{
+		// As MainForm.Main does before the main window: the start page reads the calendar store.
+		static ElneDorTests()
+		{
+			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
+		}
+
 		static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
@@ -45,7 +51,7 @@ namespace Enterprise.Tests
 			MainForm main = new MainForm();
 			main.Show();
 			Assert.True(main.IsMdiContainer);
-			ToolStripMenuItem[] menus = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().ToArray();
+			ToolStripMenuItem[] menus = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Where(m => m.Text != null).ToArray();
 			Assert.Equal(new[] { "&File", "&Edit", "&Window", "&Tools" }, menus.Select(m => m.Text));
 			Assert.Equal("&Options...", menus[3].DropDownItems[0].Text);
 			ToolStripMenuItem newMenu = menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&New");
@@ -53,6 +59,19 @@ namespace Enterprise.Tests
 			Form spreadsheet = Application.OpenForms.OfType<ZentaLor.SpreadSheetForm>().Single();
 			Assert.True(spreadsheet.Visible);
 			spreadsheet.Dispose();
+
+			// The start page shows first; a spreadsheet chosen on it opens in the spreadsheet's window.
+			RenleDor.StartPage page = main.MdiChildren.OfType<RenleDor.StartPage>().Single();
+			Assert.True(page.Visible && page.HomePageActive);
+			string path = Path.Combine(Path.GetTempPath(), "start" + Guid.NewGuid().ToString("N") + ".ses");
+			Syncfusion.Windows.Forms.Grid.GridModel model = new Syncfusion.Windows.Forms.Grid.GridModel();
+			model[1, 1].Text = "42";
+			model.SaveBinary(path);
+			page.SelectDocument(new RenleDor.DocumentSelectedEventArgs(path, MRUDocumentType.Spreadsheet));
+			spreadsheet = Application.OpenForms.OfType<ZentaLor.SpreadSheetForm>().Single();
+			Assert.Equal(path, spreadsheet.Text);
+			spreadsheet.Dispose();
+			File.Delete(path);
 			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using AlroNor;
 using AlroNor.Calendar;
 using CalvaZo;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
@@ -31,6 +32,7 @@ namespace ElneDor
 		/// </summary>
 		public Panel SidePanel;
 		private Splitter splitter;
+		private RenleDor.StartPage startPage;
 
 		public MainForm()
 		{
@@ -61,6 +63,13 @@ namespace ElneDor
 			this.menuBar.BarStyle = BarStyle.IsMainMenu | BarStyle.Visible;
 			this.menuBar.Items.AddRange(new BarItem[] { this.mnuFile, this.mnuEdit, this.mnuWindow, this.mnuTools });
 			this.mainFrameBarManager.Bars.Add(this.menuBar);
+
+			// The start page is the first window; its selections open the modules' windows.
+			this.startPage = new RenleDor.StartPage();
+			this.startPage.MdiParent = this;
+			this.startPage.WindowState = FormWindowState.Maximized;
+			this.startPage.DocumentSelected += new RenleDor.DocumentSelectedEventHandler(OnDocumentSelected);
+			this.startPage.Show();
 		}
 
 		private BarItem NewItem(string text, EventHandler click)
@@ -91,6 +100,17 @@ namespace ElneDor
 			spreadsheet.WindowState = FormWindowState.Normal;
 			spreadsheet.Show();
 			spreadsheet.BringToFront();
+		}
+
+		private void OnDocumentSelected(object sender, RenleDor.DocumentSelectedEventArgs args)
+		{
+			if (args.DocType == MRUDocumentType.Spreadsheet)
+			{
+				ZentaLor.SpreadSheetForm spreadsheet = new ZentaLor.SpreadSheetForm(args.Path);
+				spreadsheet.WindowState = FormWindowState.Normal;
+				spreadsheet.Show();
+				spreadsheet.BringToFront();
+			}
 		}
 
 		private void OnExitClick(object sender, EventArgs e)

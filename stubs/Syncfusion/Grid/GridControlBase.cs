@@ -1024,7 +1024,8 @@ namespace Syncfusion.Windows.Forms.Grid
 				layoutPending_ = false;
 				UpdateScrollBars();
 			}
-			using (SolidBrush bg = new SolidBrush(properties_.BackgroundColor))
+			// A transparent grid background shows the control's own back colour.
+			using (SolidBrush bg = new SolidBrush(properties_.BackgroundColor.A == 0 ? BackColor : properties_.BackgroundColor))
 				g.FillRectangle(bg, ClientRectangle);
 			Rectangle area = GridArea;
 			List<Span> rows = VisibleRows(area);
