@@ -5,7 +5,8 @@
 #   rtftohtml   the RTF to HTML converter
 #   startpage   the start page: recent documents and assignments, reminders, How do I
 #   spreadsheet the spreadsheet with charts
-# Builds first, and brings up MariaDB and the SQL Server stand-in (stubs/servers.sh).
+# Builds first, and brings up MariaDB, the SQL Server stand-in and the web services stand-in
+# (stubs/servers.sh).
 # Without a display, run it inside xvfb-run.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -20,5 +21,8 @@ case "${1:-}" in
 esac
 dotnet build Enterprise.slnx -v q -nologo >/dev/null
 stubs/servers.sh start
+# The programs' web service calls (Amazon, Library of Congress, style updates) go to the stand-in
+# stubs/WebServices that servers.sh starts; local traffic stays direct.
+export http_proxy=http://127.0.0.1:18080 no_proxy=127.0.0.1,localhost
 shift
 exec mono "$exe" "$@"

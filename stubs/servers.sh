@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
 # Starts (or stops) what the programs' database needs on this machine: a private MariaDB on
 # 127.0.0.1:3307 (data under $ELNEDOR_DATA, default /tmp/elnedor) and the SQL Server stand-in
-# (stubs/SqlServer) for the instance ELNEDOR on 127.0.0.1:14330, SQL Browser on UDP 1434.
+# (stubs/SqlServer) for the instance ELNEDOR on 127.0.0.1:14330, SQL Browser on UDP 1434; and the
+# web services stand-in (stubs/WebServices) on 127.0.0.1:18080, which the programs reach as their
+# http_proxy (run.sh and .ci/run set it).
 #   stubs/servers.sh start | stop
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -29,10 +31,19 @@ start)
     echo $! >"$data/sqlserver.pid"
     for i in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.5; done
   fi
+  if ! kill -0 "$(cat "$data/webservices.pid" 2>/dev/null)" 2>/dev/null; then
+    dotnet build "$here/WebServices/WebServices.csproj" -c Release -v q -nologo >/dev/null
+    dotnet "$here/WebServices/bin/Release/net10.0/WebServices.dll" --port 18080 --repo "$here/.." --data "$data" \
+      >"$data/webservices.log" 2>&1 &
+    echo $! >"$data/webservices.pid"
+    for i in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/18080) 2>/dev/null && break; sleep 0.5; done
+  fi
   ;;
 stop)
   [ -f "$data/sqlserver.pid" ] && kill "$(cat "$data/sqlserver.pid")" 2>/dev/null || true
   rm -f "$data/sqlserver.pid"
+  [ -f "$data/webservices.pid" ] && kill "$(cat "$data/webservices.pid")" 2>/dev/null || true
+  rm -f "$data/webservices.pid"
   mariadb-admin --socket="$data/mysql.sock" -uroot shutdown >/dev/null 2>&1 || true
   ;;
 esac

@@ -52,8 +52,8 @@ namespace Enterprise.Tests
 			main.Show();
 			Assert.True(main.IsMdiContainer);
 			ToolStripMenuItem[] menus = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Where(m => m.Text != null).ToArray();
-			Assert.Equal(new[] { "&File", "&Edit", "&Window", "&Tools" }, menus.Select(m => m.Text));
-			Assert.Equal("&Options...", menus[3].DropDownItems[0].Text);
+			Assert.Equal(new[] { "&File", "&Edit", "&View", "&Reports", "&Window", "&Tools" }, menus.Select(m => m.Text));
+			Assert.Equal("&Options...", menus[5].DropDownItems[0].Text);
 			ToolStripMenuItem newMenu = menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&New");
 			newMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Spreadsheet").PerformClick();
 			Form spreadsheet = Application.OpenForms.OfType<ZentaLor.SpreadSheetForm>().Single();

@@ -118,7 +118,7 @@ namespace Enterprise.Tests
 		/// that takes it (a window no answer takes is closed); returns each window's title and,
 		/// for message boxes, text.
 		/// </summary>
-		static List<string> Answering(Action action, params Func<Form, bool>[] answers)
+		internal static List<string> Answering(Action action, params Func<Form, bool>[] answers)
 		{
 			List<string> shown = new List<string>();
 			List<Func<Form, bool>> unused = answers.ToList();
@@ -151,12 +151,12 @@ namespace Enterprise.Tests
 			return shown;
 		}
 
-		static Button Button(Form f, string text)
+		internal static Button Button(Form f, string text)
 		{
 			return f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == text);
 		}
 
-		static Func<Form, bool> Press(string button)
+		internal static Func<Form, bool> Press(string button)
 		{
 			return f =>
 			{
@@ -169,7 +169,7 @@ namespace Enterprise.Tests
 			};
 		}
 
-		static Func<Form, bool> On<T>(Action<T> answer) where T : Form
+		internal static Func<Form, bool> On<T>(Action<T> answer) where T : Form
 		{
 			return f =>
 			{
@@ -192,7 +192,7 @@ namespace Enterprise.Tests
 			};
 		}
 
-		static T Find<T>(Control parent, string name) where T : Control
+		internal static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
 		}

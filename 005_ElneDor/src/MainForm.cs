@@ -22,6 +22,10 @@ namespace ElneDor
 		private ParentBarItem mnuWindow;
 		private ParentBarItem mnuTools;
 		private ParentBarItem mnuNew;
+		private ParentBarItem mnuView;
+		private ParentBarItem mnuReports;
+		private BarItem brItmReferenceManager;
+		private BarItem brItmReferenceReport;
 		private BarItem brItmNewSpreadsheet;
 		private BarItem brItmExit;
 		private BarItem brItmCascade;
@@ -33,6 +37,9 @@ namespace ElneDor
 		public Panel SidePanel;
 		private Splitter splitter;
 		private RenleDor.StartPage startPage;
+		private BelreLix.ReferenceManagerForm referenceManager;
+		// Each module window's tree, shown in the side panel while that window is active.
+		private System.Collections.Hashtable sideTrees = new System.Collections.Hashtable();
 
 		public MainForm()
 		{
@@ -53,15 +60,19 @@ namespace ElneDor
 			this.brItmCascade = NewItem("&Cascade", new EventHandler(OnCascadeClick));
 			this.brItmTile = NewItem("&Tile", new EventHandler(OnTileClick));
 			this.brItmOptions = NewItem("&Options...", new EventHandler(OnOptionsClick));
+			this.brItmReferenceManager = NewItem("&Reference Manager", new EventHandler(OnReferenceManagerClick));
+			this.brItmReferenceReport = NewItem("&References...", new EventHandler(OnReferenceReportClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
+			this.mnuView = NewMenu("&View", 30, this.brItmReferenceManager);
+			this.mnuReports = NewMenu("&Reports", 70, this.brItmReferenceReport);
 			this.mnuWindow = NewMenu("&Window", 80, this.brItmCascade, this.brItmTile);
 			this.mnuTools = NewMenu("&Tools", 90, this.brItmOptions);
 			this.menuBar = new Bar(this.mainFrameBarManager, "MainMenu");
 			this.menuBar.BarStyle = BarStyle.IsMainMenu | BarStyle.Visible;
-			this.menuBar.Items.AddRange(new BarItem[] { this.mnuFile, this.mnuEdit, this.mnuWindow, this.mnuTools });
+			this.menuBar.Items.AddRange(new BarItem[] { this.mnuFile, this.mnuEdit, this.mnuView, this.mnuReports, this.mnuWindow, this.mnuTools });
 			this.mainFrameBarManager.Bars.Add(this.menuBar);
 
 			// The start page is the first window; its selections open the modules' windows.
@@ -70,6 +81,7 @@ namespace ElneDor
 			this.startPage.WindowState = FormWindowState.Maximized;
 			this.startPage.DocumentSelected += new RenleDor.DocumentSelectedEventHandler(OnDocumentSelected);
 			this.startPage.Show();
+			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
 		}
 
 		private BarItem NewItem(string text, EventHandler click)
@@ -113,6 +125,44 @@ namespace ElneDor
 			}
 		}
 
+		/// <summary>
+		/// Opens the Reference Manager, or brings it forward; its citation tree goes in the side panel.
+		/// </summary>
+		private void OnReferenceManagerClick(object sender, EventArgs e)
+		{
+			if (this.referenceManager == null || this.referenceManager.IsDisposed)
+			{
+				this.referenceManager = new BelreLix.ReferenceManagerForm();
+				this.referenceManager.MdiParent = this;
+				Control tree = this.referenceManager.CreateCitationsTree();
+				tree.Dock = DockStyle.Fill;
+				this.sideTrees[this.referenceManager] = tree;
+				this.referenceManager.FormClosed += delegate(object form, FormClosedEventArgs args)
+				{
+					this.SidePanel.Controls.Remove((Control)this.sideTrees[form]);
+					this.sideTrees.Remove(form);
+				};
+				this.referenceManager.Show();
+			}
+			this.referenceManager.Activate();
+		}
+
+		private void OnMdiChildActivate(object sender, EventArgs e)
+		{
+			Control tree = this.ActiveMdiChild == null ? null : (Control)this.sideTrees[this.ActiveMdiChild];
+			if (tree != null && !this.SidePanel.Controls.Contains(tree))
+			{
+				this.SidePanel.Controls.Clear();
+				this.SidePanel.Controls.Add(tree);
+			}
+		}
+
+		private void OnReferenceReportClick(object sender, EventArgs e)
+		{
+			FenveRix.ReferenceRpt report = new FenveRix.ReferenceRpt();
+			report.Show(this);
+		}
+
 		private void OnExitClick(object sender, EventArgs e)
 		{
 			this.Close();
@@ -152,6 +202,7 @@ namespace ElneDor
 		{
 			SplashForm.ShowSplashScreen();
 			CalendarDataStore.InitializeCalendarGlobalEvents();
+			BelreLix.ReferencesValidator.CheckStylesExist();
 			MainForm mainForm = new MainForm();
 			mainForm.Shown += delegate { SplashForm.CloseForm(); };
 			Application.Run(mainForm);

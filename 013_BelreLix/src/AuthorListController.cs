@@ -123,7 +123,7 @@ namespace BelreLix
         
                 TextBoxBase textBox= (TextBoxBase) sender;
 
-                if(e.KeyCode==Keys.ControlKey || e.KeyCode==Keys.ShiftKey || e.KeyCode==Keys.Alt)
+                if(e.KeyCode==Keys.ControlKey || e.KeyCode==Keys.ShiftKey || e.KeyCode==Keys.Menu)
                 {
                     return;
                 }

@@ -147,11 +147,12 @@ namespace BelreLix
         public override BindingContext BindingContext 
         {
             // Binding goes through the parent's context, so this control shares the parent form's
-            // currency managers. The control must be parented before binding is used.
+            // currency managers. Before it is parented (Mono asks when the binding is added) it
+            // has none, and binds once parented.
             get 
             { 
                 // Return the parent's BindingManager.
-                return this.Parent.BindingContext; 
+                return this.Parent != null ? this.Parent.BindingContext : null; 
             } 
         }
         

@@ -975,6 +975,10 @@ namespace BelreLix
 				DataSet ds = ((DataTable)citationsTable_).DataSet;
 				BiblioDB edit = new BiblioDB((AlroNorSetTM)ds);
 				edit.StoreCitations();
+				// Committing the new row and storing its key re-sort the view; the editor stays
+				// on the saved row and shows it.
+				cm.Position = dataView_.Find(cit.Ref_key);
+				cm.Refresh();
 			}
 			catch(Exception ee)
 			{

@@ -267,7 +267,7 @@ namespace BelreLix
                         criteria.AllAuthorsMustBePresent = true;
                         break;
                     default:
-                        throw new Exception( "Invalid text in title combobox: " + this.cbAuthorsSearchType.Text );
+                        throw new Exception( "Invalid text in authors combobox: " + this.cbAuthorsSearchType.Text );
                 }
 
                 if ( this.rbSpecifiedPublicationType.Checked )

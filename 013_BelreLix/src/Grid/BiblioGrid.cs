@@ -495,7 +495,7 @@ namespace BelreLix.Grid
 					// is built with the matching constructor.
 					if (isLocSearch)
 					{
-						citationDoubleClicked_(sender,new CitationSelectedArgs(this.SetLOCResults.Rows[e.RowIndex-1]));
+						citationDoubleClicked_(sender,new CitationSelectedArgs(this.SetLOCResults.DefaultView[e.RowIndex-1].Row));
 					}
 					else
 					{

@@ -1,11 +1,6 @@
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Grid;
-using ALROLIOWebServices;
 using CalvaZo;
-using ALROLIOAccess;
-using ALROLIOClasses;
-using ALROLIOStandards;
-using ALROLIOResourceManager;
 using AlroNor;
 
 namespace BelreLix.Grid
