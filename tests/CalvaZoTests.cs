@@ -437,7 +437,7 @@ namespace Enterprise.Tests
 		}
 
 		// A class ("Class <tag>") with one active assignment ("Essay <tag>") in tmdb.
-		private static int NewAssignment(string tag, out int classId)
+		internal static int NewAssignment(string tag, out int classId)
 		{
 			DataTable classes = DataAccess.GetClassDetails(-1);
 			DataRow cls = classes.NewRow();

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlroNor;
 using BelreLix;
 using Syncfusion.Windows.Forms.Grid;
+using Syncfusion.Windows.Forms.Tools;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
 
@@ -50,7 +52,13 @@ namespace Enterprise.Tests
 		{
 			Control field = AllControls(editor).OfType<CalvaZo.LabelledControlManager.LabelledControl>()
 				.Single(l => l.Controls[0].Text == heading).Controls[1];
-			if (field is CalvaZo.FuzzyDateParser)
+			if (field is PageRangeEditor)
+			{
+				string[] pages = text.Split('-');
+				((PageRangeEditor)field).StartPage = pages[0];
+				((PageRangeEditor)field).EndPage = pages.Length > 1 ? pages[1] : "";
+			}
+			else if (field is CalvaZo.FuzzyDateParser)
 				Assert.True(((CalvaZo.FuzzyDateParser)field).TrySetDate(text));
 			else
 				AllControls(field).Prepend(field).OfType<TextBoxBase>().First().Text = text;
@@ -64,20 +72,31 @@ namespace Enterprise.Tests
 			return parent.Controls.Cast<Control>().SelectMany(c => AllControls(c).Prepend(c));
 		}
 
+		static void Key(Control control, string method, Keys key)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+		}
+
 		/// <summary>Answers the Add Reference dialog: fills the fields and presses Save.</summary>
 		static Func<Form, bool> AddReference(params string[] headingsAndTexts)
 		{
-			return On<AddReferenceForm>(f =>
+			// After the timer's tick, so that the message boxes the fields show are answered too.
+			return On<AddReferenceForm>(f => f.BeginInvoke(new Action(() =>
 			{
 				for (int i = 0; i < headingsAndTexts.Length; i += 2)
 					Fill(f, headingsAndTexts[i], headingsAndTexts[i + 1]);
-				f.BeginInvoke(new Action(Find<Button>(f, "btnSave").PerformClick));
-			});
+				Find<Button>(f, "btnSave").PerformClick();
+			})));
+		}
+
+		static int RowOf(GridDataBoundGrid grid, string title)
+		{
+			return Enumerable.Range(1, grid.Model.RowCount).FirstOrDefault(r => Enumerable.Range(1, grid.Model.ColCount).Any(c => grid.Model[r, c].Text == title));
 		}
 
 		static void Select(GridDataBoundGrid grid, string title)
 		{
-			int row = Enumerable.Range(1, grid.Model.RowCount).First(r => grid.Model[r, 2].Text == title || grid.Model[r, 3].Text == title);
+			int row = RowOf(grid, title);
 			grid.Model.Selections.Clear();
 			grid.Model.Selections.Add(GridRangeInfo.Row(row));
 		}
@@ -98,6 +117,107 @@ namespace Enterprise.Tests
 			Assert.Equal("Kernighan, B. W., & Ritchie, D. M. (1988). " + title + ". Englewood Cliffs: Prentice Hall.", formatted.Text.Trim());
 			Field<ComboBox>(manager, "cbStylesList").Text = "MLA";
 			Assert.StartsWith("Kernighan, Brian W., and Dennis M. Ritchie. " + title, formatted.Text.Trim());
+		}
+
+		static AlroNorSetTM.biblioRow Stored(string title)
+		{
+			return new BiblioDB().GetAllCitations().Cast<AlroNorSetTM.biblioRow>().SingleOrDefault(r => !r.IsTitleNull() && r.Title == title);
+		}
+
+		[Fact]
+		public void AnArticleWithPagesIsAddedEditedAndDeleted()
+		{
+			ReferenceManagerForm manager = Open();
+			string title = "Go To Statement Considered Harmful " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			Answering(() => Item(main.MainMenuStrip.Items, "References", "Add Reference", "Journal Article").PerformClick(),
+				AddReference("Author(s)", "Dijkstra, Edsger W.", "Title", title, "Journal", "Communications of the ACM", "Volume", "11",
+					"Issue", "3", "Pages", "147-148", "Year", "March 1968"));
+			AlroNorSetTM.biblioRow stored = Stored(title);
+			Assert.Equal(new object[] { 1, "Dijkstra, Edsger W.", 147, 148, "March 1968" },
+				new object[] { stored.Ref_type_ID, stored.Authors, stored.Page_start, stored.Page_end, stored.Date_pub });
+
+			GridDataBoundGrid grid = Field<GridDataBoundGrid>(manager, "gridBiblio");
+			Select(grid, title);
+			RichTextBox formatted = Field<RichTextBox>(manager, "rtfFormattedReference");
+			Field<ComboBox>(manager, "cbStylesList").Text = "APA";
+			Assert.Equal("Dijkstra, E. W. (March 1968). " + title + ". Communications of the ACM, 11(3), 147-148.", formatted.Text.Trim());
+
+			// Edit Reference: the pages and the title changed, the type kept.
+			Answering(() => Item(main.MainMenuStrip.Items, "References", "Edit Reference").PerformClick(),
+				On<EditCitationForm>(f =>
+				{
+					Fill(f, "Title", title + " (reprint)");
+					Fill(f, "Pages", "147-149");
+					f.BeginInvoke(new Action(Find<Button>(f, "btnSave").PerformClick));
+				}));
+			stored = Stored(title + " (reprint)");
+			Assert.Equal(new object[] { 1, 147, 149 }, new object[] { stored.Ref_type_ID, stored.Page_start, stored.Page_end });
+			Assert.Contains("147-149", formatted.Text);
+
+			// Delete Reference(s) asks first; No keeps it, Yes deletes it.
+			Assert.Equal(new[] { "Confirm Delete: Are you sure you want to delete the selected references?" },
+				Answering(() => Item(main.MainMenuStrip.Items, "References", "Delete Reference(s)").PerformClick(), Press("No")));
+			Assert.NotNull(Stored(title + " (reprint)"));
+			Answering(() => Item(main.MainMenuStrip.Items, "References", "Delete Reference(s)").PerformClick(), Press("Yes"));
+			Assert.Null(Stored(title + " (reprint)"));
+			Assert.Equal(0, RowOf(grid, title + " (reprint)"));
+		}
+
+		[Fact]
+		public void ReferencesAreBrowsedByTypeAndAssignmentCopiedAndAnIsbnChecked()
+		{
+			ReferenceManagerForm manager = Open();
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+			int classId, assignment = CalvaZoTests.NewAssignment(tag, out classId);
+			string title = "Structure and Interpretation " + tag;
+			// A wrong ISBN is refused with a message; a right one is kept (and shown with its dashes).
+			Func<Form, bool> add = AddReference("Author(s)", "Abelson, Harold", "Title", title, "ISBN", "0-262-0",
+				"ISBN", "0262510871", "Year", "1996");
+			Assert.Equal(new[] { "Add New Reference", "Invalid ISBN: ISBN must contain exactly 10 digits" },
+				Answering(() => Item(main.MainMenuStrip.Items, "References", "Add Reference", "Book").PerformClick(), add));
+			Assert.Equal("0262510871", ISBNValidate.strip(Stored(title).Isbn));
+
+			// The saved authors: typing the start of a saved name shows it, Enter adds it.
+			Answering(() => Item(main.MainMenuStrip.Items, "References", "Add Reference", "Book").PerformClick(),
+				On<AddReferenceForm>(f => f.BeginInvoke(new Action(() =>
+				{
+					TextBoxBase authors = AllControls(f).OfType<AuthorsTextBox>().Single();
+					authors.Text = "Sussman, Gerald Jay; ";
+					authors.SelectionStart = authors.Text.Length;
+					Key(authors, "OnKeyDown", Keys.A);
+					authors.Text += "Abel";
+					Key(authors, "OnKeyDown", Keys.Enter);
+					Key(authors, "OnKeyUp", Keys.Enter);
+					Fill(f, "Author(s)", authors.Text);
+					Fill(f, "Title", title + " (2nd ed.)");
+					Find<Button>(f, "btnSave").PerformClick();
+				}))));
+			Assert.Equal("Sussman, Gerald Jay; Abelson, Harold", Stored(title + " (2nd ed.)").Authors);
+
+			// Associate with Assignment, from the grid's menu.
+			GridDataBoundGrid grid = Field<GridDataBoundGrid>(manager, "gridBiblio");
+			Select(grid, title);
+			DataRow essay = DataAccess.GetAssignments(true, false).Rows.Cast<DataRow>().Single(r => r["Assignment"].ToString() == "Essay " + tag);
+			CalvaZo.StatefulMenuItem item = new CalvaZo.StatefulMenuItem("Essay " + tag);
+			item.Data = essay;
+			grid.GetType().GetMethod("AssignmentSelctedFromMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { item, EventArgs.Empty });
+
+			// The tree: the Journal Article type lists no books; the class's assignment lists the book.
+			CalvaZo.ALROLIOTree.CitationsTree tree = (CalvaZo.ALROLIOTree.CitationsTree)main.SidePanel.Controls[0];
+			TreeNodeAdvCollection roots = tree.allCitationsNode.TreeView.Nodes;
+			tree.SelectedTreeNode = (CalvaZo.ALROLIOTree.InfoManagerTreeNode)roots[1].Nodes.Cast<TreeNodeAdv>().Single(n => n.Text == "Journal Article");
+			Assert.Equal(0, RowOf(grid, title));
+			roots[0].Expand();
+			TreeNodeAdv classNode = roots[0].Nodes.Cast<TreeNodeAdv>().Single(n => n.Text == "Class " + tag);
+			classNode.Expand();
+			tree.SelectedTreeNode = (CalvaZo.ALROLIOTree.InfoManagerTreeNode)classNode.Nodes.Cast<TreeNodeAdv>().Single(n => n.Text == "Essay " + tag);
+			Assert.Equal(1, grid.Model.RowCount);
+
+			// Copy citations to clipboard puts the formatted references there.
+			Select(grid, title);
+			Field<ContextMenu>(manager, "menuBibliographyList").MenuItems[0].PerformClick();
+			Assert.Equal(Field<RichTextBox>(manager, "rtfFormattedReference").Text, Clipboard.GetText());
+			Assert.Contains(title, Clipboard.GetText());
 		}
 	}
 }

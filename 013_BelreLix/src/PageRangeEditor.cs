@@ -30,6 +30,15 @@ namespace BelreLix
 			this.TextControlWidth = 50;
 		}
 
+		/// <summary>
+		/// The pages bind through the parent's context, on the editor's current reference; until
+		/// the editor is placed there is none.
+		/// </summary>
+		public override BindingContext BindingContext
+		{
+			get { return this.Parent != null ? this.Parent.BindingContext : null; }
+		}
+
 		public string StartPage
 		{
 			get { return txtStart.Text; }
