@@ -71,8 +71,8 @@ static class Program
 				}
 				if (req.Header("Expect").Equals("100-continue", StringComparison.OrdinalIgnoreCase))
 				{
-					stream.Write("HTTP/1.1 100 Continue\r\n\r\n"u8);
-					stream.Flush();
+					// Straight to the socket: the buffer may already hold the body that follows.
+					client.GetStream().Write("HTTP/1.1 100 Continue\r\n\r\n"u8);
 				}
 				req.Body = ReadBody(stream, req);
 				string conn = req.Header("Connection") + "," + req.Header("Proxy-Connection");
