@@ -338,13 +338,15 @@ namespace BelreLix
 
                     // The AddReferenceForm is opened with citation kind 3, and its fields are
                     // filled before EndEdit so the values are committed to the row before the
-                    // dialog shows.
+                    // dialog shows. Its editor bound its controls while the row was empty, so
+                    // NewReference builds them again to show the filled row.
                     AddReferenceForm frmAdd=new AddReferenceForm(parentDataSet_, 3);
                     frmAdd.EditingCitation.Title=bookInfo.ProductName;
                     frmAdd.EditingCitation.Publisher=bookInfo.Manufacturer;
                     frmAdd.EditingCitation.Authors=CalvaZo.StringUtils.CreateDelimitedList(bookInfo.Authors,";");
                     frmAdd.EditingCitation.Isbn=ISBNValidate.tidyWithDashes(bookInfo.Asin);
                     frmAdd.EditingCitation.EndEdit();
+                    frmAdd.NewReference(3);
 
                     // The buttons are relabeled and moved. Cancel now clears the search fields for
                     // a new search, and Clear closes this lookup form. See the handlers below.

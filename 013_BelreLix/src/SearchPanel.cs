@@ -439,8 +439,8 @@ namespace BelreLix
                                   }
                                   if ( origRow[ "publisher" ] != null )
                                   {
-                                      newRow[ "publisher" ] = GetFirstPublisher( Convert.ToString( origRow[ "publisher" ] ) );
-                                      newRow[ "Place_pub" ] = GetPalceOfPub( Convert.ToString( origRow[ "publisher" ] ) );
+                                      newRow[ "publisher" ] = GetFirstPublisher( Convert.ToString( origRow[ "publisher" ] ) ).Trim( ' ', ',', ';' );
+                                      newRow[ "Place_pub" ] = GetPalceOfPub( Convert.ToString( origRow[ "publisher" ] ) ).Trim();
                                   }
                               }
                               catch { }
@@ -449,7 +449,7 @@ namespace BelreLix
                               {
                                   // The last identifier row for the record is used, since the ISBN
                                   // is expected there.
-                                  newRow[ "Isbn" ] = GetIsbnString( Convert.ToString( identifierRow[ identifierRow.Length - 1 ][ "identifier_text" ] ) );
+                                  newRow[ "Isbn" ] = GetIsbnString( Convert.ToString( identifierRow[ identifierRow.Length - 1 ][ "identifier_text" ] ) ).Trim();
                               }
 
                               if ( descriptionRow != null && descriptionRow.Length > 0 )
