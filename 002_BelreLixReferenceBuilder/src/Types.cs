@@ -82,6 +82,8 @@ namespace BelreLix.ReferenceBuilder
 		/// How serious a formatting problem logged for a citation is.
 		/// </summary>
 		Critical,
-		Warning
+		Warning,
+		// The name the documents read a critical problem by.
+		Error = Critical
 	};
 }

@@ -26,6 +26,10 @@ namespace ElneDor
 		private ParentBarItem mnuReports;
 		private BarItem brItmReferenceManager;
 		private BarItem brItmReferenceReport;
+		private BarItem brItmInformationManager;
+		private BarItem brItmFactsReport;
+		private ParentBarItem mnuEditFlashCards;
+		private ParentBarItem mnuStudyFlashCards;
 		private BarItem brItmNewSpreadsheet;
 		private BarItem brItmExit;
 		private BarItem brItmCascade;
@@ -38,6 +42,7 @@ namespace ElneDor
 		private Splitter splitter;
 		private RenleDor.StartPage startPage;
 		private BelreLix.ReferenceManagerForm referenceManager;
+		private FenveRix.InfoManagerForm informationManager;
 		// Each module window's tree, shown in the side panel while that window is active.
 		private System.Collections.Hashtable sideTrees = new System.Collections.Hashtable();
 
@@ -62,12 +67,19 @@ namespace ElneDor
 			this.brItmOptions = NewItem("&Options...", new EventHandler(OnOptionsClick));
 			this.brItmReferenceManager = NewItem("&Reference Manager", new EventHandler(OnReferenceManagerClick));
 			this.brItmReferenceReport = NewItem("&References...", new EventHandler(OnReferenceReportClick));
+			this.brItmInformationManager = NewItem("&Information Manager", new EventHandler(OnInformationManagerClick));
+			this.brItmFactsReport = NewItem("&Facts...", new EventHandler(OnFactsReportClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
-			this.mnuView = NewMenu("&View", 30, this.brItmReferenceManager);
-			this.mnuReports = NewMenu("&Reports", 70, this.brItmReferenceReport);
+			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager);
+			this.mnuEditFlashCards = NewMenu("&Edit Flash Cards", 0);
+			this.mnuEditFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
+			this.mnuStudyFlashCards = NewMenu("&Study Flash Cards", 0);
+			this.mnuStudyFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
+			this.mnuView.Items.AddRange(new BarItem[] { this.mnuEditFlashCards, this.mnuStudyFlashCards });
+			this.mnuReports = NewMenu("&Reports", 70, this.brItmFactsReport, this.brItmReferenceReport);
 			this.mnuWindow = NewMenu("&Window", 80, this.brItmCascade, this.brItmTile);
 			this.mnuTools = NewMenu("&Tools", 90, this.brItmOptions);
 			this.menuBar = new Bar(this.mainFrameBarManager, "MainMenu");
@@ -133,18 +145,67 @@ namespace ElneDor
 			if (this.referenceManager == null || this.referenceManager.IsDisposed)
 			{
 				this.referenceManager = new BelreLix.ReferenceManagerForm();
-				this.referenceManager.MdiParent = this;
-				Control tree = this.referenceManager.CreateCitationsTree();
-				tree.Dock = DockStyle.Fill;
-				this.sideTrees[this.referenceManager] = tree;
-				this.referenceManager.FormClosed += delegate(object form, FormClosedEventArgs args)
-				{
-					this.SidePanel.Controls.Remove((Control)this.sideTrees[form]);
-					this.sideTrees.Remove(form);
-				};
-				this.referenceManager.Show();
+				ShowModule(this.referenceManager, this.referenceManager.CreateCitationsTree());
 			}
 			this.referenceManager.Activate();
+		}
+
+		/// <summary>
+		/// Opens the Information Manager, or brings it forward; its fact tree goes in the side panel.
+		/// </summary>
+		private void OnInformationManagerClick(object sender, EventArgs e)
+		{
+			if (this.informationManager == null || this.informationManager.IsDisposed)
+			{
+				this.informationManager = new FenveRix.InfoManagerForm();
+				ShowModule(this.informationManager, this.informationManager.CreateFactTree());
+			}
+			this.informationManager.Activate();
+		}
+
+		/// <summary>
+		/// Shows a module's window in the main window, with its tree in the side panel while it is active.
+		/// </summary>
+		private void ShowModule(Form module, Control tree)
+		{
+			module.MdiParent = this;
+			tree.Dock = DockStyle.Fill;
+			this.sideTrees[module] = tree;
+			module.FormClosed += delegate(object form, FormClosedEventArgs args)
+			{
+				this.SidePanel.Controls.Remove((Control)this.sideTrees[form]);
+				this.sideTrees.Remove(form);
+			};
+			module.Show();
+		}
+
+		/// <summary>
+		/// Lists the flash-card decks (and, to edit, a new one) each time the menu opens.
+		/// </summary>
+		private void OnFlashCardsBeforePopup(object sender, CancelEventArgs e)
+		{
+			ParentBarItem menu = (ParentBarItem)sender;
+			menu.Items.Clear();
+			if (menu == this.mnuEditFlashCards)
+				menu.Items.Add(NewItem("&New Deck...", delegate { new FenveRix.FlashCards.FlashCardsEditor().Show(); }));
+			foreach (System.Data.DataRow deck in DataAccess.GetDataSetTM(" SELECT Id,Name FROM dbo.DeckMaster (NOLOCK)").Rows)
+			{
+				int deckId = Convert.ToInt32(deck["Id"]);
+				string deckName = deck["Name"].ToString();
+				menu.Items.Add(NewItem(deckName, delegate
+				{
+					if (menu == this.mnuEditFlashCards)
+						new FenveRix.FlashCards.FlashCardsEditor(deckId, deckName).Show();
+					else
+						new FenveRix.FlashCards.FlashCardViewer(DataAccess.GetFlashCardsForDeck(deckId), deckName, deckId).Show();
+				}));
+			}
+		}
+
+		private void OnFactsReportClick(object sender, EventArgs e)
+		{
+			FenveRix.FactsRpt report = new FenveRix.FactsRpt();
+			report.Show(this);
 		}
 
 		private void OnMdiChildActivate(object sender, EventArgs e)

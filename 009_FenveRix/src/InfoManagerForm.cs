@@ -858,9 +858,9 @@ namespace FenveRix
 		private void UpdateGrid(InfoManagerTreeNode node)
 		{
 			// Only the first matching node type up the hierarchy supplies a key, in this order:
-			// subject, then type, then collection, then assignment. The other three keys stay -1.
-			// For example, a node under subject 7 gives (7, -1, -1, -1) even if a collection is
-			// also an ancestor.
+			// subject, then type (the fact's collection), then class, then assignment. The other
+			// three keys stay -1. For example, a node under subject 7 gives (7, -1, -1, -1) even if
+			// a collection is also an ancestor.
 			if (node != null)
 			{
 				int validSubjectKey = -1;
@@ -885,7 +885,7 @@ namespace FenveRix
 				}
 				// This assigns a new table without subscribing to its row events, unlike
 				// SetFactList.
-				this.gridFacts.Facts = DataAccess.GetFactsForTree(validSubjectKey, validFactTypeKey, validFactCollectionKey , validFactAssociationKey);				
+				this.gridFacts.Facts = DataAccess.GetFactsForTree(validSubjectKey, validFactTypeKey, validFactAssociationKey, validFactCollectionKey);				
 				this.CheckSplitterPosition();
 			}
 		}
@@ -1336,7 +1336,13 @@ namespace FenveRix
 				// This is a modal dialog, and the grid is disabled only while it is open.
 				NamePopUpForm npuf = new NamePopUpForm(false);		
 				npuf.StartPosition = FormStartPosition.CenterScreen;
-				npuf.ShowDialog();
+				if (npuf.ShowDialog() == DialogResult.OK)
+				{
+					// The deck of that name holds the selected facts.
+					int deckId = DataAccess.UpdateDeckMaster(npuf.NAME_STR);
+					foreach (DataRow fact in this.gridFacts.SelectedFacts)
+						DataAccess.GetAssociationToDeck(deckId, Convert.ToInt32(fact["Id"]));
+				}
 				npuf.Close();
 			}
 			catch(Exception ex)

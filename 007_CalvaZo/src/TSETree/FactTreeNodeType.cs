@@ -15,7 +15,12 @@ namespace CalvaZo.ALROLIOTree
 		Class = 4,
 		Assignment = 5,
 		CitationNode = 6,
-		CitationTypeNode = 7
+		CitationTypeNode = 7,
+		// The names the Information Manager reads the facts of a node by.
+		FactSubject = SubjectNode,
+		FactType = FactTypeNode,
+		FactCollection = Class,
+		FactAssignment = Assignment
 
 	}
 }

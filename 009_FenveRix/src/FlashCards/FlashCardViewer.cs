@@ -133,10 +133,10 @@ namespace FenveRix.FlashCards
 		{
 			try
 			{
-				// The field text goes into the RTF unescaped, so any backslashes or braces in it
-				// are read as RTF markup. A failed load leaves the previous card's text in place.
-				string frontRTF = "{\\rtf1" + @"\qc\f0 " + System.Convert.ToString(FlashCardFacts[this.rowNo][1]) + " }";
-				string backRTF = "{\\rtf1" + @"\qc\f0 " + System.Convert.ToString(FlashCardFacts[this.rowNo][2]) + " }";
+				// The columns hold each side's RTF document, as the editor saves it. A failed load
+				// leaves the previous card's text in place.
+				string frontRTF = System.Convert.ToString(FlashCardFacts[this.rowNo][1]);
+				string backRTF = System.Convert.ToString(FlashCardFacts[this.rowNo][2]);
 							
 				//Load the RTF string in TXTxtControl.
 				frontTxtCtrl.Load(frontRTF, TXTextControl.StringStreamType.RichTextFormat);

@@ -731,10 +731,18 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				container.Add(this);
 		}
 
+		// The context menus built from this one, rebuilt when its ParentBarItem is set.
+		internal event EventHandler ParentBarItemChanged;
+
 		public ParentBarItem ParentBarItem
 		{
 			get { return parentBarItem_; }
-			set { parentBarItem_ = value ?? new ParentBarItem(); }
+			set
+			{
+				parentBarItem_ = value ?? new ParentBarItem();
+				if (ParentBarItemChanged != null)
+					ParentBarItemChanged(this, EventArgs.Empty);
+			}
 		}
 	}
 
@@ -772,6 +780,14 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			menus_[control] = menu;
 			popupMenus_[control] = popupMenu;
 			control.ContextMenuStrip = menu;
+			EventHandler rebind = null;
+			rebind = delegate
+			{
+				popupMenu.ParentBarItemChanged -= rebind;
+				if (popupMenus_.ContainsKey(control) && popupMenus_[control] == popupMenu)
+					SetXPContextMenu(control, popupMenu);
+			};
+			popupMenu.ParentBarItemChanged += rebind;
 		}
 
 		protected override void Dispose(bool disposing)
