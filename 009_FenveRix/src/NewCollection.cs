@@ -429,6 +429,9 @@ namespace FenveRix
 		{
 		  try
 		  {
+			// The grid keeps the row being typed in under edit until the row is left, so its
+			// values are sent to the table before the table is read.
+			this.gridCollection.Binder.EndEdit();
 			if(OnSaveValidate())
 			{
 				if(collectionId==-1)

@@ -295,6 +295,9 @@ namespace Syncfusion.Windows.Forms.Grid
 			IList list = List;
 			if (c == null || c.Property == null || list == null || record < 0 || record >= list.Count)
 				return;
+			IEditableObject entry = list[record] as IEditableObject;
+			if (entry != null)
+				entry.BeginEdit();
 			c.Property.SetValue(list[record], ConvertTo(value, c.Property.PropertyType));
 		}
 

@@ -569,7 +569,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		[TypeConverter(typeof(StringConverter))]
 		public object CellValue
 		{
-			get { return values_["CellValue"]; }
+			get { return values_["CellValue"] ?? string.Empty; }
 			set { SetValue("CellValue", value); }
 		}
 
