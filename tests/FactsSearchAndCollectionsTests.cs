@@ -9,6 +9,7 @@ using FenveRix;
 using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
@@ -30,11 +31,6 @@ namespace Enterprise.Tests
 			main.Dispose();
 		}
 
-		static T Field<T>(object owner, string name, Type type = null)
-		{
-			return (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
 		static ToolStripMenuItem Item(ToolStripItemCollection items, params string[] path)
 		{
 			ToolStripMenuItem item = items.OfType<ToolStripMenuItem>().Single(i => i.Text != null && i.Text.Replace("&", "") == path[0]);
@@ -52,9 +48,7 @@ namespace Enterprise.Tests
 
 		InfoManagerForm Open()
 		{
-			main.Show();
-			Assert.Empty(Answering(() => Menu("View", "Information Manager")));
-			return main.MdiChildren.OfType<InfoManagerForm>().Single();
+			return Open<InfoManagerForm>(main, "View", "Information Manager");
 		}
 
 		/// <summary>Adds a fact through the fact dialog, with its subject (typed) and collection.</summary>

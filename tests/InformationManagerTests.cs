@@ -10,6 +10,7 @@ using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
@@ -29,22 +30,9 @@ namespace Enterprise.Tests
 			main.Dispose();
 		}
 
-		static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		static ToolStripMenuItem Item(ToolStripItemCollection items, params string[] path)
-		{
-			ToolStripMenuItem item = items.OfType<ToolStripMenuItem>().Single(i => i.Text != null && i.Text.Replace("&", "") == path[0]);
-			return path.Length == 1 ? item : Item(item.DropDownItems, path.Skip(1).ToArray());
-		}
-
 		InfoManagerForm Open()
 		{
-			main.Show();
-			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "View", "Information Manager").PerformClick()));
-			return main.MdiChildren.OfType<InfoManagerForm>().Single();
+			return Open<InfoManagerForm>(main, "View", "Information Manager");
 		}
 
 		/// <summary>Answers the fact dialog: types into its boxes by name and presses Save.</summary>

@@ -11,6 +11,7 @@ using BelreLix.ReferenceBuilder;
 using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
@@ -32,22 +33,9 @@ namespace Enterprise.Tests
 			main.Dispose();
 		}
 
-		static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		static ToolStripMenuItem Item(ToolStripItemCollection items, params string[] path)
-		{
-			ToolStripMenuItem item = items.OfType<ToolStripMenuItem>().Single(i => i.Text != null && i.Text.Replace("&", "") == path[0]);
-			return path.Length == 1 ? item : Item(item.DropDownItems, path.Skip(1).ToArray());
-		}
-
 		ReferenceManagerForm Open()
 		{
-			main.Show();
-			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "View", "Reference Manager").PerformClick()));
-			return main.MdiChildren.OfType<ReferenceManagerForm>().Single();
+			return Open<ReferenceManagerForm>(main, "View", "Reference Manager");
 		}
 
 		static List<string> Titles(GridDataBoundGrid grid)

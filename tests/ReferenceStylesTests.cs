@@ -14,6 +14,7 @@ using FenveRix;
 using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
@@ -33,11 +34,6 @@ namespace Enterprise.Tests
 		public void Dispose()
 		{
 			main.Dispose();
-		}
-
-		static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		void Click(params string[] path)
