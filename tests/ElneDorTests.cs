@@ -59,6 +59,10 @@ namespace Enterprise.Tests
 			Form spreadsheet = Application.OpenForms.OfType<ZentaLor.SpreadSheetForm>().Single();
 			Assert.True(spreadsheet.Visible);
 			spreadsheet.Dispose();
+			newMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Word Processor Document").PerformClick();
+			Form document = Application.OpenForms.OfType<EVRIREN.WordProcDoc>().Single();
+			Assert.True(document.Visible);
+			document.Dispose();
 
 			// The start page shows first; a spreadsheet chosen on it opens in the spreadsheet's window.
 			RenleDor.StartPage page = main.MdiChildren.OfType<RenleDor.StartPage>().Single();

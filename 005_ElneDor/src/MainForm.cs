@@ -31,6 +31,7 @@ namespace ElneDor
 		private ParentBarItem mnuEditFlashCards;
 		private ParentBarItem mnuStudyFlashCards;
 		private BarItem brItmNewSpreadsheet;
+		private BarItem brItmNewDocument;
 		private BarItem brItmExit;
 		private BarItem brItmCascade;
 		private BarItem brItmTile;
@@ -61,6 +62,7 @@ namespace ElneDor
 
 			this.mainFrameBarManager = new MainFrameBarManager(this.components, this);
 			this.brItmNewSpreadsheet = NewItem("&Spreadsheet", new EventHandler(OnNewSpreadsheetClick));
+			this.brItmNewDocument = NewItem("&Word Processor Document", new EventHandler(OnNewDocumentClick));
 			this.brItmExit = NewItem("E&xit", new EventHandler(OnExitClick));
 			this.brItmCascade = NewItem("&Cascade", new EventHandler(OnCascadeClick));
 			this.brItmTile = NewItem("&Tile", new EventHandler(OnTileClick));
@@ -70,7 +72,7 @@ namespace ElneDor
 			this.brItmInformationManager = NewItem("&Information Manager", new EventHandler(OnInformationManagerClick));
 			this.brItmFactsReport = NewItem("&Facts...", new EventHandler(OnFactsReportClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
-			this.mnuNew = NewMenu("&New", 0, this.brItmNewSpreadsheet);
+			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
 			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager);
@@ -120,21 +122,31 @@ namespace ElneDor
 		/// </summary>
 		private void OnNewSpreadsheetClick(object sender, EventArgs e)
 		{
-			ZentaLor.SpreadSheetForm spreadsheet = new ZentaLor.SpreadSheetForm();
-			spreadsheet.WindowState = FormWindowState.Normal;
-			spreadsheet.Show();
-			spreadsheet.BringToFront();
+			ShowDocument(new ZentaLor.SpreadSheetForm());
 		}
 
 		private void OnDocumentSelected(object sender, RenleDor.DocumentSelectedEventArgs args)
 		{
 			if (args.DocType == MRUDocumentType.Spreadsheet)
-			{
-				ZentaLor.SpreadSheetForm spreadsheet = new ZentaLor.SpreadSheetForm(args.Path);
-				spreadsheet.WindowState = FormWindowState.Normal;
-				spreadsheet.Show();
-				spreadsheet.BringToFront();
-			}
+				ShowDocument(new ZentaLor.SpreadSheetForm(args.Path));
+			else if (args.DocType == MRUDocumentType.WordProcessor)
+				ShowDocument(new EVRIREN.WordProcDoc(args.Path));
+		}
+
+		/// <summary>
+		/// The word processor, like the spreadsheet, has its own menus and toolbars and opens as a
+		/// window of its own.
+		/// </summary>
+		private void OnNewDocumentClick(object sender, EventArgs e)
+		{
+			ShowDocument(new EVRIREN.WordProcDoc());
+		}
+
+		private static void ShowDocument(Form document)
+		{
+			document.WindowState = FormWindowState.Normal;
+			document.Show();
+			document.BringToFront();
 		}
 
 		/// <summary>

@@ -17,8 +17,6 @@ using SubSystems.TE;
 using FenveRix;
 using CalvaZo;
 using AlroNor;
-using ReferenceBuilder;
-using TSERef;
 using ZentaLor;
 namespace EVRIREN {
 	public partial class WordProcDoc : System.Windows.Forms.Form, IElneDorDocument {

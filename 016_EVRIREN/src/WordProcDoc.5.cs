@@ -13,7 +13,6 @@ using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 using CalvaZo;
-using ZentaLorSheet;
 using FenveRix;
 using BelreLix;
 using Syncfusion.Grid;

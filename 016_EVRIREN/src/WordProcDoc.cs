@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using SubSystems.TE;
-using DACommon = CalvaZo.DataAccess;
 
 
 
