@@ -63,6 +63,10 @@ namespace Enterprise.Tests
 			Form document = Application.OpenForms.OfType<EVRIREN.WordProcDoc>().Single();
 			Assert.True(document.Visible);
 			document.Dispose();
+			newMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Outline").PerformClick();
+			Form outline = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "ZalriVio.OutlinerForm");
+			Assert.True(outline.Visible);
+			outline.Dispose();
 
 			// The start page shows first; a spreadsheet chosen on it opens in the spreadsheet's window.
 			RenleDor.StartPage page = main.MdiChildren.OfType<RenleDor.StartPage>().Single();

@@ -32,6 +32,7 @@ namespace ElneDor
 		private ParentBarItem mnuStudyFlashCards;
 		private BarItem brItmNewSpreadsheet;
 		private BarItem brItmNewDocument;
+		private BarItem brItmNewOutline;
 		private BarItem brItmExit;
 		private BarItem brItmCascade;
 		private BarItem brItmTile;
@@ -63,6 +64,7 @@ namespace ElneDor
 			this.mainFrameBarManager = new MainFrameBarManager(this.components, this);
 			this.brItmNewSpreadsheet = NewItem("&Spreadsheet", new EventHandler(OnNewSpreadsheetClick));
 			this.brItmNewDocument = NewItem("&Word Processor Document", new EventHandler(OnNewDocumentClick));
+			this.brItmNewOutline = NewItem("&Outline", new EventHandler(OnNewOutlineClick));
 			this.brItmExit = NewItem("E&xit", new EventHandler(OnExitClick));
 			this.brItmCascade = NewItem("&Cascade", new EventHandler(OnCascadeClick));
 			this.brItmTile = NewItem("&Tile", new EventHandler(OnTileClick));
@@ -72,7 +74,7 @@ namespace ElneDor
 			this.brItmInformationManager = NewItem("&Information Manager", new EventHandler(OnInformationManagerClick));
 			this.brItmFactsReport = NewItem("&Facts...", new EventHandler(OnFactsReportClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
-			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewSpreadsheet);
+			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewOutline, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
 			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager);
@@ -131,6 +133,17 @@ namespace ElneDor
 				ShowDocument(new ZentaLor.SpreadSheetForm(args.Path));
 			else if (args.DocType == MRUDocumentType.WordProcessor)
 				ShowDocument(new EVRIREN.WordProcDoc(args.Path));
+			else if (args.DocType == MRUDocumentType.Outline)
+			{
+				IOutlinerForm outliner = OutlinerFormFactory.Create();
+				outliner.OpenOutline(args.Path);
+				ShowDocument((Form)outliner);
+			}
+		}
+
+		private void OnNewOutlineClick(object sender, EventArgs e)
+		{
+			ShowDocument((Form)OutlinerFormFactory.Create());
 		}
 
 		/// <summary>
