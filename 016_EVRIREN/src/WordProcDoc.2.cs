@@ -133,8 +133,9 @@ namespace EVRIREN
 						// plain text becomes "1".
 						if(fontcolor == 1552 || fontcolor == 1536)
 						{
-							string fNameA; int fStyleA; int fColorA;
-							tern1.GetFontInfo(nos[j+1], out fNameA, out fStyleA, out fColorA);
+							string fNameA; int fStyleA; int fColorA = 0;
+							if (j + 1 < nos.Length)
+								tern1.GetFontInfo(nos[j+1], out fNameA, out fStyleA, out fColorA);
 
 							if((fontcolor == 1552 && fColorA!= 1552 ) || (fontcolor == 1536 && fColorA != 1536))
 							{
@@ -151,8 +152,9 @@ namespace EVRIREN
 						}
 						else if(fontcolor == 2576 || fontcolor == 2560)
 						{
-							string fNameA; int fStyleA; int fColorA;
-							tern1.GetFontInfo(nos[j+1], out fNameA, out fStyleA, out fColorA);
+							string fNameA; int fStyleA; int fColorA = 0;
+							if (j + 1 < nos.Length)
+								tern1.GetFontInfo(nos[j+1], out fNameA, out fStyleA, out fColorA);
 
 							if((fontcolor == 2576 && fColorA!= 2576 ) || (fontcolor == 2560 && fColorA != 2560))
 							{
@@ -342,6 +344,7 @@ namespace EVRIREN
 			{
 				gridWebsites.Model.QueryColWidth += new GridRowColSizeEventHandler(GridWebsites_QueryColWidth);
 				gridWebsites.Model.QueryCellFormattedText += new GridCellTextEventHandler(GridWebsites_QueryText);
+				gridWebsites.CellClick -= new GridCellClickEventHandler (gridWebsites_CellClick);
 				gridWebsites.CellClick += new GridCellClickEventHandler (gridWebsites_CellClick);			
 
 				RefreshWebsites();
@@ -378,6 +381,7 @@ namespace EVRIREN
 				gridRefs.Model.QueryColWidth += new GridRowColSizeEventHandler(OnRefsModelQueryColWidth);
 
 				// Handle double click
+				gridRefs.CellDoubleClick -= new GridCellClickEventHandler(OnGridRefsCellDoubleClick);
 				gridRefs.CellDoubleClick += new GridCellClickEventHandler(OnGridRefsCellDoubleClick);
 
 				RefreshRefs();

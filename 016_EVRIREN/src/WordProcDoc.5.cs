@@ -331,8 +331,8 @@ namespace EVRIREN
 								//remove the formatting as we are not 
 								//inserting it into text body
 
-								citation = citation.Replace("\\ul", "");
 								citation = citation.Replace("\\ulnone","");
+								citation = citation.Replace("\\ul", "");
 								tern1.TerInsertFootnote(intextCitation, citation , 528, true);
 								AutoNumberFootNotes();
 							}
@@ -1058,6 +1058,10 @@ namespace EVRIREN
                             tern1.TerSetOutputFormat(2);
                         }
                         else if ((saveDialog.FilterIndex) == 2)
+                        {
+                            tern1.TerSetOutputFormat(0);
+                        }
+                        else if ((saveDialog.FilterIndex) == 3)
                         {
                             tern1.TerSetOutputFormat(5);
                         }

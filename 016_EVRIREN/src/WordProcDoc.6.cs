@@ -361,10 +361,6 @@ namespace EVRIREN
 			string oldWord = e.Word.Trim(); // Trim extra spaces
 			string newWord = e.ReplacementWord.Trim(); //Trim extra spaces
 
-			// A space is added after the replacement even though the trimmed old word had none, so
-			// each replaced word gains a trailing space.
-			newWord += " "; // Add space after each word.
-
 			tern1.TerSearchReplace2(
 				oldWord,		// Word to Replace
 				newWord,		// Word to replace it with

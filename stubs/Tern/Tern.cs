@@ -7,6 +7,7 @@
 // (Commands.cs), lines and font ids, paragraphs, tables, fields, footnotes, hyperlinks, pictures,
 // printing (Printing.cs) and the Action and Hypertext events. TerSetLicenseKey does nothing.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -345,6 +346,12 @@ namespace SubSystems.TE
 			Pull();
 			if (line < 0 || line >= doc.LineCount)
 				return false;
+			// A line written back as it is (as renumbering does with every line) is no edit to undo.
+			string old;
+			int[] oldFonts;
+			TerGetLine(line, out old, out oldFonts);
+			if (old == text && fonts != null && ((IStructuralEquatable)oldFonts).Equals(fonts, EqualityComparer<int>.Default))
+				return true;
 			Edit(() =>
 			{
 				int at = Caret();
