@@ -80,6 +80,14 @@ namespace Enterprise.Tests
 			Assert.Equal(path, spreadsheet.Text);
 			spreadsheet.Dispose();
 			File.Delete(path);
+			// A word-processor document chosen there opens in the word processor.
+			path = Path.ChangeExtension(path, ".txt");
+			File.WriteAllText(path, "Essay plan");
+			page.SelectDocument(new RenleDor.DocumentSelectedEventArgs(path, MRUDocumentType.WordProcessor));
+			document = Application.OpenForms.OfType<EVRIREN.WordProcDoc>().Single();
+			Assert.Equal("Essay plan", ((RichTextBox)Find<SubSystems.TE.Tern>(document, "tern1")).Text.Trim());
+			document.Dispose();
+			File.Delete(path);
 			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}
