@@ -273,6 +273,7 @@ namespace ZalriVio {
 		{
 			try {
 				this.isDirty = true;
+				e.Handled = keyDownHandled;
 				this.keyDownHandled = false;
 			} catch (Exception x) {
 				CalvaZo.ErrorReportForm.ShowDialog(x.Message,x);
@@ -282,8 +283,11 @@ namespace ZalriVio {
 		private void textBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			try {
+				keyDownHandled = false;
 				DevExpress.XtraTreeList.TreeList tl = this.Node.TreeList;
 				if ((e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back)) {
+					// The text box's own Delete is held back: KeyUp does the Delete.
+					e.Handled = (e.KeyCode == Keys.Delete);
 					// Merging only happens with the caret at the start, and only when the tree
 					// holds more than one entry, so the last remaining entry is never removed.
 					if (textBox.SelectionStart == 0){
@@ -342,6 +346,7 @@ namespace ZalriVio {
 					this.Node["Name"] = this.textBox.Text;
 
 					keyDownHandled = true;
+					e.Handled = true; // Mono's text box puts the tab in on KeyDown, not KeyPress
 					// Shift+Tab promotes and plain Tab demotes. AcceptsTab keeps Tab from moving
 					// focus out of the textbox.
 					if ((e.Modifiers & Keys.Shift) == Keys.Shift) {

@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Xunit;
+using ZalriVio;
+using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
+
+namespace Enterprise.Tests
+{
+	// The outliner (011_ZalriVio) as the suite opens it: CalvaZo.OutlinerFormFactory.Create(), then Show.
+	public class OutlinerTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "outlines-" + Guid.NewGuid().ToString("N"));
+
+		public OutlinerTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			foreach (OutlinerForm f in Application.OpenForms.OfType<OutlinerForm>().ToArray())
+				Answering(f.Close, Press("No"));
+			Directory.Delete(dir, true);
+		}
+
+		static OutlinerForm Outliner()
+		{
+			OutlinerForm f = (OutlinerForm)CalvaZo.OutlinerFormFactory.Create();
+			f.Show();
+			Application.DoEvents();
+			return f;
+		}
+
+		static TreeList Tree(OutlinerForm f)
+		{
+			return Field<TreeList>(f, "treeOutline");
+		}
+
+		static List<string> Menu(OutlinerForm f, params string[] path)
+		{
+			return Answering(() => Item(f.MainMenuStrip.Items, path).PerformClick());
+		}
+
+		/// <summary>Presses a key in a text box as the window system delivers it: key down, then
+		/// (for a character key) the character, then key up.</summary>
+		static void Key(TextBox box, Keys key, char c = '\0')
+		{
+			MethodInfo wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			Action<int, int> send = (msg, w) => wndProc.Invoke(box, new object[] { Message.Create(box.Handle, msg, (IntPtr)w, IntPtr.Zero) });
+			send(0x100, (int)key);
+			if (c != '\0')
+				send(0x102, c);
+			send(0x101, (int)key);
+			Application.DoEvents();
+		}
+
+		/// <summary>Types at the end of the focused entry's inline editor, then presses the key given (if any).</summary>
+		static void Type(OutlinerForm f, string text, Keys key = Keys.None, char c = '\0')
+		{
+			TreeList tree = Tree(f);
+			if (tree.ActiveEditor == null)
+				tree.ShowEditor();
+			TextBox box = Find<TextBox>(tree.ActiveEditor, "textBox");
+			box.Focus();
+			box.Select(box.TextLength, 0);
+			box.SelectedText = text;
+			Application.DoEvents();
+			if (key != Keys.None)
+				Key(box, key, c);
+		}
+
+		/// <summary>Each entry as "number text", indented by level.</summary>
+		static string Outline(OutlinerForm f)
+		{
+			TreeList tree = Tree(f);
+			tree.PostEditor();
+			List<string> lines = new List<string>();
+			Action<TreeListNodes> walk = null;
+			walk = nodes =>
+			{
+				foreach (TreeListNode n in nodes)
+				{
+					lines.Add(new string(' ', 2 * n.Level) + f.NodeLevelFormatter.FormatNode(n) + " " + n["Name"]);
+					walk(n.Nodes);
+				}
+			};
+			walk(tree.Nodes);
+			return string.Join("\n", lines);
+		}
+
+		/// <summary>Answers Mono's file dialog: types the name and presses Save or Open.</summary>
+		static Func<Form, bool> File(string path)
+		{
+			return f =>
+			{
+				if (f.GetType().Name != "DialogForm" || !(f.Text == "Save As" || f.Text == "Open"))
+					return false;
+				f.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+				return Press(f.Text == "Open" ? "Open" : "Save")(f);
+			};
+		}
+
+		/// <summary>The rich text editor beside the tree, on the focused entry.</summary>
+		static SubSystems.TE.Tern Text(OutlinerForm f)
+		{
+			return Field<OutlineElementEditor>(f, "outlineElementEditor").TextControl;
+		}
+
+		[Fact]
+		public void EntriesAreTypedIndentedMovedDeletedAndNumbered()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Cells", Keys.Enter, '\r');
+			Type(f, "Nucleus", Keys.Tab, '\t');
+			Type(f, "", Keys.Enter, '\r');
+			Type(f, "Waxll");
+			TextBox box = Find<TextBox>(Tree(f).ActiveEditor, "textBox");
+			box.Select(2, 0);
+			Key(box, Keys.Delete);
+			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+
+			Assert.Empty(Menu(f, "Outliner", "Move Up"));
+			Assert.Equal("1. Cells\n  1.1. Wall\n  1.2. Nucleus", Outline(f));
+			Assert.Empty(Menu(f, "Outliner", "Move Down"));
+			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+			Assert.Empty(Menu(f, "Outliner", "Promote"));
+			Assert.Equal("1. Cells\n  1.1. Nucleus\n2. Wall", Outline(f));
+			Assert.Empty(Menu(f, "Outliner", "Demote"));
+			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+			Assert.Empty(Menu(f, "Outliner", "Insert Node Below"));
+			Type(f, "Gone");
+			Assert.Empty(Menu(f, "Outliner", "Delete Node"));
+			Assert.Empty(Menu(f, "Outliner", "Outline Style", "Academic Outline format : I, A, 1, a, (1), (a) etc."));
+			Assert.Equal("I. Cells\n  A. Nucleus\n  B. Wall", Outline(f));
+			Assert.Empty(Menu(f, "Outliner", "Outline Style", "Business/Scientific : 1, 1.1, 1.2, 1.2.1 etc."));
+			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+		}
+
+		[Fact]
+		public void AnOutlineIsSavedAndOpenedAgainAndClosingAsksToSave()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Plants", Keys.Enter, '\r');
+			Type(f, "Leaves", Keys.Tab, '\t');
+			Text(f).InsertTerText("Green and flat", true);
+			Menu(f, "Outliner", "Outline Style", "Academic Outline format : I, A, 1, a, (1), (a) etc.");
+			string seo = Path.Combine(dir, "plants.seo");
+			Assert.Equal(new[] { "Save As" }, Answering(() => Item(f.MainMenuStrip.Items, "File", "Save ").PerformClick(), File(seo)));
+			Assert.Equal("plants - ElneDor Outliner Document", f.Text);
+
+			Assert.Empty(Answering(() => Item(f.MainMenuStrip.Items, "File", "New ").PerformClick()));
+			OutlinerForm g = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
+			Assert.Equal("Untitled - ElneDor Outliner Document", g.Text);
+			Assert.Equal("1. ", Outline(g));
+			Assert.Equal("I. Plants\n  A. Leaves", Outline(f));
+			Assert.Equal(new[] { "Open" }, Answering(() => Item(g.MainMenuStrip.Items, "File", "Open ").PerformClick(), File(seo)));
+			Assert.Equal("I. Plants\n  A. Leaves", Outline(g));
+			Tree(g).FocusedNode = Tree(g).Nodes[0].Nodes[0];
+			Application.DoEvents();
+			Text(g).RTFOutput = false;
+			Assert.Equal("Green and flat", Text(g).Data.TrimEnd());
+
+			// Closing with unsaved changes asks; Cancel keeps the window, No closes it.
+			Type(g, " and veined");
+			Assert.Equal(new[] { "Question: Save changes to plants - ElneDor Outliner Document?" }, Answering(g.Close, Press("Cancel")));
+			Assert.True(g.Visible);
+			Answering(g.Close, Press("No"));
+			Assert.True(g.IsDisposed);
+		}
+
+		[Fact]
+		public void ThePreviewShowsTheWholeOutlineAndPrintGoesToThePrinter()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+			OutlinerForm f = Outliner();
+			Type(f, "Trees" + tag, Keys.Enter, '\r');
+			Type(f, "Roots" + tag, Keys.Tab, '\t');
+			Text(f).InsertTerText("Deep and wide", true);
+
+			Assert.Empty(Menu(f, "Outliner", "Preview Document"));
+			OutlinerPreview preview = Application.OpenForms.OfType<OutlinerPreview>().Single();
+			SubSystems.TE.Tern shown = Find<SubSystems.TE.Tern>(preview, "tern1");
+			shown.RTFOutput = false;
+			Assert.Equal(new[] { "1. Trees" + tag, "1.1. Roots" + tag, "Deep and wide" },
+				shown.Data.Split('\n').Select(l => l.Trim()).Where(l => l != ""));
+			Assert.False(Tree(f).Enabled);
+			preview.Close();
+			Assert.Null(Field<object>(f, "outlinePreview_"));
+
+			// The PDF printer (cups-pdf) writes the printed outline to a file; Ghostscript reads its text.
+			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
+			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
+			string[] before = pdfs();
+			Assert.Empty(Menu(f, "File", "Print..."));
+			string printed = "";
+			for (int i = 0; i < 120 && !printed.Contains("Deep and wide"); i++)
+			{
+				Thread.Sleep(500);
+				foreach (string pdf in pdfs().Except(before))
+					printed = TextOf(pdf);
+			}
+			foreach (string pdf in pdfs().Except(before))
+				System.IO.File.Delete(pdf);
+			Assert.Contains("1.1. Roots" + tag, printed);
+			Assert.Contains("Deep and wide", printed);
+		}
+
+		/// <summary>An outline file of a new assignment, opened as the assignment's resource list
+		/// opens it: Create(), OpenOutline(path), Show.</summary>
+		OutlinerForm Linked(string tag, out int assignment)
+		{
+			int classId;
+			assignment = CalvaZoTests.NewAssignment(tag, out classId);
+			string path = Path.Combine(dir, "essay.seo");
+			OutlinerForm blank = Outliner();
+			blank.SaveOutlineToFile(path);
+			blank.Close();
+			AlroNor.DataAccess.InsAssignmentResource(assignment, "essay", path);
+			OutlinerForm f = (OutlinerForm)CalvaZo.OutlinerFormFactory.Create();
+			f.OpenOutline(path);
+			f.Show();
+			Application.DoEvents();
+			return f;
+		}
+
+		static string Plain(OutlinerForm f)
+		{
+			SubSystems.TE.Tern tern = Text(f);
+			tern.RTFOutput = false;
+			string text = tern.Data;
+			tern.RTFOutput = true;
+			return text;
+		}
+
+		[Fact]
+		public void AReferenceAndItsBibliographyAndAFactGoIntoAnEntry()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6), title = "Botany " + tag;
+			int assignment;
+			OutlinerForm f = Linked(tag, out assignment);
+			AlroNor.AlroNorSetTM ds = new AlroNor.AlroNorSetTM();
+			AlroNor.AlroNorSetTM.biblioRow book = ds.biblio.NewbiblioRow();
+			book.Ref_type_ID = 3;
+			book.Title = title;
+			book.Authors = "Gray, Asa";
+			book["Place_pub"] = "New York";
+			book["Publisher"] = "Ivison";
+			book["Date_pub"] = "1858";
+			book.Date_input = DateTime.Now;
+			ds.biblio.AddbiblioRow(book);
+			new AlroNor.BiblioDB(ds).StoreCitations();
+
+			// In the text, in the style chosen first, as a citation field of the assignment's references.
+			Assert.Equal(new[] { "Reference Style", "Choose the references to insert into your paper...", "Insert Note" }, Answering(() => Item(f.MainMenuStrip.Items, "Insert", "Insert Reference...").PerformClick(),
+				On<BelreLix.frmChooseRefFormatStyles>(d => d.BeginInvoke(new Action(() =>
+				{
+					ComboBox styles = Find<ComboBox>(d, "cbStyles");
+					styles.SelectedIndex = styles.FindStringExact("APA");
+					Find<Button>(d, "btnOK").PerformClick();
+				}))),
+				On<BelreLix.CitationPicker>(p => p.BeginInvoke(new Action(() =>
+				{
+					Find<TextBox>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "txtTitle").Text = title;
+					Find<Button>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "btnSearch").PerformClick();
+					Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(p, "gridCitations").Model.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Row(1));
+					Find<TextBox>(p, "txtStart").Text = "12";
+					Find<Button>(p, "btnInsertCitationAndPages").PerformClick();
+				}))),
+				On<CalvaZo.NoteSelectionPopUp>(d => d.BeginInvoke(new Action(() =>
+				{
+					Find<RadioButton>(d, "rbEndNote").Checked = true;
+					Find<Button>(d, "btnOK").PerformClick();
+				})))));
+			Assert.Contains(book.Ref_key, AlroNor.DataAccess.GetRefsForAssignment(assignment).Select().Select(r => (int)r["ReferenceId"]));
+			Assert.Equal(new[] { "Bibliography" }, Answering(() => Item(f.MainMenuStrip.Items, "View", "Build Bibliography").PerformClick(), On<CalvaZo.BiblioNamePopUp>(d => d.BeginInvoke(new Action(() =>
+			{
+				Find<TextBox>(d, "txtTitle").Text = "Works Cited";
+				Find<Button>(d, "btnOK").PerformClick();
+			})))));
+			string text = Plain(f);
+			Assert.Contains("Works Cited", text);
+			Assert.Contains("1. Gray, A. (1858). " + title + ". New York: Ivison.", text);
+
+			// A fact of the assignment, from the facts window beside the outline.
+			AlroNor.DataAccess.InsUpdFactAssignment(AlroNor.DataAccess.CreateNewFact("Osmosis " + tag, "Water crosses membranes", "", -1), assignment);
+			Assert.Empty(Answering(() => Item(f.MainMenuStrip.Items, "Insert", "Insert Fact...").PerformClick()));
+			FenveRix.FactsPopupForm facts = Application.OpenForms.OfType<FenveRix.FactsPopupForm>().Single();
+			ListBox list = Find<ListBox>(facts, "lstFacts");
+			list.SelectedIndex = list.FindStringExact("Osmosis " + tag);
+			Assert.Empty(Answering(Find<Button>(facts, "btnInsert").PerformClick));
+			Assert.Contains("Osmosis " + tag + ": Water crosses membranes", Plain(f));
+			facts.Close();
+		}
+
+		[Fact]
+		public void LinkedToAnAssignmentThePaneShowsItsWebsitesReferencesAndFacts()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+			int classId, assignment = CalvaZoTests.NewAssignment(tag, out classId);
+			DataTable urls = AlroNor.DataAccess.GetAssignmentDS(assignment).Tables[2];
+			DataRow url = urls.NewRow();
+			url["Assign_key"] = assignment;
+			url["URL"] = "http://plants.example/" + tag;
+			url["Note"] = "Herbarium";
+			urls.Rows.Add(url);
+			AlroNor.DataAccess.InsUpdAssignmentURLs(urls.GetChanges());
+			AlroNor.AlroNorSetTM ds = new AlroNor.AlroNorSetTM();
+			AlroNor.AlroNorSetTM.biblioRow book = ds.biblio.NewbiblioRow();
+			book.Ref_type_ID = 3;
+			book.Title = "Ferns " + tag;
+			book.Authors = "Hooker, William";
+			book.Date_input = DateTime.Now;
+			ds.biblio.AddbiblioRow(book);
+			new AlroNor.BiblioDB(ds).StoreCitations();
+			AlroNor.DataAccess.InsUpdRefAssignment(book.Ref_key, assignment);
+			AlroNor.DataAccess.InsUpdFactAssignment(AlroNor.DataAccess.CreateNewFact("Spores " + tag, "Ferns spread by spores", "", -1), assignment);
+
+			OutlinerForm f = Outliner();
+			Type(f, "Ferns");
+			string seo = Path.Combine(dir, "ferns.seo");
+			Assert.Equal(new[] { "Save As" }, Answering(() => Item(f.MainMenuStrip.Items, "File", "Save ").PerformClick(), File(seo)));
+			Assert.Equal(new[] { "Associate with Assignment" }, Answering(() => Item(f.MainMenuStrip.Items, "Edit", "Add/Update Assignment Association...").PerformClick(),
+				On<CalvaZo.AssignmentPicker>(p => p.BeginInvoke(new Action(() =>
+				{
+					ComboBox list = Find<ComboBox>(p, "cboAssignments");
+					list.SelectedIndex = list.FindStringExact("Essay " + tag);
+					Find<Button>(p, "btnOK").PerformClick();
+				})))));
+			Assert.True(f.IsDisposed);
+			Assert.Contains(Path.GetFileName(seo), AlroNor.DataAccess.GetAssignmentDS(assignment).Tables[1].Select().Select(r => Path.GetFileName(r["Filename"].ToString())));
+
+			// The window opened again on the file shows the assignment beside the outline.
+			OutlinerForm g = Application.OpenForms.OfType<OutlinerForm>().Single();
+			Assert.Equal(assignment, g.CurrentAssignmentKey);
+			Assert.Equal("1. Ferns", Outline(g));
+			Assert.True(Field<Panel>(g, "panel1").Visible);
+			Func<string, string, string[]> shown = (grid, column) =>
+				((DataView)Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(g, grid).DataSource).Cast<DataRowView>().Select(r => r[column].ToString()).ToArray();
+			Assert.Equal(new[] { "http://plants.example/" + tag }, shown("gridWebsites", "URL"));
+			Assert.Equal(new[] { "Ferns " + tag }, shown("gridRefs", "Title"));
+			Assert.Equal(new[] { "Spores " + tag }, shown("gridFacts", "Label"));
+		}
+
+		static string TextOf(string pdf)
+		{
+			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
+			gs.UseShellExecute = false;
+			gs.RedirectStandardOutput = true;
+			using (Process process = Process.Start(gs))
+			{
+				string text = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return text;
+			}
+		}
+	}
+}
