@@ -109,18 +109,6 @@ namespace Enterprise.Tests
 				.Invoke(Grid, new object[] { new GridCellClickEventArgs(row, 2, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
 		}
 
-		// Answers Mono's file dialog: types the name and presses Save or Open (as SpreadsheetTests' own).
-		static Func<Form, bool> FileName(string path)
-		{
-			return f =>
-			{
-				if (f.GetType().Name != "DialogForm" || (Button(f, "Save") ?? Button(f, "Open")) == null)
-					return false;
-				f.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
-				return Press(Button(f, "Save") != null ? "Save" : "Open")(f);
-			};
-		}
-
 		// Answers Mono's folder dialog: picks the folder and presses OK.
 		static Func<Form, bool> Folder(string path)
 		{

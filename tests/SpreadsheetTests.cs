@@ -180,15 +180,20 @@ namespace Enterprise.Tests
 			};
 		}
 
-		/// <summary>Answers Mono's file dialog: types the name and presses Save or Open.</summary>
-		static Func<Form, bool> FileName(string path)
+		/// <summary>Answers Mono's file dialog: picks the file type (1-based, if given), types the
+		/// name and presses Save or Open.</summary>
+		internal static Func<Form, bool> FileName(string path, int filterIndex = 0)
 		{
 			return f =>
 			{
-				if (f.GetType().Name != "DialogForm" || !(f.Text == "Save As" || f.Text == "Open"))
+				if (f.GetType().Name != "DialogForm" || (Button(f, "Save") ?? Button(f, "Open")) == null)
 					return false;
-				f.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
-				return Press(f.Text == "Open" ? "Open" : "Save")(f);
+				ComboBox[] boxes = f.Controls.OfType<ComboBox>().ToArray();
+				ComboBox types = boxes.FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDownList && c.Items.Count > 0 && c.Items[0].ToString().Contains("*."));
+				if (types != null && filterIndex > 0)
+					types.SelectedIndex = filterIndex - 1;
+				boxes.Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+				return Press(Button(f, "Save") != null ? "Save" : "Open")(f);
 			};
 		}
 

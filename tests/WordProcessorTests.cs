@@ -68,23 +68,6 @@ namespace Enterprise.Tests
 			return path;
 		}
 
-		/// <summary>Answers Mono's file dialog: picks the file type, types the name, presses
-		/// Save or Open.</summary>
-		static Func<Form, bool> File(string path, int filterIndex = 1)
-		{
-			return f =>
-			{
-				if (f.GetType().Name != "DialogForm" || !(f.Text == "Save As" || f.Text == "Open"))
-					return false;
-				ComboBox[] boxes = f.Controls.OfType<ComboBox>().ToArray();
-				ComboBox types = boxes.FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDownList && c.Items.Count > 0 && c.Items[0].ToString().Contains("*."));
-				if (types != null)
-					types.SelectedIndex = filterIndex - 1;
-				boxes.Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
-				return Press(f.Text == "Open" ? "Open" : "Save")(f);
-			};
-		}
-
 		[Fact]
 		public void NewOpenSaveInEachFormatAndTheClosePrompt()
 		{
@@ -96,16 +79,16 @@ namespace Enterprise.Tests
 			Tern tern = Editor(doc);
 			tern.InsertTerText("Plain words", true);
 			string txt = Path.Combine(dir, "a.txt"), rtf = Path.Combine(dir, "b.rtf"), uni = Path.Combine(dir, "c.txt");
-			Assert.Equal(new[] { "Save As" }, Menu(doc, P("File", "Save"), File(txt, 2)));
+			Assert.Equal(new[] { "Save As" }, Menu(doc, P("File", "Save"), FileName(txt, 2)));
 			Assert.Equal(Encoding.ASCII.GetBytes("Plain words"), System.IO.File.ReadAllBytes(txt).Take(11));
 			Assert.Equal(txt, doc.DocumentFileName);
-			Menu(doc, P("File", "Save As..."), File(rtf, 1));
+			Menu(doc, P("File", "Save As..."), FileName(rtf, 1));
 			Assert.StartsWith(@"{\rtf1", System.IO.File.ReadAllText(rtf));
-			Menu(doc, P("File", "Save As..."), File(uni, 3));
+			Menu(doc, P("File", "Save As..."), FileName(uni, 3));
 			Assert.Equal(new byte[] { 0xFF, 0xFE }, System.IO.File.ReadAllBytes(uni).Take(2));
 
 			// Open each kind back.
-			Assert.Equal(new[] { "Open" }, Menu(second, P("File", "Open..."), File(rtf)));
+			Assert.Equal(new[] { "Open" }, Menu(second, P("File", "Open..."), FileName(rtf)));
 			Assert.Contains("Plain words", Plain(second));
 			WordProcDoc fromText = Doc(txt);
 			Assert.Contains("Plain words", Plain(fromText));
@@ -213,7 +196,7 @@ namespace Enterprise.Tests
 			string bmp = Path.Combine(dir, "dot.bmp");
 			using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(4, 4))
 				b.Save(bmp, System.Drawing.Imaging.ImageFormat.Bmp);
-			Assert.Equal(new[] { "Open" }, Menu(doc, P("Insert", "Image..."), File(bmp)));
+			Assert.Equal(new[] { "Open" }, Menu(doc, P("Insert", "Image..."), FileName(bmp)));
 			Menu(doc, P("Insert", "Hyperlink..."), On<CalvaZo.HyperLinkPopUp>(f => f.BeginInvoke(new Action(() =>
 			{
 				Find<TextBox>(f, "txtText").Text = "home page";
@@ -404,7 +387,7 @@ namespace Enterprise.Tests
 			// Edit > Add/Update Assignment Association: saved first, then linked to the chosen assignment.
 			WordProcDoc doc = Doc();
 			Editor(doc).InsertTerText("Draft", true);
-			Assert.Equal(new[] { "Save As", "Associate with Assignment" }, Menu(doc, P("Edit", "Add/Update Assignment Association..."), File(paper),
+			Assert.Equal(new[] { "Save As", "Associate with Assignment" }, Menu(doc, P("Edit", "Add/Update Assignment Association..."), FileName(paper),
 				On<CalvaZo.AssignmentPicker>(f => f.BeginInvoke(new Action(() =>
 				{
 					Find<ComboBox>(f, "cboAssignments").SelectedValue = assignment;
