@@ -351,6 +351,249 @@ namespace Enterprise.Tests
 			Assert.Equal(new[] { "Spores " + tag }, shown("gridFacts", "Label"));
 		}
 
+		/// <summary>Clicks the outliner toolbar's button of the bar item in the field given.</summary>
+		static void Toolbar(OutlinerForm f, string barItemField)
+		{
+			object item = Field<object>(f, barItemField);
+			Nested(f).OfType<ToolStrip>().Where(s => !(s is MenuStrip)).SelectMany(s => s.Items.Cast<ToolStripItem>())
+				.First(v => v.Tag != null && v.Tag.GetType().GetField("Item").GetValue(v.Tag) == item).PerformClick();
+		}
+
+		static IEnumerable<Control> Nested(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => Nested(c).Prepend(c));
+		}
+
+		static int Style(SubSystems.TE.Tern tern, int line, int col)
+		{
+			string face;
+			int size, style;
+			tern.GetFontInfo(tern.TerGetCurFont(line, col), out face, out size, out style);
+			return style;
+		}
+
+		static int Align(SubSystems.TE.Tern tern, int line)
+		{
+			int l, r, fi, sb, sa, ls, tabs, list, level, shading, flags, align;
+			tern.TerGetParaInfo(line, out l, out r, out fi, out sb, out sa, out ls, out tabs, out list, out level, out shading, out flags, out align);
+			return align;
+		}
+
+		[Fact]
+		public void AWebLinkIsOpenedTheSidePanelMovesNothingAndTheEditorShowsTheEntry()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Cells", Keys.Enter, '\r');
+			Type(f, "Wall");
+			Assert.Equal("Wall", Tree(f).ActiveEditor.DisplayText);
+
+			// A click on the padding of the panel beside the tree moves nothing.
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Panel>(f, "btnUp"), new object[] { EventArgs.Empty });
+			Assert.Equal("1. Cells\n2. Wall", Outline(f));
+
+			// A click on a web link in an entry's text hands the link to the system to open (Mono here has
+			// no program for web links, so Process.Start reports the file not found) instead of
+			// reporting a missing file.
+			SubSystems.TE.Tern tern = Text(f);
+			tern.InsertTerText("See ", true);
+			Answering(() => Item(f.MainMenuStrip.Items, "Insert", "Hyperlink...").PerformClick(), On<CalvaZo.HyperLinkPopUp>(d => d.BeginInvoke(new Action(() =>
+			{
+				Find<TextBox>(d, "txtText").Text = "the herbarium";
+				Find<TextBox>(d, "txtTarget").Text = "http://plants.example/herbarium";
+				Find<Button>(d, "btnOK").PerformClick();
+			}))));
+			System.Drawing.Point at = tern.GetPositionFromCharIndex(Plain(f).IndexOf("herbarium") + 2);
+			Exception started = null;
+			Assert.Empty(Answering(() =>
+			{
+				try
+				{
+					typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(tern, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 1, at.Y + 2, 0) });
+				}
+				catch (TargetInvocationException x)
+				{
+					started = x.InnerException;
+				}
+			}));
+			Assert.IsType<System.ComponentModel.Win32Exception>(started);
+			Assert.Contains("System.Diagnostics.Process.Start", started.StackTrace);
+			Assert.Contains("tern1_Hypertext", started.StackTrace);
+		}
+
+		[Fact]
+		public void AnEntryIsInsertedAboveAndDeletedWithOrWithoutItsChildren()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Animals", Keys.Enter, '\r');
+			Type(f, "Cells", Keys.Enter, '\r');
+			Type(f, "Nucleus", Keys.Tab, '\t');
+			Type(f, "", Keys.Enter, '\r');
+			Type(f, "Wall");
+			TreeList tree = Tree(f);
+			tree.FocusedNode = tree.Nodes[1];
+			Application.DoEvents();
+			Assert.Empty(Menu(f, "Outliner", "Insert Node Above"));
+			Type(f, "Tissues");
+			Assert.Equal("1. Animals\n2. Tissues\n3. Cells\n  3.1. Nucleus\n  3.2. Wall", Outline(f));
+
+			// Emptied and deleted from the start of its line, an entry gives way to its children.
+			tree.FocusedNode = tree.Nodes[2];
+			Application.DoEvents();
+			if (tree.ActiveEditor == null)
+				tree.ShowEditor();
+			TextBox box = Find<TextBox>(tree.ActiveEditor, "textBox");
+			box.Text = "";
+			box.Select(0, 0);
+			Key(box, Keys.Back, '\b');
+			Assert.Equal("1. Animals\n2. Tissues\n3. Nucleus\n4. Wall", Outline(f));
+
+			// Delete Node takes the entry with its children.
+			tree.FocusedNode = tree.Nodes[3];
+			Application.DoEvents();
+			tree.ShowEditor();
+			Assert.Empty(Menu(f, "Outliner", "Demote"));
+			Assert.Equal("1. Animals\n2. Tissues\n3. Nucleus\n  3.1. Wall", Outline(f));
+			tree.FocusedNode = tree.Nodes[2];
+			Application.DoEvents();
+			Assert.Empty(Menu(f, "Outliner", "Delete Node"));
+			Assert.Equal("1. Animals\n2. Tissues", Outline(f));
+		}
+
+		[Fact]
+		public void EachEntryKeepsItsOwnRichTextEditedAndFormatted()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Alpha", Keys.Enter, '\r');
+			Type(f, "Beta");
+			TreeList tree = Tree(f);
+			SubSystems.TE.Tern tern = Text(f);
+			tern.InsertTerText("Second entry", true);
+			tree.FocusedNode = tree.Nodes[0];
+			Application.DoEvents();
+			Assert.Equal("", Plain(f).TrimEnd());
+			tern.InsertTerText("First words", true);
+
+			// Bold, italic and underline from the toolbar; font and size from its lists; centred from the menu.
+			tern.SelectTerText(0, 0, 0, 5, true);
+			Toolbar(f, "brItmFormatBold");
+			Toolbar(f, "brItmFormatItalic");
+			Toolbar(f, "brItmFormatUnderline");
+			Assert.Equal(7, Style(tern, 0, 1) & 7);
+			Assert.Equal(0, Style(tern, 0, 7) & 7);
+			Field<Syncfusion.Windows.Forms.Tools.XPMenus.ComboBoxBarItem>(f, "cmbBrItmFont").TextBoxValue = "Courier New";
+			Field<Syncfusion.Windows.Forms.Tools.XPMenus.ComboBoxBarItem>(f, "cmbBrItmFontSize").TextBoxValue = "14";
+			string face;
+			int size, style;
+			tern.GetFontInfo(tern.TerGetCurFont(0, 1), out face, out size, out style);
+			Assert.Equal("Courier New", face);
+			Assert.Equal(14, size);
+			Assert.Empty(Menu(f, "Format", "Paragraph", "Center"));
+			Assert.Equal(1, Align(tern, 0));
+			Toolbar(f, "brItmAllignRight");
+			Assert.Equal(2, Align(tern, 0));
+
+			// Cut, undo, copy and paste.
+			tern.SelectTerText(0, 0, 0, 6, true);
+			Assert.Empty(Menu(f, "Edit", "Cut"));
+			Assert.Equal("words", Plain(f).TrimEnd());
+			Assert.Empty(Menu(f, "Edit", "Undo"));
+			Assert.Equal("First words", Plain(f).TrimEnd());
+			tern.SelectTerText(0, 6, 0, 11, true);
+			Assert.Empty(Menu(f, "Edit", "Copy"));
+			tern.SelectTerText(0, 11, 0, 11, true);
+			tern.InsertTerText(" and ", true);
+			Assert.Empty(Menu(f, "Edit", "Paste"));
+			Assert.Equal("First words and words", Plain(f).TrimEnd());
+
+			// Each entry keeps its own text and formatting.
+			tree.FocusedNode = tree.Nodes[1];
+			Application.DoEvents();
+			Assert.Equal("Second entry", Plain(f).TrimEnd());
+			tree.FocusedNode = tree.Nodes[0];
+			Application.DoEvents();
+			Assert.Equal("First words and words", Plain(f).TrimEnd());
+			Assert.Equal(7, Style(tern, 0, 1) & 7);
+			Assert.Equal(2, Align(tern, 0));
+		}
+
+		/// <summary>Answers the spell checker's window, which shows again for each word: changes
+		/// the words in turn.</summary>
+		static Func<Form, bool> Changes(params string[] words)
+		{
+			Queue<string> left = new Queue<string>(words);
+			return On<NetSpell.SpellChecker.Forms.SuggestionForm>(f =>
+			{
+				Action change = () =>
+				{
+					Find<TextBox>(f, "ReplacementWord").Text = left.Dequeue();
+					Find<Button>(f, "ReplaceButton").PerformClick();
+				};
+				f.VisibleChanged += delegate
+				{
+					if (f.Visible && left.Count > 0)
+						f.BeginInvoke(change);
+				};
+				f.BeginInvoke(change);
+			});
+		}
+
+		[Fact]
+		public void SpellCheckReplacesWordsInPlace()
+		{
+			OutlinerForm f = Outliner();
+			Type(f, "Notes");
+			Text(f).InsertTerText("Ths is a tst of speling", true);
+			Assert.Equal(new[] { "Spell Check" }, Answering(() => Item(f.MainMenuStrip.Items, "Tools", "Spell Check...").PerformClick(), Changes("This", "test", "spelling")));
+			Assert.Equal("This is a test of spelling", Plain(f).TrimEnd());
+		}
+
+		[Fact]
+		public void ANewOutlineOfTheAssignmentStartsFromATemplate()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+			string folder = Path.Combine(Path.Combine(Application.StartupPath, "Templates"), "Outliner");
+			string template = Path.Combine(folder, "essay-" + tag + ".seo");
+			Directory.CreateDirectory(folder);
+			OutlinerForm blank = Outliner();
+			Type(blank, "Introduction", Keys.Enter, '\r');
+			Type(blank, "Conclusion");
+			Tree(blank).PostEditor();
+			blank.SaveOutlineToFile(template);
+			Answering(blank.Close, Press("No"));
+			try
+			{
+				int assignment;
+				OutlinerForm f = Linked(tag, out assignment);
+				string seo = Path.Combine(dir, "draft.seo");
+				Syncfusion.Windows.Forms.Tools.XPMenus.BarItem item = Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(Field<EVRIREN.ResourceManagerGrid>(f, "resManagerGrid"), "cmdNewOutlineFromTemplate");
+				Assert.Equal(new[] { "Create new outliner document", "New Document" }, Answering(() => typeof(Syncfusion.Windows.Forms.Tools.XPMenus.BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null),
+					g =>
+					{
+						if (g.GetType().Name != "DialogForm" || g.Text != "Create new outliner document")
+							return false;
+						g.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = seo;
+						return Press("Save")(g);
+					},
+					On<CalvaZo.NewDocumentForm>(d => d.BeginInvoke(new Action(() =>
+					{
+						ListBox list = Find<ListBox>(d, "lstTemplates");
+						list.SelectedIndex = list.FindStringExact(Path.GetFileName(template));
+						Find<Button>(d, "btnOK").PerformClick();
+					})))));
+				OutlinerForm g2 = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
+				Assert.Equal("1. Introduction\n2. Conclusion", Outline(g2));
+				Assert.Equal("draft - ElneDor Outliner Document", g2.Text);
+				Assert.Equal(assignment, g2.CurrentAssignmentKey);
+				Assert.Contains("Conclusion", System.IO.File.ReadAllText(seo));
+				Assert.DoesNotContain("draft", System.IO.File.ReadAllText(template));
+			}
+			finally
+			{
+				System.IO.File.Delete(template);
+			}
+		}
+
 		static string TextOf(string pdf)
 		{
 			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");

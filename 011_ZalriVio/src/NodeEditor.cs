@@ -235,7 +235,6 @@ namespace ZalriVio {
 		{
 
 			try {
-				e.Value = "dog";
 			} catch (Exception x) {
 				CalvaZo.ErrorReportForm.ShowDialog(x.Message,x);
 			}

@@ -267,7 +267,7 @@ namespace ZalriVio
             {               
                Process p = new Process();
                p.StartInfo.FileName  = link.code;
-               if (link.code.Trim().StartsWith(@"http:\\"))
+               if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://"))
                {
                     p.Start();
                     return;

@@ -472,7 +472,6 @@ namespace ZalriVio
       this.btnUp.Name = "btnUp";
       this.btnUp.Size = new System.Drawing.Size(688, 584);
       this.btnUp.TabIndex = 5;
-      this.btnUp.Click += new System.EventHandler(this.btnUp_Click);
       // 
       // panel1
       // 

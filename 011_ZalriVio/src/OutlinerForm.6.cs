@@ -974,9 +974,6 @@ namespace ZalriVio
 		{
 			string word = e.Word.Trim();
 			string replaceWord = e.ReplacementWord.Trim();			
-			// The replacement gets a trailing space because the replaced range is the trimmed
-			// word's length.
-			replaceWord = replaceWord + " ";
 			outlineElementEditor.TextControl.TerSearchReplace2(word, replaceWord, 4, e.TextIndex, e.TextIndex + word.Length);			
 		}
 

@@ -75,6 +75,17 @@ namespace DevExpress.XtraEditors
 			set { EditValue = value; }
 		}
 
+		/// <summary>The edit value as shown: FormatEditValue may change it.</summary>
+		public string DisplayText
+		{
+			get
+			{
+				ConvertEditValueEventArgs e = new ConvertEditValueEventArgs(EditValue);
+				if (FormatEditValue != null) FormatEditValue(this, e);
+				return e.Value == null || e.Value is DBNull ? "" : e.Value.ToString();
+			}
+		}
+
 		public virtual bool IsNeededKey(KeyEventArgs e)
 		{
 			return false;
