@@ -88,6 +88,16 @@ namespace Enterprise.Tests
 			Assert.Equal("Essay plan", ((RichTextBox)Find<SubSystems.TE.Tern>(document, "tern1")).Text.Trim());
 			document.Dispose();
 			File.Delete(path);
+			// An outline chosen there opens in the outliner.
+			path = Path.ChangeExtension(path, ".seo");
+			CalvaZo.IOutlinerForm saved = CalvaZo.OutlinerFormFactory.Create();
+			saved.SaveOutlineToFile(path);
+			((Form)saved).Dispose();
+			page.SelectDocument(new RenleDor.DocumentSelectedEventArgs(path, MRUDocumentType.Outline));
+			Form outliner = Application.OpenForms.Cast<Form>().Single(f => f is CalvaZo.IOutlinerForm);
+			Assert.Equal(path, ((CalvaZo.IOutlinerForm)outliner).CurrentFilename);
+			outliner.Dispose();
+			File.Delete(path);
 			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}

@@ -175,6 +175,17 @@ namespace Enterprise.Tests
 			WordProcDoc doc = Application.OpenForms.OfType<WordProcDoc>().Single();
 			Assert.Equal(essay, doc.DocumentFileName);
 			Assert.Equal(assignment, doc.CurrentAssignmentKey);
+
+			// A new blank outline is made, listed and opened; opened again by a double-click.
+			string plan = Path.Combine(dir, "plan.seo");
+			Assert.Equal(new[] { "Create new outliner document" }, Answering(() => Add("New Blank Outline"), FileName(plan)));
+			CalvaZo.IOutlinerForm outline = Application.OpenForms.OfType<CalvaZo.IOutlinerForm>().Single();
+			Assert.Equal(new object[] { plan, assignment }, new object[] { outline.CurrentFilename, outline.CurrentAssignmentKey });
+			((Form)outline).Dispose();
+			Assert.Empty(Answering(() => DoubleClick("plan.seo")));
+			outline = Application.OpenForms.OfType<CalvaZo.IOutlinerForm>().Single();
+			Assert.Equal(plan, outline.CurrentFilename);
+			((Form)outline).Dispose();
 		}
 	}
 }
