@@ -307,32 +307,10 @@ namespace Enterprise.Tests
 			Assert.Equal(header + sirius, Preview(report, ParentType.Subject, subject, today.AddDays(-1), today));
 
 			// Print sends the shown report to the default printer (the PDF printer here).
-			string[] folders = { System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
-			Func<string[]> pdfs = () => folders.Where(System.IO.Directory.Exists).SelectMany(d => System.IO.Directory.GetFiles(d, "*.pdf")).ToArray();
-			string[] before = pdfs();
-			Assert.Empty(Answering(() => Find<Button>(report, "prntBtn").PerformClick()));
-			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains("Sirius " + tag); i++)
-			{
-				System.Threading.Thread.Sleep(500);
-				foreach (string pdf in pdfs().Except(before))
-					printed = TextOf(pdf);
-			}
+			string printed = Printed(() => Assert.Empty(Answering(() => Find<Button>(report, "prntBtn").PerformClick())), "Sirius " + tag);
 			Assert.Contains("Facts Details", printed);
 			Assert.Contains("Brightest <star>", printed);
 		}
 
-		static string TextOf(string pdf)
-		{
-			System.Diagnostics.ProcessStartInfo gs = new System.Diagnostics.ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
-			gs.UseShellExecute = false;
-			gs.RedirectStandardOutput = true;
-			using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(gs))
-			{
-				string text = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return text;
-			}
-		}
 	}
 }

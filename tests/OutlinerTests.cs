@@ -197,20 +197,7 @@ namespace Enterprise.Tests
 			preview.Close();
 			Assert.Null(Field<object>(f, "outlinePreview_"));
 
-			// The PDF printer (cups-pdf) writes the printed outline to a file; Ghostscript reads its text.
-			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
-			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
-			string[] before = pdfs();
-			Assert.Empty(Menu(f, "File", "Print..."));
-			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains("Deep and wide"); i++)
-			{
-				Thread.Sleep(500);
-				foreach (string pdf in pdfs().Except(before))
-					printed = TextOf(pdf);
-			}
-			foreach (string pdf in pdfs().Except(before))
-				System.IO.File.Delete(pdf);
+			string printed = Printed(() => Assert.Empty(Menu(f, "File", "Print...")), "Deep and wide");
 			Assert.Contains("1.1. Roots" + tag, printed);
 			Assert.Contains("Deep and wide", printed);
 		}
@@ -594,17 +581,5 @@ namespace Enterprise.Tests
 			}
 		}
 
-		static string TextOf(string pdf)
-		{
-			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
-			gs.UseShellExecute = false;
-			gs.RedirectStandardOutput = true;
-			using (Process process = Process.Start(gs))
-			{
-				string text = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return text;
-			}
-		}
 	}
 }

@@ -176,35 +176,12 @@ namespace Enterprise.Tests
 				Assert.Equal("Author\tClass\tType\tTitle", lines[1]);
 				Assert.Equal(new[] { line }, pick[0] == "Reference Type" ? lines.Skip(2).Where(l => l.Contains(unique)) : lines.Skip(2));
 			}
-			// The PDF printer (cups-pdf) writes the printed page to a file; Ghostscript reads its text.
-			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
-			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
-			string[] before = pdfs();
-			Find<Button>(report, "printBtn").PerformClick();
-			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains(unique); i++)
-			{
-				Thread.Sleep(500);
-				foreach (string pdf in pdfs().Except(before))
-					printed = TextOf(pdf);
-			}
+			string printed = Printed(() => Find<Button>(report, "printBtn").PerformClick(), unique);
 			Assert.Contains("Kernighan" + unique + ", Brian W.", printed);
 			Assert.Contains("CS" + unique + " 101", printed);
 			Find<Button>(report, "clsBtn").PerformClick();
 			Assert.True(report.IsDisposed);
 		}
 
-		static string TextOf(string pdf)
-		{
-			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
-			gs.UseShellExecute = false;
-			gs.RedirectStandardOutput = true;
-			using (Process process = Process.Start(gs))
-			{
-				string text = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return text;
-			}
-		}
 	}
 }

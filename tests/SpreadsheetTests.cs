@@ -579,10 +579,8 @@ namespace Enterprise.Tests
 			Answering(() => Click(f, "brItmPrintPrw"), On<PrintPreviewDialog>(d => { previewed = d.Document; d.Close(); }));
 			Assert.IsType<GridPrintDocument>(previewed);
 
-			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
-			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
-			string[] before = pdfs();
-			List<string> shown = Answering(() => Click(f, "brItmPrint"), Press("OK"));
+			List<string> shown = null;
+			string printed = Suite.Printed(() => shown = Answering(() => Click(f, "brItmPrint"), Press("OK")), "4321.25");
 			if (PrinterSettings.InstalledPrinters.Count == 0)
 			{
 				// No printer: Mono's print system refuses, and the program says so.
@@ -590,27 +588,8 @@ namespace Enterprise.Tests
 				return;
 			}
 			Assert.Equal(new[] { "Print" }, shown);
-			// The PDF printer (cups-pdf) writes the printed sheet to a file; Ghostscript reads its text.
-			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains("4321.25"); i++)
-			{
-				System.Threading.Thread.Sleep(500);
-				printed = string.Concat(pdfs().Except(before).Select(TextOf));
-			}
 			Assert.Contains("4321.25", printed);
 		}
 
-		static string TextOf(string pdf)
-		{
-			System.Diagnostics.ProcessStartInfo gs = new System.Diagnostics.ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
-			gs.UseShellExecute = false;
-			gs.RedirectStandardOutput = true;
-			using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(gs))
-			{
-				string text = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return text;
-			}
-		}
 	}
 }

@@ -227,9 +227,6 @@ namespace Enterprise.Tests
 			File.WriteAllText(file, "<html><head><title>Report</title></head><body><h1>Facts &amp; numbers</h1>" +
 				"<table><tr><td>Mitosis</td><td>Cell division</td></tr><tr><td>Osmosis</td><td>Water &lt;in&gt;</td></tr></table>" +
 				"<p>line one<br>line two</p></body></html>");
-			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
-			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
-			string[] before = pdfs();
 			using (Form form = new Form())
 			{
 				WebControl web = new WebControl();
@@ -238,32 +235,12 @@ namespace Enterprise.Tests
 				form.Show();
 				Assert.Empty(Answering(() => web.NavigateTo(file)));
 				Assert.Equal("Facts & numbers\r\n\r\nMitosis\tCell division\r\nOsmosis\tWater <in>\r\nline one\r\nline two", Shown(web));
-				web.Print();
+				string printed = Suite.Printed(web.Print, "line two");
+				Assert.Contains("Facts & numbers", printed);
+				Assert.Contains("line two", printed);
 			}
-			// The PDF printer (cups-pdf) writes the printed page to a file; Ghostscript reads its text.
-			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains("line two"); i++)
-			{
-				Thread.Sleep(500);
-				foreach (string pdf in pdfs().Except(before))
-					printed = TextOf(pdf);
-			}
-			Assert.Contains("Facts & numbers", printed);
-			Assert.Contains("line two", printed);
 		}
 
-		static string TextOf(string pdf)
-		{
-			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
-			gs.UseShellExecute = false;
-			gs.RedirectStandardOutput = true;
-			using (Process process = Process.Start(gs))
-			{
-				string text = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return text;
-			}
-		}
 
 		[Fact]
 		public void TheStartPageOpensAsItsProgramStartsWithTheUsersGreetingAndToday()

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,6 +23,40 @@ namespace Enterprise.Tests
 		{
 			ToolStripMenuItem item = items.OfType<ToolStripMenuItem>().Single(i => i.Text != null && i.Text.Replace("&", "") == path[0]);
 			return path.Length == 1 ? item : Item(item.DropDownItems, path.Skip(1).ToArray());
+		}
+
+		/// <summary>
+		/// Runs print, then reads what the PDF printer (cups-pdf) wrote since, with Ghostscript,
+		/// until it holds last (a minute at most); the PDFs are deleted.
+		/// </summary>
+		internal static string Printed(Action print, string last)
+		{
+			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
+			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
+			string[] before = pdfs();
+			print();
+			string printed = "";
+			for (int i = 0; i < 120 && !printed.Contains(last); i++)
+			{
+				System.Threading.Thread.Sleep(500);
+				printed = string.Concat(pdfs().Except(before).Select(TextOf));
+			}
+			foreach (string pdf in pdfs().Except(before))
+				File.Delete(pdf);
+			return printed;
+		}
+
+		static string TextOf(string pdf)
+		{
+			ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + pdf + "\"");
+			gs.UseShellExecute = false;
+			gs.RedirectStandardOutput = true;
+			using (Process process = Process.Start(gs))
+			{
+				string text = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return text;
+			}
 		}
 
 		/// <summary>The main window shown, and the module window its menu item opens.</summary>
