@@ -5,6 +5,7 @@
 #   rtftohtml   the RTF to HTML converter
 #   startpage   the start page: recent documents and assignments, reminders, How do I
 #   spreadsheet the spreadsheet with charts
+#   pen         the pen notes program (the pen stand-in's memory: $ELNEDOR_DATA/pen/COM<port>)
 # Builds first, and brings up MariaDB, the SQL Server stand-in and the web services stand-in
 # (stubs/servers.sh).
 # Without a display, run it inside xvfb-run.
@@ -17,7 +18,8 @@ case "${1:-}" in
   rtftohtml) exe=004_RTFToHTML/bin/Debug/RTFToHTML.exe ;;
   startpage) exe=015_RenleDor/bin/Debug/RenleDor.exe ;;
   spreadsheet) exe=014_ZentaLor/bin/Debug/ZentaLor.exe ;;
-  *) echo "usage: $0 elnedor|restoredb|rtftohtml|startpage|spreadsheet" >&2; exit 2 ;;
+  pen) exe=012_peltaLia/bin/Debug/peltaLia.exe ;;
+  *) echo "usage: $0 elnedor|restoredb|rtftohtml|startpage|spreadsheet|pen" >&2; exit 2 ;;
 esac
 dotnet build Enterprise.slnx -v q -nologo >/dev/null
 stubs/servers.sh start

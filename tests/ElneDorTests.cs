@@ -98,6 +98,11 @@ namespace Enterprise.Tests
 			Assert.Equal(path, ((CalvaZo.IOutlinerForm)outliner).CurrentFilename);
 			outliner.Dispose();
 			File.Delete(path);
+			// View > Pen Notes: the pen window, its buttons in the side panel.
+			menus[2].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Pen Notes").PerformClick();
+			peltaLia.frmPen pen = main.MdiChildren.OfType<peltaLia.frmPen>().Single();
+			Assert.Same(pen.SidePanel, main.SidePanel.Controls[0]);
+			pen.Close();
 			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}

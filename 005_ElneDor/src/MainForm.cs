@@ -28,6 +28,7 @@ namespace ElneDor
 		private BarItem brItmReferenceReport;
 		private BarItem brItmInformationManager;
 		private BarItem brItmFactsReport;
+		private BarItem brItmPenNotes;
 		private ParentBarItem mnuEditFlashCards;
 		private ParentBarItem mnuStudyFlashCards;
 		private BarItem brItmNewSpreadsheet;
@@ -73,11 +74,12 @@ namespace ElneDor
 			this.brItmReferenceReport = NewItem("&References...", new EventHandler(OnReferenceReportClick));
 			this.brItmInformationManager = NewItem("&Information Manager", new EventHandler(OnInformationManagerClick));
 			this.brItmFactsReport = NewItem("&Facts...", new EventHandler(OnFactsReportClick));
+			this.brItmPenNotes = NewItem("&Pen Notes", new EventHandler(OnPenNotesClick));
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewOutline, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
-			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager);
+			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
 			this.mnuEditFlashCards = NewMenu("&Edit Flash Cards", 0);
 			this.mnuEditFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
 			this.mnuStudyFlashCards = NewMenu("&Study Flash Cards", 0);
@@ -186,6 +188,15 @@ namespace ElneDor
 				ShowModule(this.informationManager, this.informationManager.CreateFactTree());
 			}
 			this.informationManager.Activate();
+		}
+
+		/// <summary>
+		/// Opens the pen notes window; its buttons go in the side panel.
+		/// </summary>
+		private void OnPenNotesClick(object sender, EventArgs e)
+		{
+			peltaLia.frmPen pen = new peltaLia.frmPen();
+			ShowModule(pen, pen.SidePanel);
 		}
 
 		/// <summary>

@@ -116,14 +116,14 @@ namespace FenveRix
 		}
 
 		/// <summary>
-		/// Embedded in the pen program: no Save and Cancel of its own.
+		/// Embedded in the pen program: Save stays, there is nothing to cancel.
 		/// </summary>
 		public bool ForPenScanner
 		{
 			set
 			{
 				forPenScanner_ = value;
-				pnlButtons.Visible = !value;
+				btnCancel.Visible = !value;
 			}
 		}
 

@@ -324,7 +324,8 @@ namespace peltaLia
 			this.controlsPnl.Controls.Add(this.factBtn);
 			this.controlsPnl.Location = new System.Drawing.Point(0, 30);
 			this.controlsPnl.Name = "controlsPnl";
-			this.controlsPnl.Size = new System.Drawing.Size(128, 224);
+			this.controlsPnl.Size = new System.Drawing.Size(180, 224);
+			this.controlsPnl.Dock = System.Windows.Forms.DockStyle.Left;
 			this.controlsPnl.TabIndex = 10;
 
 			// 
@@ -421,6 +422,7 @@ namespace peltaLia
 
 		
 			this.Controls.Add(this.hSplitter);
+			this.Controls.Add(this.controlsPnl);
 			this.Controls.Add(this.sectionHeading);
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(777, 474);
@@ -458,6 +460,7 @@ namespace peltaLia
 			XmlDocument dom = new XmlDocument();
 
 			dom.Load(_reader);
+			_reader.Close();
 
 			XmlElement Root= dom.DocumentElement;
 			XmlNodeList Childnodes=Root.ChildNodes;
@@ -946,8 +949,8 @@ namespace peltaLia
 
 		#region Property Interface
 		/// <summary>
-		/// Exposes the button panel so the hosting window can place it. The panel is never added to
-		/// this form's own controls.
+		/// Exposes the button panel so the hosting window can place it. The form shows it at its left
+		/// until a hosting window places it elsewhere.
 		/// </summary>
 		public Panel SidePanel
 		{
