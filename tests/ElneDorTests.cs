@@ -98,12 +98,21 @@ namespace Enterprise.Tests
 			Assert.Equal(path, ((CalvaZo.IOutlinerForm)outliner).CurrentFilename);
 			outliner.Dispose();
 			File.Delete(path);
+			// View > Organization Center and Class Notes: the organizer's windows, their lists in the side panel.
+			Assert.Empty(AnsweringMessageBoxes(() => Suite.Item(main.MainMenuStrip.Items, "View", "Organization Center").PerformClick()));
+			RenvaBex.OrgCenterForm orgCenter = main.MdiChildren.OfType<RenvaBex.OrgCenterForm>().Single();
+			Assert.Same(orgCenter.SidePanel, main.SidePanel.Controls[0]);
+			Assert.Empty(AnsweringMessageBoxes(() => Suite.Item(main.MainMenuStrip.Items, "View", "Class Notes").PerformClick()));
+			RenvaBex.NotesHome notes = main.MdiChildren.OfType<RenvaBex.NotesHome>().Single();
+			Assert.Same(notes.SidePanel, main.SidePanel.Controls[0]);
+			notes.Close();
+			orgCenter.Close();
 			// View > Pen Notes: the pen window, its buttons in the side panel.
-			menus[2].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Pen Notes").PerformClick();
+			Suite.Item(main.MainMenuStrip.Items, "View", "Pen Notes").PerformClick();
 			peltaLia.frmPen pen = main.MdiChildren.OfType<peltaLia.frmPen>().Single();
 			Assert.Same(pen.SidePanel, main.SidePanel.Controls[0]);
 			pen.Close();
-			menus[0].DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "E&xit").PerformClick();
+			Suite.Item(main.MainMenuStrip.Items, "File", "Exit").PerformClick();
 			Assert.True(main.IsDisposed);
 		}
 

@@ -29,6 +29,12 @@ namespace ElneDor
 		private BarItem brItmInformationManager;
 		private BarItem brItmFactsReport;
 		private BarItem brItmPenNotes;
+		private BarItem brItmOrgCenter;
+		private BarItem brItmClassNotes;
+		private BarItem brItmAssignmentReport;
+		private BarItem brItmClassNotesReport;
+		private RenvaBex.OrgCenterForm orgCenter;
+		private Form lastModule;
 		private ParentBarItem mnuEditFlashCards;
 		private ParentBarItem mnuStudyFlashCards;
 		private BarItem brItmNewSpreadsheet;
@@ -75,17 +81,21 @@ namespace ElneDor
 			this.brItmInformationManager = NewItem("&Information Manager", new EventHandler(OnInformationManagerClick));
 			this.brItmFactsReport = NewItem("&Facts...", new EventHandler(OnFactsReportClick));
 			this.brItmPenNotes = NewItem("&Pen Notes", new EventHandler(OnPenNotesClick));
+			this.brItmOrgCenter = NewItem("&Organization Center", new EventHandler(OnOrgCenterClick));
+			this.brItmClassNotes = NewItem("&Class Notes", new EventHandler(OnClassNotesClick));
+			this.brItmAssignmentReport = NewItem("&Assignments...", delegate { new FenveRix.AssignmentRpt().Show(this); });
+			this.brItmClassNotesReport = NewItem("Class &Notes...", delegate { new FenveRix.ClassNotesRpt().Show(this); });
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewOutline, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
-			this.mnuView = NewMenu("&View", 30, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
+			this.mnuView = NewMenu("&View", 30, this.brItmOrgCenter, this.brItmClassNotes, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
 			this.mnuEditFlashCards = NewMenu("&Edit Flash Cards", 0);
 			this.mnuEditFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
 			this.mnuStudyFlashCards = NewMenu("&Study Flash Cards", 0);
 			this.mnuStudyFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
 			this.mnuView.Items.AddRange(new BarItem[] { this.mnuEditFlashCards, this.mnuStudyFlashCards });
-			this.mnuReports = NewMenu("&Reports", 70, this.brItmFactsReport, this.brItmReferenceReport);
+			this.mnuReports = NewMenu("&Reports", 70, this.brItmAssignmentReport, this.brItmClassNotesReport, this.brItmFactsReport, this.brItmReferenceReport);
 			this.mnuWindow = NewMenu("&Window", 80, this.brItmCascade, this.brItmTile);
 			this.mnuTools = NewMenu("&Tools", 90, this.brItmOptions);
 			this.menuBar = new Bar(this.mainFrameBarManager, "MainMenu");
@@ -98,6 +108,16 @@ namespace ElneDor
 			this.startPage.MdiParent = this;
 			this.startPage.WindowState = FormWindowState.Maximized;
 			this.startPage.DocumentSelected += new RenleDor.DocumentSelectedEventHandler(OnDocumentSelected);
+			this.startPage.AssignmentSelected += delegate(object sender, System.Data.DataRow assignment)
+			{
+				OnOrgCenterClick(sender, EventArgs.Empty);
+				this.orgCenter.SelectAssignment(assignment);
+			};
+			this.SidePanel.Resize += delegate
+			{
+				if (this.orgCenter != null && !this.orgCenter.IsDisposed)
+					this.orgCenter.RefreshNoteListPnl(this.SidePanel.Width);
+			};
 			this.startPage.Show();
 			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
 		}
@@ -191,6 +211,26 @@ namespace ElneDor
 		}
 
 		/// <summary>
+		/// Opens the Organization Center, or brings it forward; its tree and lists go in the side panel.
+		/// </summary>
+		private void OnOrgCenterClick(object sender, EventArgs e)
+		{
+			if (this.orgCenter == null || this.orgCenter.IsDisposed)
+			{
+				this.orgCenter = new RenvaBex.OrgCenterForm();
+				ShowModule(this.orgCenter, this.orgCenter.SidePanel);
+				this.orgCenter.RefreshNoteListPnl(this.SidePanel.Width);
+			}
+			this.orgCenter.Activate();
+		}
+
+		private void OnClassNotesClick(object sender, EventArgs e)
+		{
+			RenvaBex.NotesHome notes = new RenvaBex.NotesHome();
+			ShowModule(notes, notes.SidePanel);
+		}
+
+		/// <summary>
 		/// Opens the pen notes window; its buttons go in the side panel.
 		/// </summary>
 		private void OnPenNotesClick(object sender, EventArgs e)
@@ -246,6 +286,12 @@ namespace ElneDor
 
 		private void OnMdiChildActivate(object sender, EventArgs e)
 		{
+			// The organizer's windows check their unsaved changes before another window comes forward.
+			if (this.lastModule is RenvaBex.OrgCenterForm && !this.lastModule.IsDisposed)
+				((RenvaBex.OrgCenterForm)this.lastModule).OnSaveValidate();
+			else if (this.lastModule is RenvaBex.NotesHome && !this.lastModule.IsDisposed)
+				((RenvaBex.NotesHome)this.lastModule).OnSaveValidate();
+			this.lastModule = this.ActiveMdiChild;
 			Control tree = this.ActiveMdiChild == null ? null : (Control)this.sideTrees[this.ActiveMdiChild];
 			if (tree != null && !this.SidePanel.Controls.Contains(tree))
 			{

@@ -71,7 +71,7 @@ namespace RenvaBex
 		private System.Data.DataTable dtUrls;
 		private System.Windows.Forms.ImageList imagesFiles;
         internal System.Windows.Forms.Button btnCancelSave;
-        private ResourceManagerGrid resourceManagerGrid;
+        private EVRIREN.ResourceManagerGrid resourceManagerGrid;
         internal System.Windows.Forms.Button btnSave;
         private System.Windows.Forms.Label lblTypeOfDoc;
         private System.Windows.Forms.Label lblAssignmentResources;
@@ -387,7 +387,7 @@ namespace RenvaBex
             this.pnlAssignmentName = new System.Windows.Forms.Panel();
             this.lblAssignmentName = new System.Windows.Forms.Label();
             this.pnlAddSubtasks = new System.Windows.Forms.Panel();
-            this.resourceManagerGrid = new ResourceManagerGrid();
+            this.resourceManagerGrid = new EVRIREN.ResourceManagerGrid();
             this.flowLayout_AssignmentEditorSections = new Syncfusion.Windows.Forms.Tools.FlowLayout(this.components);
             this.tabs = new Syncfusion.Windows.Forms.Tools.TabControlAdv();
             this.tabAssignmentAndResources = new Syncfusion.Windows.Forms.Tools.TabPageAdv();

@@ -25,7 +25,7 @@ namespace RenvaBex
 			private System.Windows.Forms.Splitter splitter1;
 			private System.Data.DataTable resourceTbl;
 			private AssignmentList assignmentList;
-			private ResourceManagerGrid resourceManagerGrid1;
+			private EVRIREN.ResourceManagerGrid resourceManagerGrid1;
 			private bool isDeletedHere = false;
 
 			/// <summary>
@@ -104,7 +104,7 @@ namespace RenvaBex
 		private void InitializeComponent()
 		{
 			this.assignmentList = new RenvaBex.AssignmentList();
-			this.resourceManagerGrid1 = new RenvaBex.ResourceManagerGrid();
+			this.resourceManagerGrid1 = new EVRIREN.ResourceManagerGrid();
 			this.splitter1 = new System.Windows.Forms.Splitter();
 			this.SuspendLayout();
 			// 

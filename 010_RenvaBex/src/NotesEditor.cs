@@ -95,6 +95,9 @@ namespace RenvaBex
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			// The organization center subscribes to the editor's text control while it builds itself,
+			// before this control's Load.
+			OrgCenterForm.txtNotes = tern1;
 		}
 
 		#endregion

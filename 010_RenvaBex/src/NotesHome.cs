@@ -1855,7 +1855,7 @@ namespace RenvaBex
 					// The selected editor text becomes the fact label and the description is left
 					// empty.
 					FenveRix.InfoManagerForm infoManagerForm = new FenveRix.InfoManagerForm() ;
-					infoManagerForm.AddNewFact(FenveRix.AppearsInType.Label,this.tern1.TerGetTextSel(),string.Empty);
+					infoManagerForm.AddNewFact((int)FenveRix.AppearsInType.Label,this.tern1.TerGetTextSel(),string.Empty);
 				}
 				catch(Exception ex)
 				{
@@ -1870,7 +1870,7 @@ namespace RenvaBex
 					FenveRix.InfoManagerForm infoManagerForm = new FenveRix.InfoManagerForm() ;
 					// The selected editor text becomes the fact description and the label is left
 					// empty.
-					infoManagerForm.AddNewFact(FenveRix.AppearsInType.Label,string.Empty, this.tern1.TerGetTextSel());
+					infoManagerForm.AddNewFact((int)FenveRix.AppearsInType.Label,string.Empty, this.tern1.TerGetTextSel());
 				}
 				catch(Exception ex)
 				{

@@ -896,7 +896,8 @@ namespace RenvaBex
 									CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.Assignment, Convert.ToInt32(aRow["Assign_key"])));
 								}
 							}
-							CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.Class, recordKey));
+							CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.ClassLecture, recordKey));
+							CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.ClassLab, recordKey));
 							CalendarDataStore.EnableEvents();
 
 							// The database rows are deleted only after the appointments are gone,
@@ -907,7 +908,7 @@ namespace RenvaBex
 							//
 							// Tell org center the class has been deleted
 							//
-							GlobalEvents.OrgCenterGlobalEvents.RaiseClassDeletedEvent(recordKey);
+							AlroNor.GlobalEvents.OrgCenterGlobalEvents.RaiseClassDeletedEvent(recordKey);
 						
 							return true;
 						}
@@ -954,7 +955,7 @@ namespace RenvaBex
 							//
 							DataAccess.DeleteAssignment(recordKey);
 
-							GlobalEvents.OrgCenterGlobalEvents.RaiseAssignmentDeletedEvent(classKey);
+							AlroNor.GlobalEvents.OrgCenterGlobalEvents.RaiseAssignmentDeletedEvent(classKey);
 
 							return true;
 						}
@@ -1004,7 +1005,8 @@ namespace RenvaBex
 					CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.Assignment, Convert.ToInt32(aRow["Assign_key"])));
 				}
 			}
-			CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.Class, classId));
+			CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.ClassLecture, classId));
+			CalendarDataStore.FindAndDestroyAppointments(new AppointmentKey(AppointmentKeyType.ClassLab, classId));
 			CalendarDataStore.EnableEvents();
 		}
 

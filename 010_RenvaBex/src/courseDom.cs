@@ -257,7 +257,8 @@ namespace RenvaBex
 
 		private void cm_PositionChanged(object sender, EventArgs e)
 		{
-			throw new Exception("Position has changed in classes dataset");
+			// Nothing to do: a move of the class position (AddNew of New class) is expected. The throw
+			// that stood here was swallowed by the binding on .NET but escapes under Mono.
 		}
 
 		public DataRow CurrentClass

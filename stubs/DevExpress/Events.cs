@@ -15,14 +15,16 @@ namespace DevExpress.XtraTreeList
 	{
 		None = 0, AllowFocusBackground = 1, AllowFocusHotTrackedNodeIndicator = 2, AllowQuickIncrementalColumnSearch = 4,
 		AllowTabStop = 8, AutoDragDrop = 16, AutoExpandAllNodes = 32, AutoNodeHeight = 64, AutoSelectNode = 128,
-		AutoSelectNodeWhenEditing = 256, AutoSelectNodeWhenPressingCharacter = 512, Editable = 1024, MultiSelect = 2048
+		AutoSelectNodeWhenEditing = 256, AutoSelectNodeWhenPressingCharacter = 512, Editable = 1024, MultiSelect = 2048,
+		CheckBoxes = 4096, AutoSelectAllInEditor = 8192, DragNodes = 16384, AcceptDroppedNodes = 32768
 	}
 
 	[Flags]
 	public enum ViewOptionsFlags
 	{
 		None = 0, HideVertLines = 1, HideHorzLines = 2, DontDrawHeaderOverTree = 4, DontMarkHotItems = 8,
-		DontHighlightPreviewRow = 16, ShowColumns = 32, ShowButtons = 64, ShowIndicator = 128
+		DontHighlightPreviewRow = 16, ShowColumns = 32, ShowButtons = 64, ShowIndicator = 128,
+		ShowImageForSelectedNodes = 256
 	}
 
 	public enum ScrollVisibility { Never, Always, Auto }

@@ -43,10 +43,13 @@ namespace DevExpress.XtraTreeList.Nodes
 		public bool Expanded
 		{
 			get { return expanded; }
-			set { if (expanded == value) return; expanded = value; if (TreeList != null) TreeList.LayoutChanged(); }
+			set { if (expanded == value) return; if (TreeList != null && !TreeList.CanChangeExpanded(this, value)) return; expanded = value; if (TreeList != null) TreeList.LayoutChanged(); }
 		}
 
 		public object Tag { get; set; }
+
+		/// <summary>Index of the node's image in the tree list's SelectImageList.</summary>
+		public int SelectImageIndex { get; set; }
 
 		/// <summary>Value of a cell, by field name or by column (null when never set).</summary>
 		public object this[object column]
@@ -114,7 +117,16 @@ namespace DevExpress.XtraTreeList.Nodes
 
 		internal void Remove(TreeListNode node) { list.Remove(node); }
 
-		internal void Clear() { list.Clear(); }
+		internal void ClearList() { list.Clear(); }
+
+		/// <summary>Removes the nodes; the tree list's roots are cleared through ClearNodes.</summary>
+		public void Clear()
+		{
+			if (ParentNode == null && TreeList != null) { TreeList.ClearNodes(); return; }
+			foreach (TreeListNode n in list.ToArray()) n.SetTree(null);
+			list.Clear();
+			if (TreeList != null) TreeList.LayoutChanged();
+		}
 
 		public IEnumerator GetEnumerator() { return list.ToArray().GetEnumerator(); }
 		public void CopyTo(Array array, int index) { ((ICollection)list).CopyTo(array, index); }

@@ -61,6 +61,9 @@ namespace DevExpress.XtraTreeList
 		public event GetCustomNodeCellEditEventHandler GetCustomNodeCellEdit;
 		public event CalcNodeHeightEventHandler CalcNodeHeight;
 		public event GetNodeDisplayValueEventHandler GetNodeDisplayValue;
+		public event BeforeExpandEventHandler BeforeExpand;
+		public event BeforeCollapseEventHandler BeforeCollapse;
+		public event NodeEventHandler AfterFocusNode;
 
 		public TreeList()
 		{
@@ -92,6 +95,9 @@ namespace DevExpress.XtraTreeList
 		public ImageList SelectImageList { get; set; }
 		public string KeyFieldName { get; set; }
 		public string ParentFieldName { get; set; }
+		/// <summary>The data field that holds each node's image index in SelectImageList.</summary>
+		public string ImageIndexFieldName { get; set; }
+		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 		public object RootValue { get; set; }
 
 		public ScrollVisibility VertScrollVisibility
@@ -135,13 +141,22 @@ namespace DevExpress.XtraTreeList
 				if (value != null) MakeNodeVisible(value);
 				Invalidate();
 				if (FocusedNodeChanged != null) FocusedNodeChanged(this, new FocusedNodeChangedEventArgs(old, value));
+				if (AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs(value));
 			}
 		}
 
 		public object DataSource
 		{
 			get { return dataSource; }
-			set { dataSource = value; if (columns.Count == 0) PopulateColumns(); else LoadData(); }
+			set
+			{
+				IBindingList old = dataSource as IBindingList;
+				if (old != null) old.ListChanged -= DataSourceListChanged;
+				dataSource = value;
+				IBindingList list = dataSource as IBindingList;
+				if (list != null && Table() == null) list.ListChanged += DataSourceListChanged;
+				if (columns.Count == 0) PopulateColumns(); else LoadData();
+			}
 		}
 		#endregion
 
@@ -196,7 +211,7 @@ namespace DevExpress.XtraTreeList
 		{
 			HideEditor();
 			foreach (TreeListNode n in nodes) n.SetTree(null);
-			nodes.Clear();
+			nodes.ClearList();
 			focusedNode = null;
 			LayoutChanged();
 		}
@@ -229,6 +244,30 @@ namespace DevExpress.XtraTreeList
 		public void SetFocusedNode(TreeListNode node)
 		{
 			FocusedNode = node;
+		}
+
+		/// <summary>The node whose key field (KeyFieldName) holds keyID.</summary>
+		public TreeListNode FindNodeByKeyID(object keyID)
+		{
+			return Find(nodes, n => Equals(n[KeyFieldName], keyID)
+				|| (n[KeyFieldName] != null && keyID != null && Convert.ToString(n[KeyFieldName]) == Convert.ToString(keyID)));
+		}
+
+		/// <summary>Unbound loading: AppendNode calls between these build the nodes by hand.</summary>
+		public void BeginUnboundLoad() { BeginUpdate(); }
+		public void EndUnboundLoad() { EndUpdate(); }
+
+		/// <summary>Adds a node under the node whose ID is parentNodeId (-1: a root).</summary>
+		public TreeListNode AppendNode(object nodeData, int parentNodeId)
+		{
+			return AppendNode(nodeData, parentNodeId < 0 ? null : FindNodeByID(parentNodeId));
+		}
+
+		public TreeListNode AppendNode(object nodeData, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
+		{
+			TreeListNode node = AppendNode(nodeData, parentNodeId);
+			node.SelectImageIndex = selectImageIndex;
+			return node;
 		}
 
 		public TreeListNode FindNodeByID(int nodeID)
@@ -295,6 +334,7 @@ namespace DevExpress.XtraTreeList
 		void RaiseFocused(TreeListNode old, TreeListNode node)
 		{
 			if (FocusedNodeChanged != null) FocusedNodeChanged(this, new FocusedNodeChangedEventArgs(old, node));
+			if (AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs(node));
 		}
 		#endregion
 
@@ -331,7 +371,7 @@ namespace DevExpress.XtraTreeList
 		{
 			ClearNodes();
 			DataTable table = Table();
-			if (table == null) return;
+			if (table == null) { LoadList(); if (nodes.Count > 0) FocusedNode = nodes[0]; return; }
 			IEnumerable rowsOf = dataSource is DataView ? (IEnumerable)dataSource : table.Rows;
 			Dictionary<object, TreeListNode> byKey = new Dictionary<object, TreeListNode>();
 			List<KeyValuePair<TreeListNode, object>> pending = new List<KeyValuePair<TreeListNode, object>>();
@@ -357,6 +397,69 @@ namespace DevExpress.XtraTreeList
 			}
 			LayoutChanged();
 			if (nodes.Count > 0) FocusedNode = nodes[0];
+		}
+
+		/// <summary>
+		/// Builds the nodes from a list of objects (an IBindingList): each node holds the objects's
+		/// public properties; an object is a child of the one whose KeyFieldName is its ParentFieldName,
+		/// and the objects whose parent is RootValue (or not in the list) are the roots.
+		/// </summary>
+		void LoadList()
+		{
+			IList list = dataSource as IList;
+			if (list == null) return;
+			Dictionary<string, TreeListNode> byKey = new Dictionary<string, TreeListNode>();
+			List<KeyValuePair<TreeListNode, object>> pending = new List<KeyValuePair<TreeListNode, object>>();
+			foreach (object item in list)
+			{
+				if (item == null) continue;
+				TreeListNode node = CreateNode(nextId++, nodes);
+				foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(item))
+				{
+					object v;
+					try { v = pd.GetValue(item); } catch (Exception) { continue; }
+					node.SetValue(pd.Name, v);
+				}
+				node.Tag = item;
+				if (!string.IsNullOrEmpty(ImageIndexFieldName) && node[ImageIndexFieldName] != null)
+					node.SelectImageIndex = Convert.ToInt32(node[ImageIndexFieldName]);
+				if ((BehaviorOptions & BehaviorOptionsFlags.AutoExpandAllNodes) != 0) node.Expanded = true;
+				object key = node[KeyFieldName];
+				if (key != null) byKey[Convert.ToString(key)] = node;
+				pending.Add(new KeyValuePair<TreeListNode, object>(node, node[ParentFieldName]));
+			}
+			foreach (KeyValuePair<TreeListNode, object> p in pending)
+			{
+				TreeListNode parent;
+				bool isRoot = p.Value == null || (RootValue != null && Convert.ToString(p.Value) == Convert.ToString(RootValue));
+				if (!isRoot && byKey.TryGetValue(Convert.ToString(p.Value), out parent) && parent != p.Key)
+					parent.Nodes.Add(p.Key);
+				else
+					nodes.Add(p.Key);
+			}
+			LayoutChanged();
+		}
+
+		/// <summary>
+		/// The bound list changed: the nodes are rebuilt, keeping expanded nodes expanded and the focus on
+		/// the node with the same key (raising the focus events only when that node is gone).
+		/// </summary>
+		void DataSourceListChanged(object sender, ListChangedEventArgs e)
+		{
+			object focusedKey = focusedNode == null ? null : focusedNode[KeyFieldName];
+			List<string> expanded = new List<string>();
+			NodesIterator.DoOperation(n => { if (n.Expanded && n[KeyFieldName] != null) expanded.Add(Convert.ToString(n[KeyFieldName])); });
+			TreeListNode oldFocus = focusedNode;
+			HideEditor();
+			foreach (TreeListNode n in nodes) n.SetTree(null);
+			nodes.ClearList();
+			focusedNode = null;
+			LoadList();
+			NodesIterator.DoOperation(n => { if (n[KeyFieldName] != null && expanded.Contains(Convert.ToString(n[KeyFieldName]))) n.Expanded = true; });
+			TreeListNode again = focusedKey == null ? null : FindNodeByKeyID(focusedKey);
+			if (again != null) focusedNode = again;
+			else if (oldFocus != null && nodes.Count > 0) FocusedNode = nodes[0];
+			LayoutChanged();
 		}
 
 		/// <summary>Widens the visible columns to their longest text.</summary>
@@ -385,6 +488,24 @@ namespace DevExpress.XtraTreeList
 				&& !Equals(row[fieldName], value ?? DBNull.Value))
 				row[fieldName] = value ?? DBNull.Value;
 			Invalidate();
+		}
+
+		/// <summary>Asks BeforeExpand or BeforeCollapse whether node may be expanded or collapsed.</summary>
+		internal bool CanChangeExpanded(TreeListNode node, bool expand)
+		{
+			if (expand && BeforeExpand != null)
+			{
+				BeforeExpandEventArgs e = new BeforeExpandEventArgs(node);
+				BeforeExpand(this, e);
+				return e.CanExpand;
+			}
+			if (!expand && BeforeCollapse != null)
+			{
+				BeforeCollapseEventArgs e = new BeforeCollapseEventArgs(node);
+				BeforeCollapse(this, e);
+				return e.CanCollapse;
+			}
+			return true;
 		}
 
 		internal void LayoutChanged()
@@ -643,7 +764,7 @@ namespace DevExpress.XtraTreeList
 				if (SelectImageList != null)
 				{
 					Rectangle ib = new Rectangle(x, y, ImageWidth, row.Height);
-					CustomDrawNodeImagesEventArgs ie = new CustomDrawNodeImagesEventArgs(g, ib, rowStyle, n, 0);
+					CustomDrawNodeImagesEventArgs ie = new CustomDrawNodeImagesEventArgs(g, ib, rowStyle, n, n.SelectImageIndex);
 					if (CustomDrawNodeImages != null) CustomDrawNodeImages(this, ie);
 					if (!ie.Handled && ie.SelectImageIndex >= 0 && ie.SelectImageIndex < SelectImageList.Images.Count)
 						g.DrawImage(SelectImageList.Images[ie.SelectImageIndex], ib.X, ib.Y + (row.Height - 16) / 2, 16, 16);

@@ -77,7 +77,19 @@ namespace Infragistics.Win.UltraWinSchedule
 			owner_.OnChanged(PropertyIds.Appointments);
 		}
 
-		internal void Clear() { items_.Clear(); }
+		/// <summary>Adds an appointment from start to end with its subject.</summary>
+		public Appointment Add(DateTime start, DateTime end, string subject)
+		{
+			Appointment a = new Appointment(start, end);
+			a.Subject = subject;
+			return Add(a);
+		}
+
+		public void Clear()
+		{
+			items_.Clear();
+			owner_.OnChanged(PropertyIds.Appointments);
+		}
 
 		public IEnumerator GetEnumerator() { return items_.GetEnumerator(); }
 	}
@@ -91,6 +103,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		public UltraCalendarInfo()
 		{
 			Appointments = new AppointmentsCollection(this);
+		}
+
+		/// <summary>The month that holds date.</summary>
+		public Month GetMonth(DateTime date)
+		{
+			return new Month(date.Year, date.Month);
 		}
 
 		internal void OnChanged(PropertyIds propId)

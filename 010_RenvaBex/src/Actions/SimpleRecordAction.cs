@@ -31,8 +31,8 @@ namespace RenvaBex.Actions
 			RecordType = recordType;
 
 			// If this is a call to add an Item, the we need key for the parent item
-			if((this.RecordType != OrgCenterRecordType.AcademicTermItem) ||
-				(this.ActionType != OrgCenterRecordActionType.AddNew))
+			if((this.RecordType != OrgCenterRecordType.Term) ||
+				(this.ActionType != OrgCenterRecordActionType.New))
 			{
 				throw new Exception("Cannot use this constructor except for adding a New Term. Must use the overloaded constructor and provide a key to the parent item");				
 			}

@@ -130,8 +130,50 @@ namespace Syncfusion.Windows.Forms.Tools
 	}
 
 	/// <summary>A combo box (list, data binding, text) with a flat look option.</summary>
-	public class ComboBoxAdv : ComboBox
+	public class ComboBoxAdv : ComboBox, System.ComponentModel.ISupportInitialize
 	{
+		private object pendingDataSource_;
+		private bool hasPendingDataSource_;
+
+		public void BeginInit() { BeginUpdate(); }
+		public void EndInit() { EndUpdate(); }
+
+		/// <summary>
+		/// The list's source. A list set while no binding context can be read yet (a user control
+		/// that takes its parent's binding context fills its lists in its constructor, before it has
+		/// a parent) is connected once the box can read one.
+		/// </summary>
+		public new object DataSource
+		{
+			get { return hasPendingDataSource_ ? pendingDataSource_ : base.DataSource; }
+			set
+			{
+				if (CanReadBindingContext()) { hasPendingDataSource_ = false; pendingDataSource_ = null; base.DataSource = value; }
+				else { hasPendingDataSource_ = true; pendingDataSource_ = value; }
+			}
+		}
+
+		private bool CanReadBindingContext()
+		{
+			try { object context = BindingContext; return true; }
+			catch (NullReferenceException) { return false; }
+		}
+
+		private void ConnectPendingDataSource()
+		{
+			if (hasPendingDataSource_ && CanReadBindingContext())
+			{
+				object source = pendingDataSource_;
+				hasPendingDataSource_ = false;
+				pendingDataSource_ = null;
+				base.DataSource = source;
+			}
+		}
+
+		protected override void OnParentChanged(EventArgs e) { ConnectPendingDataSource(); base.OnParentChanged(e); }
+		protected override void OnBindingContextChanged(EventArgs e) { ConnectPendingDataSource(); base.OnBindingContextChanged(e); }
+		protected override void OnHandleCreated(EventArgs e) { ConnectPendingDataSource(); base.OnHandleCreated(e); }
+
 		private ComboFlatStyle flatStyle_ = ComboFlatStyle.Standard;
 
 		public new ComboFlatStyle FlatStyle
