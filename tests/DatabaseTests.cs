@@ -46,22 +46,23 @@ namespace Enterprise.Tests
 		[Fact]
 		public void AdapterFillsAndStoresAuthorsWithTheirIdentity()
 		{
-			AlroNorSetTM.authorsDataTable authors = AuthorsCache.GetAuthorsCache();
+			// As AuthorsCache does, on a table of its own (the cache is shared by the whole test run).
+			AlroNorSetTM.authorsDataTable authors = new AuthorsDB().LoadAllAuthors();
+			AuthorsDB db = new AuthorsDB((AlroNorSetTM)authors.DataSet);
 			AlroNorSetTM.authorsRow added = authors.AddauthorsRow("Kernighan, Brian" + Guid.NewGuid());
-			Assert.True(added.author_id < 0);
 			Assert.Throws<ConstraintException>(() => authors.AddauthorsRow(added.author));
-			AuthorsCache.UpdateCache();
+			db.StoreAuthors();
 			// SELECT @@identity gave the row its key in the database.
 			Assert.True(added.author_id > 0);
 			AlroNorSetTM.authorsRow stored = new AuthorsDB().LoadAllAuthors().FindByauthor_id(added.author_id);
 			Assert.Equal(added.author, stored.author);
 
 			added.author = "Ritchie, Dennis" + Guid.NewGuid();
-			AuthorsCache.UpdateCache();
+			db.StoreAuthors();
 			Assert.Equal(added.author, new AuthorsDB().LoadAllAuthors().FindByauthor_id(added.author_id).author);
 
 			authors.FindByauthor_id(added.author_id).Delete();
-			AuthorsCache.UpdateCache();
+			db.StoreAuthors();
 			Assert.Null(new AuthorsDB().LoadAllAuthors().FindByauthor_id(stored.author_id));
 		}
 

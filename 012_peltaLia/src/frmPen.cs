@@ -502,8 +502,8 @@ namespace peltaLia
 
 					if(result==1)
 					{
-						//Gets the Current directory path
-						String directoryPath=System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
+						//Gets the program's folder, with its closing separator
+						String directoryPath=Application.StartupPath + "\\";
 						String fileName=directoryPath+"ListFiles.txt";
 						
 						StringBuilder sBuilder= new StringBuilder();
@@ -649,8 +649,8 @@ namespace peltaLia
 			}
 			else
 			{
-				//Gets the durrent path
-				String directoryPath=System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
+				//Gets the program's folder, with its closing separator
+				String directoryPath=Application.StartupPath + "\\";
 				
 				ScannerInterface.GetNote(selFileName,(short)comPortNo,(UInt32)115200);
 				

@@ -24,16 +24,28 @@ namespace AlroNor.Config
 			}
 		}
 
+		/// <summary>
+		/// A missing value means no log: under Mono the setting was seen out of reach after the web
+		/// services had been called, and the log is asked from catch blocks and the calendar's save
+		/// thread, where an exception ends the program.
+		/// </summary>
 		public static bool ErrorLogEnabled
 		{
 			get
 			{
+				try
+				{
 				return bool.Parse(ConfigurationSettings.AppSettings["ErrorLogEnabled"].ToLower().Trim());
+				}
+				catch(Exception)
+				{
+					return false;
+				}
 			}
 		}
 
 		/// <summary>
-		/// Unlike the other flags, a missing or bad value means false rather than an exception.
+		/// Like ErrorLogEnabled, a missing or bad value means false rather than an exception.
 		/// </summary>
 		public static bool DebugMenuEnabled
 		{
