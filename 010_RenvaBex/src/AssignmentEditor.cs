@@ -1295,6 +1295,10 @@ namespace RenvaBex
                 // Reads the class from ParentRow, so ParentRow must be set before a new assignment
                 // is created.
                 dr["Class_key"] = this.ParentRow["Class_key"];
+                if (dueDate != null)
+                {
+                    dr["Due_date"] = (DateTime)dueDate;
+                }
                 this.dtAssignments.Rows.Add(dr);
                 if (this.ParentRow["Start_date"] != null && !this.ParentRow["Start_date"].Equals(DBNull.Value))
                 {
@@ -1599,7 +1603,7 @@ namespace RenvaBex
                 dr["Assign_key"] = this.assignmentId;
                 cmTask.EndCurrentEdit();
                 cmTask.Refresh();
-                this.gridTasks.CurrentCell.MoveTo(this.gridWebsites.CurrentCell.RowIndex, 2);
+                this.gridTasks.CurrentCell.MoveTo(this.gridTasks.CurrentCell.RowIndex, 2);
 
                 this.gridTasks.CurrentCell.BeginEdit();
                 this.gridTasks.Focus();
