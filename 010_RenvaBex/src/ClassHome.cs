@@ -467,13 +467,13 @@ namespace RenvaBex
             {
                 if (this.classID != -1)
                 {
-                    // With a loaded class, saving succeeds only on the SelectedAssignment tab for
-                    // an assignment whose key is not -1. Every other case returns false. When
-                    // classID is -1, this always returns true.
+                    // With a loaded class, only the assignment open in the editor (key not -1) is
+                    // saved; every other case returns false. When classID is -1, this returns true.
                     if (this.SelectedTab != ClassHomeTabs.SelectedAssignment || Convert.ToInt32(this.CurrentAssignment["Assign_key"]) == -1)
                     {
                         return false;
                     }
+                    return this.assignmentEditor1.SaveChanges();
                 }
             }
             catch (Exception ex)

@@ -2230,6 +2230,8 @@ namespace RenvaBex
 																											   this.parentBarItem3,
 																											   this.parentBarItem4,
 																											   this.parentBarItem5,
+																											   this.btnSaveChanges,
+																											   this.btnDiscardChanges,
 																											   this.parentBarItem6,
 																											   this.cmbBrItmFont,
 																											   this.cmbBrItmFontSize,
@@ -2372,7 +2374,9 @@ namespace RenvaBex
 			this.parentBarItem4.CategoryIndex = 5;
 			this.parentBarItem4.ID = "&File";
 			this.parentBarItem4.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
-																									   this.parentBarItem5});
+																									   this.parentBarItem5,
+																									   this.btnSaveChanges,
+																									   this.btnDiscardChanges});
 			this.parentBarItem4.MergeOrder = 10;
 			this.parentBarItem4.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
 			this.parentBarItem4.Text = "&File";
@@ -3542,7 +3546,7 @@ namespace RenvaBex
 				}
 				else
 				{
-					orgCenterTree1.SelectClass(classId);
+					orgCenterTree1.SelectClass(Convert.ToInt32(classHome1.Class["Class_key"]));
 					IClassActionConsumer classActionConsumer = MainVisibleControl as IClassActionConsumer;
 					classActionConsumer.EditClass();
 
@@ -4217,6 +4221,7 @@ namespace RenvaBex
 					((ClassHome)this.MainVisibleControl).SelectedTab=ClassHomeTabs.NotesEditor;
 					this.noteListPnl.Visible=true;
 					this.hSplitter.SplitPortion=(float).5;
+					classId = Convert.ToInt32(classHome1.Class["Class_key"]);
 					PopulateData();
 					this.orgCenterTree1.SelectClassNotes(classId);
 					NewNote();

@@ -786,8 +786,8 @@ namespace RenvaBex
                         {
                             // Custom dates that match the term exactly are saved as inherited term
                             // dates.
-                            useParentTermSchedule = CurrentClass["Start_date"] != null && CurrentClass["Start_date"] == parentTerm_["StartsOn"]
-                        && CurrentClass["End_date"] != null && CurrentClass["End_date"] == parentTerm_["EndsOn"];
+                            useParentTermSchedule = CurrentClass["Start_date"] != null && CurrentClass["Start_date"].Equals(parentTerm_["StartsOn"])
+                        && CurrentClass["End_date"] != null && CurrentClass["End_date"].Equals(parentTerm_["EndsOn"]);
                         }
 
                         if (this.rbInheritTermDates.Checked || useParentTermSchedule)
