@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -57,6 +58,27 @@ namespace Enterprise.Tests
 				process.WaitForExit();
 				return text;
 			}
+		}
+
+		/// <summary>Answers the spell checker's window, which shows again for each word: changes
+		/// the words in turn.</summary>
+		internal static Func<Form, bool> Changes(params string[] words)
+		{
+			Queue<string> left = new Queue<string>(words);
+			return On<NetSpell.SpellChecker.Forms.SuggestionForm>(f =>
+			{
+				Action change = () =>
+				{
+					Find<TextBox>(f, "ReplacementWord").Text = left.Dequeue();
+					Find<Button>(f, "ReplaceButton").PerformClick();
+				};
+				f.VisibleChanged += delegate
+				{
+					if (f.Visible && left.Count > 0)
+						f.BeginInvoke(change);
+				};
+				f.BeginInvoke(change);
+			});
 		}
 
 		/// <summary>The main window shown, and the module window its menu item opens.</summary>

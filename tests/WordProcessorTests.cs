@@ -314,27 +314,6 @@ namespace Enterprise.Tests
 			Assert.DoesNotContain("\n2. ", text);
 		}
 
-		/// <summary>Answers the spell checker's window, which shows again for each word: changes
-		/// the words in turn.</summary>
-		static Func<Form, bool> Changes(params string[] words)
-		{
-			Queue<string> left = new Queue<string>(words);
-			return On<NetSpell.SpellChecker.Forms.SuggestionForm>(f =>
-			{
-				Action change = () =>
-				{
-					Find<TextBox>(f, "ReplacementWord").Text = left.Dequeue();
-					Find<Button>(f, "ReplaceButton").PerformClick();
-				};
-				f.VisibleChanged += delegate
-				{
-					if (f.Visible && left.Count > 0)
-						f.BeginInvoke(change);
-				};
-				f.BeginInvoke(change);
-			});
-		}
-
 		[Fact]
 		public void InsertAFactAndSpellCheckWithReplacements()
 		{
