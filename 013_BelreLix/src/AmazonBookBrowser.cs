@@ -407,8 +407,11 @@ namespace BelreLix
                 lock (this.pictureBox1)
                 {
                     // This reads the book that is selected when SetImage runs, which can differ
-                    // from the one whose image was just loaded.
+                    // from the one whose image was just loaded; while that book's image is still
+                    // loading, its own loader shows it when done.
                     image = (Image)this.cachedImages_[SelectedBook.ImageUrlMedium];
+                    if (image == null)
+                        return;
                     // An image 1 pixel wide is treated as "no cover available" rather than shown
                     // stretched in the picture box.
                     if (image.Size.Width == 1)
