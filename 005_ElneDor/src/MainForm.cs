@@ -343,11 +343,15 @@ namespace ElneDor
 		[STAThread]
 		static void Main()
 		{
-			SplashForm.ShowSplashScreen();
+			// The splash is shown from this thread: under Mono, windows drawn from two threads at
+			// once crash in the font library (Pango).
+			SplashForm splash = new SplashForm();
+			splash.Show();
+			Application.DoEvents();
 			CalendarDataStore.InitializeCalendarGlobalEvents();
 			BelreLix.ReferencesValidator.CheckStylesExist();
 			MainForm mainForm = new MainForm();
-			mainForm.Shown += delegate { SplashForm.CloseForm(); };
+			mainForm.Shown += delegate { splash.Close(); };
 			Application.Run(mainForm);
 		}
 	}
