@@ -8,7 +8,8 @@ namespace CalvaZo
 {
 	/// <summary>
 	/// Two-pane host: the left control docks left at a stored proportion of the client width, a
-	/// 3-pixel splitter follows it and the right control fills the rest.
+	/// 3-pixel splitter follows it and the right control fills the rest. HSplitter stacks the
+	/// panes the same way by height.
 	/// </summary>
 	public class VSplitter: System.Windows.Forms.Control
 	{
@@ -18,6 +19,8 @@ namespace CalvaZo
 		private System.Windows.Forms.Splitter	splitter = null ;
 		private float							fProportion = .5F;
 		private int								initialPercent = 50;
+		// Left for side-by-side panes, Top for HSplitter's panes one above the other.
+		private System.Windows.Forms.DockStyle	edge = System.Windows.Forms.DockStyle.Left;
 		#endregion
 
 		#region Events
@@ -30,7 +33,16 @@ namespace CalvaZo
 		public VSplitter ( System.Windows.Forms.Control leftCtrl,
 			int percent,
 			System.Windows.Forms.Control rightCtrl )
+			: this ( leftCtrl, percent, rightCtrl, System.Windows.Forms.DockStyle.Left )
 		{
+		}
+
+		protected VSplitter ( System.Windows.Forms.Control leftCtrl,
+			int percent,
+			System.Windows.Forms.Control rightCtrl,
+			System.Windows.Forms.DockStyle edge )
+		{
+			this.edge = edge;
 			// With a null left control nothing is built and the splitter field stays null, so
 			// later resize or dispose calls would hit a null splitter.
 			if ( leftCtrl == null )
@@ -55,14 +67,14 @@ namespace CalvaZo
 		{
 			this.splitter = new System.Windows.Forms.Splitter () ;
 			this.splitter.BackColor = System.Drawing.Color.Silver ;
-			this.splitter.Dock = System.Windows.Forms.DockStyle.Left;
+			this.splitter.Dock = edge;
 			this.splitter.SplitterMoving += new System.Windows.Forms.SplitterEventHandler(this.SplitterOnMoving);
 			this.splitter.MinExtra = 2 ;
 			this.splitter.MinSize = 5 ;
-			this.splitter.Width = 3 ;
+			this.splitter.Size = new System.Drawing.Size ( 3, 3 ) ;
 
-			leftCtrl.Dock = System.Windows.Forms.DockStyle.Left ;
-			leftCtrl.Width = (int)(ClientSize.Width * fProportion) ;
+			leftCtrl.Dock = edge ;
+			SetExtent ( leftCtrl, (int)(Extent * fProportion) ) ;
 			leftCtrl.TabIndex = 0;
 			splitter.TabIndex = 1;
 			rightCtrl.TabIndex = 2;
@@ -71,7 +83,7 @@ namespace CalvaZo
 			this.TabStop = false;
 
 			rightCtrl.Dock = System.Windows.Forms.DockStyle.Fill ;
-			rightCtrl.Width = (int)(ClientSize.Width * (1.0F-fProportion)) ;
+			SetExtent ( rightCtrl, (int)(Extent * (1.0F-fProportion)) ) ;
 
 			//	Events
 			this.splitter.DoubleClick += new System.EventHandler(OnDoubleClick);
@@ -115,7 +127,7 @@ namespace CalvaZo
 		{
 			// Double-click restores the starting percent of the current width, e.g. 50 on 800
 			// pixels puts the splitter at 400.
-			splitter.SplitPosition = initialPercent * ClientSize.Width/100;
+			splitter.SplitPosition = initialPercent * Extent/100;
 		}
 
 		private void OnSplitterMoved(object sender, System.Windows.Forms.SplitterEventArgs e )
@@ -139,7 +151,7 @@ namespace CalvaZo
 			{
 				fProportion = .95F;
 			}
-			leftCtrl.Width = (int)(ClientSize.Width * fProportion) ;
+			SetExtent ( leftCtrl, (int)(Extent * fProportion) ) ;
 
 			base.OnResize(ea);
 			Invalidate();
@@ -151,7 +163,21 @@ namespace CalvaZo
 		{
 			// Keeps the proportion in step with the drag so later resizes scale the left pane
 			// instead of keeping its pixel width; a zero client width gives infinity or NaN here.
-			fProportion = (float)(e.SplitX/(float)ClientSize.Width) ;
+			fProportion = (float)((edge == System.Windows.Forms.DockStyle.Left ? e.SplitX : e.SplitY)/(float)Extent) ;
+		}
+
+		// The client width, or height for panes one above the other.
+		private int Extent
+		{
+			get { return edge == System.Windows.Forms.DockStyle.Left ? ClientSize.Width : ClientSize.Height; }
+		}
+
+		private void SetExtent ( System.Windows.Forms.Control ctrl, int extent )
+		{
+			if ( edge == System.Windows.Forms.DockStyle.Left )
+				ctrl.Width = extent;
+			else
+				ctrl.Height = extent;
 		}
 
 		private void PanelOnResize(object sender, System.EventArgs e)
