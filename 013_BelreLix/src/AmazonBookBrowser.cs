@@ -390,8 +390,10 @@ namespace BelreLix
                 }
 
                 // BeginInvoke runs SetImage on the UI thread. It is also reached on a cache hit,
-                // so a cached image is shown without a request.
-                this.BeginInvoke(new MethodInvoker(this.SetImage));
+                // so a cached image is shown without a request. A browser closed while the image
+                // loaded has nothing to show it in.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                    this.BeginInvoke(new MethodInvoker(this.SetImage));
             }
             catch (System.Exception exc)
             {
