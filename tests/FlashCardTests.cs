@@ -64,7 +64,7 @@ namespace Enterprise.Tests
 		}
 
 		/// <summary>Chooses an entry of a context menu, as its menu item does.</summary>
-		static void Choose(BarItem item)
+		internal static void Choose(BarItem item)
 		{
 			typeof(BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
 		}

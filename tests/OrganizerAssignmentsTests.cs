@@ -29,7 +29,7 @@ namespace Enterprise.Tests
 			main.Dispose();
 		}
 
-		static void Pick(ComboBox combo, string text)
+		internal static void Pick(ComboBox combo, string text)
 		{
 			combo.SelectedIndex = combo.FindStringExact(text);
 			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
@@ -175,19 +175,19 @@ namespace Enterprise.Tests
 		}
 	
 		/// <summary>Takes no window: notes an unexpected one's texts (an error report's stack) in the temp folder.</summary>
-		static bool Dump(Form f)
+		internal static bool Dump(Form f)
 		{
 			System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "organizer-dialogs.txt"), f.Text + ": " + string.Join(" | ", All(f).Select(c => c.Text)) + "\n");
 			return false;
 		}
 
-		static IEnumerable<Control> All(Control c)
+		internal static IEnumerable<Control> All(Control c)
 		{
 			return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 		}
 
 		// A class ("Dept <tag>") in a term of its own, this year.
-		static int NewClass(string tag)
+		internal static int NewClass(string tag)
 		{
 			int term = DataAccess.CreateNewTerm(DataAccess.InsertTermName("Term " + tag), 2, DateTime.Today.Year, DateTime.Today.AddDays(-30), DateTime.Today.AddDays(90));
 			DataTable classes = DataAccess.GetClassDetails(-1);

@@ -117,6 +117,9 @@ namespace ElneDor
 			{
 				if (this.orgCenter != null && !this.orgCenter.IsDisposed)
 					this.orgCenter.RefreshNoteListPnl(this.SidePanel.Width);
+				foreach (Form module in this.MdiChildren)
+					if (module is RenvaBex.NotesHome)
+						((RenvaBex.NotesHome)module).RefreshPanel(this.SidePanel.Width);
 			};
 			this.startPage.Show();
 			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
@@ -218,6 +221,7 @@ namespace ElneDor
 			if (this.orgCenter == null || this.orgCenter.IsDisposed)
 			{
 				this.orgCenter = new RenvaBex.OrgCenterForm();
+				this.orgCenter.ClassNotesBkGrdPicChanged += new RenvaBex.OrgCenterForm.ClassNotesBkGrdPicChangedHandler(OnNotesBackgroundChanged);
 				ShowModule(this.orgCenter, this.orgCenter.SidePanel);
 				this.orgCenter.RefreshNoteListPnl(this.SidePanel.Width);
 			}
@@ -227,7 +231,23 @@ namespace ElneDor
 		private void OnClassNotesClick(object sender, EventArgs e)
 		{
 			RenvaBex.NotesHome notes = new RenvaBex.NotesHome();
+			notes.BackGroundPicChanged += new RenvaBex.NotesHome.BackGroundPicChangedHandler(OnNotesBackgroundChanged);
 			ShowModule(notes, notes.SidePanel);
+			notes.RefreshPanel(this.SidePanel.Width);
+		}
+
+		/// <summary>
+		/// The class notes' background is one for all: the other notes windows take the new one.
+		/// </summary>
+		private void OnNotesBackgroundChanged(object sender, EventArgs e)
+		{
+			foreach (Form module in this.MdiChildren)
+			{
+				if (module is RenvaBex.OrgCenterForm && module != sender)
+					((RenvaBex.OrgCenterForm)module).ChangeBackGroundPicture();
+				else if (module is RenvaBex.NotesHome && module != sender)
+					((RenvaBex.NotesHome)module).ChangeBackGroundPicture();
+			}
 		}
 
 		/// <summary>

@@ -1822,7 +1822,7 @@ namespace RenvaBex
                         cellRenderer.TextBox.SelectedText = dataStr;
                         e.Handled = true;
                     }
-                    this.gridTasks.Model.RowHeights.ResizeToFit(GridRangeInfo.Cell(this.gridTasks.CurrentCell.RowIndex, this.gridTasks.CurrentCell.RowIndex));
+                    this.gridTasks.Model.RowHeights.ResizeToFit(GridRangeInfo.Rows(this.gridTasks.CurrentCell.RowIndex, this.gridTasks.CurrentCell.RowIndex));
                 }
             }
             catch (Exception ex)
@@ -2339,7 +2339,7 @@ namespace RenvaBex
                     this.factsPopupForm_.Owner = this.FindForm();
                     if (this.citationPicker_ != null)
                     {
-                        this.citationPicker_.Text = "Assignment associated facts";
+                        this.factsPopupForm_.Text = "Assignment associated facts";
                     }
                 }
                 this.factsPopupForm_.SelectedAssignment = AssignmentRow;

@@ -466,6 +466,7 @@ namespace RenvaBex
 			xmlReader.XmlResolver	= null;
 			XmlDocument	xmlDoc	= new XmlDocument(  );
 			xmlDoc.Load(xmlReader);
+			xmlReader.Close();
 			XmlElement root = xmlDoc.DocumentElement;  
 			
 			foreach (XmlNode node in root.ChildNodes)
@@ -712,7 +713,7 @@ namespace RenvaBex
 			{						
 				//Copy the image file to the above folder
 				string orgPath = openFileDlg.FileName;
-				string[] path= orgPath.Split('\\');
+				string[] path= orgPath.Split('\\', '/');
 				string fileNa= path[path.Length-1];
 				if(!File.Exists(openFileDlg.InitialDirectory+"\\"+fileNa))
 				{
@@ -883,6 +884,7 @@ namespace RenvaBex
 			xmlReader.XmlResolver	= null;
 			XmlDocument	xmlDoc	= new XmlDocument(  );
 			xmlDoc.Load(xmlReader);
+			xmlReader.Close();
 			XmlElement root = xmlDoc.DocumentElement;  
 			
 			foreach (XmlNode node in root.ChildNodes)

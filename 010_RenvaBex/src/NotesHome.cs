@@ -1489,6 +1489,7 @@ namespace RenvaBex
 				reader.XmlResolver = null;
 				XmlDocument documentFischer = new XmlDocument();
 				documentFischer.Load(reader);
+				reader.Close();
 				XmlElement root = documentFischer.DocumentElement;
 				foreach (XmlNode node in root.ChildNodes ) 
 				{
@@ -2015,7 +2016,7 @@ namespace RenvaBex
 						string fileName = this.openFileDlg.FileName;
 						// Only the file name part is kept. The file is stored in the templates
 						// folder, and only that name goes into the config file.
-						string[] arr = fileName.Split(@"\".ToCharArray());
+						string[] arr = fileName.Split(@"\/".ToCharArray());
 						string destinationFilePath = arr[arr.Length -1];
 						// File Copying
 						if(!File.Exists(this.openFileDlg.InitialDirectory + @"\" + destinationFilePath))
@@ -2061,7 +2062,7 @@ namespace RenvaBex
 				}
 			}
 			/// <summary>
-			/// Opens a clicked link. Targets starting with http:\\ are started directly. Anything
+			/// Opens a clicked link. Targets starting with http:// or http:\\ are started directly. Anything
 			/// else must be an existing file, otherwise the user is told it is missing.
 			/// </summary>
 			private void tern1_Hypertext(object Sender, ref SubSystems.TE.tc.StrHyperlink link )
@@ -2070,7 +2071,7 @@ namespace RenvaBex
 				{					
 					Process p = new Process();
 					p.StartInfo.FileName=link.code ;
-					if(link.code.Trim().StartsWith(@"http:\\"))
+					if(link.code.Trim().StartsWith("http://") || link.code.Trim().StartsWith(@"http:\\"))
 					{
 						p.Start();
 					}
@@ -2423,6 +2424,7 @@ namespace RenvaBex
 					reader.XmlResolver = null;
 					XmlDocument documentFischer = new XmlDocument();
 					documentFischer.Load(reader);
+					reader.Close();
 					XmlElement root = documentFischer.DocumentElement;
 					foreach (XmlNode node in root.ChildNodes ) 
 					{

@@ -420,7 +420,13 @@ namespace Syncfusion.Windows.Forms.Grid
 			c.KeyUp += delegate(object sender, KeyEventArgs e) { grid_.RaiseCurrentCellKeyUp(e); };
 			c.KeyPress += delegate(object sender, KeyPressEventArgs e) { grid_.OnEditorKeyPress(e); };
 			c.GotFocus += delegate { grid_.RaiseCurrentCellControlGotFocus(c); };
-			c.LostFocus += delegate { grid_.RaiseCurrentCellControlLostFocus(c); };
+			// focus that goes from the editor to its own grid stays in the cell: the loss is told
+			// once focus has settled, and only if it left the grid
+			c.LostFocus += delegate
+			{
+				if (grid_.IsHandleCreated)
+					grid_.BeginInvoke((MethodInvoker)delegate { if (!grid_.IsDisposed && !grid_.ContainsFocus) grid_.RaiseCurrentCellControlLostFocus(c); });
+			};
 		}
 	}
 

@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using AlroNor;
+using RenvaBex;
+using Xunit;
+using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.Suite;
+using static Enterprise.Tests.OrganizerAssignmentsTests;
+
+namespace Enterprise.Tests
+{
+	// Class notes (010_RenvaBex) as the suite opens them: the notes of a class in the Organization
+	// Center, and the Class Notes window; data through the SQL Server stand-in.
+	public class OrganizerClassNotesTests : IDisposable
+	{
+		static OrganizerClassNotesTests()
+		{
+			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
+		}
+
+		readonly ElneDor.MainForm main = new ElneDor.MainForm();
+
+		public void Dispose()
+		{
+			main.Dispose();
+		}
+
+		/// <summary>The Organization Center on a class's notes, as its tree opens them.</summary>
+		OrgCenterForm OpenNotes(int classId)
+		{
+			OrgCenterForm oc = Open<OrgCenterForm>(main, "View", "Organization Center");
+			Assert.Empty(Answering(() => oc.PerformAction(new RenvaBex.Actions.SimpleRecordAction(RenvaBex.Actions.OrgCenterRecordActionType.View, RenvaBex.Actions.OrgCenterRecordType.Class, classId)), Dump));
+			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
+			return oc;
+		}
+
+		/// <summary>A button of the main window's toolbars.</summary>
+		ToolStripItem Tool(string text)
+		{
+			return All(main).OfType<ToolStrip>().SelectMany(b => b.Items.Cast<ToolStripItem>()).Single(i => i.Text != null && i.Text.Replace("&", "") == text);
+		}
+
+		static string[] Titles(int classId)
+		{
+			return DataAccess.GetAllClassNotesForClass(classId, "").Select().Select(r => r["Note_title"].ToString()).OrderBy(t => t).ToArray();
+		}
+
+		[Fact]
+		public void NotesOfAClassAreAddedTitledSavedSearchedAndDeleted()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			int classId = NewClass(tag);
+			OrgCenterForm oc = OpenNotes(classId);
+			ClassHome home = Field<ClassHome>(oc, "classHome1");
+			Assert.Equal(ClassHomeTabs.NotesEditor, home.SelectedTab);
+			Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(oc, "gridNoteList");
+			NotesEditor editor = home.notesEditor1;
+
+			// New Class Note: a note without a title, its title typed in the list, its text in the editor.
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Title(list, "Cells " + tag);
+			editor.RTF = @"{\rtf1\ansi Mitosis " + tag + @"\par}";
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Assert.Equal(new[] { "", "Cells " + tag }, Titles(classId));
+			Assert.Contains("Mitosis " + tag, DataAccess.GetAllClassNotesForClass(classId, "").Select("Note_title = 'Cells " + tag + "'")[0]["Notes"].ToString());
+
+			// A title another note has is refused: no third note.
+			Title(list, "Cells " + tag);
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Assert.Equal(2, Titles(classId).Length);
+			Title(list, "Genes " + tag);
+			editor.RTF = @"{\rtf1\ansi Alleles " + tag + @"\par}";
+
+			// Search: the notes whose text holds the words; Clear shows all again.
+			Field<TextBox>(oc, "txtFind").Text = "Alleles";
+			Assert.Empty(Answering(Field<Button>(oc, "btnSearch").PerformClick, Dump));
+			Assert.Equal(new[] { "Genes " + tag }, Listed(list));
+			Assert.Empty(Answering(Field<Button>(oc, "btnClear").PerformClick, Dump));
+			Assert.Equal(new[] { "Cells " + tag, "Genes " + tag }, Listed(list).OrderBy(t => t));
+
+			// A note left without a title is dropped when the notes are saved on leaving them.
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Assert.Equal(3, Titles(classId).Length);
+			DevExpress.XtraTreeList.TreeList tree = Field<DevExpress.XtraTreeList.TreeList>(oc.Tree, "treeList1");
+			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode, Dump));
+			Assert.Equal(new[] { "Cells " + tag, "Genes " + tag }, Titles(classId));
+
+			// Delete Note, after confirmation.
+			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
+			list.CurrentCell.MoveTo(1, 2);
+			Assert.Equal(new[] { "Confirmation: Do you want to delete this Note ?" }, Answering(() => Tool("Delete Note").PerformClick(), Press("Yes"), Dump));
+			Assert.Single(Titles(classId));
+		}
+
+		[Fact]
+		public void TheNoteEditorFormatsSpellChecksLinksSetsItsBackgroundAndMakesFacts()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			int classId = NewClass(tag);
+			OrgCenterForm oc = OpenNotes(classId);
+			Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(oc, "gridNoteList");
+			NotesEditor editor = Field<ClassHome>(oc, "classHome1").notesEditor1;
+			SubSystems.TE.Tern tern = Field<SubSystems.TE.Tern>(editor, "tern1");
+			Func<string, Syncfusion.Windows.Forms.Tools.XPMenus.BarItem> context = name => Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(editor, name);
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Title(list, "Mitosis " + tag);
+			tern.InsertTerText("Facts grow in each cel", true);
+
+			// Bold from the formatting bar, on the selected word.
+			tern.SelectTerText(0, 0, 0, 5, true);
+			Assert.Empty(Answering(() => Tool("Bold").PerformClick(), Dump));
+			Assert.Contains(@"\b", editor.RTF);
+
+			// A fact labelled with the selected word, from the editor's menu.
+			string label = "Facts";
+			Assert.Equal(new[] { "Add Fact" }, Answering(() => FlashCardTests.Choose(context("brItmAddFactLbl")), On<FenveRix.FactDialogForm>(f => f.BeginInvoke(new Action(() =>
+			{
+				Assert.Equal(label, Find<TextBox>(f, "txtLabel").Text);
+				Find<TextBox>(f, "txtLabel").Text = label + " " + tag;
+				Find<Button>(f, "btnSave").PerformClick();
+			})))));
+			Assert.NotNull(DataAccess.GetFactsForTree(-1, -1, -1, -1).Select().SingleOrDefault(r => r["Label"].ToString() == label + " " + tag));
+
+			// Spell check (F7) corrects the note.
+			Assert.Equal(new[] { "Spell Check" }, Answering(() => Tool("Spell Check...").PerformClick(), Changes("cell")));
+			tern.RTFOutput = false;
+			Assert.Equal("Facts grow in each cell", tern.Data.Trim());
+			tern.RTFOutput = true;
+
+			// A hyperlink from the editor's menu.
+			Assert.Equal(new[] { "Insert Hyperlink" }, Answering(() => FlashCardTests.Choose(context("brItmHypLnk")), On<CalvaZo.HyperLinkPopUp>(f => f.BeginInvoke(new Action(() =>
+			{
+				Find<TextBox>(f, "txtText").Text = "Cell cycle";
+				Find<TextBox>(f, "txtTarget").Text = "http://example.org/" + tag;
+				Find<Button>(f, "btnOK").PerformClick();
+			})))));
+			Assert.Contains("http://example.org/" + tag, editor.RTF);
+
+			// A background picture, copied to the templates and kept in the settings.
+			string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "paper" + tag + ".bmp");
+			new System.Drawing.Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+			string config = System.IO.Path.Combine(Application.StartupPath, "Config.xml"), settings = System.IO.File.ReadAllText(config);
+			NotesHome notes = Open<NotesHome>(main, "View", "Class Notes");
+			oc.Activate();
+			try
+			{
+				Answering(() => FlashCardTests.Choose(context("brItmBackGrdImage")), FileName(picture));
+				Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", "paper" + tag + ".bmp")));
+				Assert.Contains("value=\"paper" + tag + ".bmp\"", System.IO.File.ReadAllText(config));
+				// The Class Notes window takes it too.
+				Assert.EndsWith("paper" + tag + ".bmp", Field<string>(notes, "fileName"));
+			}
+			finally
+			{
+				System.IO.File.WriteAllText(config, settings);
+			}
+		}
+
+		[Fact]
+		public void TheClassNotesWindowShowsTheNotesOfTheClassChosenAndAddsSearchesAndDeletesThem()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			int classId = NewClass(tag);
+			DataAccess.InsertClassNotes(classId, "Lecture " + tag, @"{\rtf1\ansi Cells divide\par}");
+			NotesHome notes = Open<NotesHome>(main, "View", "Class Notes");
+			Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(notes, "gridNoteList");
+			SubSystems.TE.Tern tern = Field<SubSystems.TE.Tern>(notes, "tern1");
+			Assert.Empty(Answering(() => Pick(Field<ComboBox>(notes, "cmbClass"), "Dept " + tag), Dump));
+			Assert.Equal(new[] { "Lecture " + tag }, Listed(list));
+			Assert.Contains("Cells divide", tern.Data);
+
+			// New Note, titled and written; bold from the formatting bar.
+			Assert.Empty(Answering(Field<Button>(notes, "btnNewNote").PerformClick, Dump));
+			Title(list, "Lab " + tag);
+			tern.InsertTerText("Microscopes", true);
+			tern.SelectTerText(0, 0, 0, 5, true);
+			Assert.Empty(Answering(() => Tool("Bold").PerformClick(), Dump));
+
+			// Search saves the note first and lists the notes holding the words.
+			Field<TextBox>(notes, "txtFind").Text = "Microscopes";
+			Assert.Empty(Answering(Field<Button>(notes, "btnSearch").PerformClick, Dump));
+			Assert.Equal(new[] { "Lab " + tag }, Listed(list));
+			Assert.Contains(@"\b", DataAccess.GetAllClassNotesForClass(classId, "Microscopes").Rows[0]["Notes"].ToString());
+			Assert.Empty(Answering(Field<Button>(notes, "btnClear").PerformClick, Dump));
+			Assert.Equal(2, Listed(list).Length);
+
+			// Delete Note, after confirmation.
+			list.CurrentCell.MoveTo(2, 2);
+			Assert.Equal(new[] { "Confirmation: Do you want to delete this Note ?" }, Answering(Field<Button>(notes, "btnDeleteNote").PerformClick, Press("Yes"), Dump));
+			Assert.Equal(new[] { "Lecture " + tag }, Titles(classId));
+		}
+
+		static string[] Listed(Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list)
+		{
+			return ((DataTable)list.DataSource).DefaultView.Cast<DataRowView>().Select(r => r["Note_title"].ToString()).ToArray();
+		}
+
+		static void Title(Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list, string title)
+		{
+			Assert.True(list.CurrentCell.IsEditing);
+			((Syncfusion.Windows.Forms.Grid.GridTextBoxCellRenderer)list.CurrentCell.Renderer).TextBox.Text = title;
+		}
+	}
+}
