@@ -156,6 +156,8 @@ namespace Enterprise.Tests
 			finally
 			{
 				System.IO.File.WriteAllText(config, settings);
+				// Mono's file dialog can hang making thumbnails of pictures in the folder it opens in.
+				System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", "paper" + tag + ".bmp"));
 			}
 		}
 
