@@ -81,7 +81,7 @@ namespace Enterprise.Tests
 		}
 
 		/// <summary>The cell scrolled into view and double-clicked with the left button.</summary>
-		static void DoubleClick(GridControlBase grid, int row, int col)
+		internal static void DoubleClick(GridControlBase grid, int row, int col)
 		{
 			grid.CurrentCell.MoveTo(row, col);
 			Point at = Point.Empty;

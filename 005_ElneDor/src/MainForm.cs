@@ -31,9 +31,11 @@ namespace ElneDor
 		private BarItem brItmPenNotes;
 		private BarItem brItmOrgCenter;
 		private BarItem brItmClassNotes;
+		private BarItem brItmCalendar;
 		private BarItem brItmAssignmentReport;
 		private BarItem brItmClassNotesReport;
 		private RenvaBex.OrgCenterForm orgCenter;
+		private PeltaZo.CalendarForm calendar;
 		private Form lastModule;
 		private ParentBarItem mnuEditFlashCards;
 		private ParentBarItem mnuStudyFlashCards;
@@ -83,13 +85,14 @@ namespace ElneDor
 			this.brItmPenNotes = NewItem("&Pen Notes", new EventHandler(OnPenNotesClick));
 			this.brItmOrgCenter = NewItem("&Organization Center", new EventHandler(OnOrgCenterClick));
 			this.brItmClassNotes = NewItem("&Class Notes", new EventHandler(OnClassNotesClick));
+			this.brItmCalendar = NewItem("C&alendar", new EventHandler(OnCalendarClick));
 			this.brItmAssignmentReport = NewItem("&Assignments...", delegate { new FenveRix.AssignmentRpt().Show(this); });
 			this.brItmClassNotesReport = NewItem("Class &Notes...", delegate { new FenveRix.ClassNotesRpt().Show(this); });
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewOutline, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
 			this.mnuEdit = NewMenu("&Edit", 20);
-			this.mnuView = NewMenu("&View", 30, this.brItmOrgCenter, this.brItmClassNotes, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
+			this.mnuView = NewMenu("&View", 30, this.brItmOrgCenter, this.brItmClassNotes, this.brItmCalendar, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
 			this.mnuEditFlashCards = NewMenu("&Edit Flash Cards", 0);
 			this.mnuEditFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
 			this.mnuStudyFlashCards = NewMenu("&Study Flash Cards", 0);
@@ -112,6 +115,11 @@ namespace ElneDor
 			{
 				OnOrgCenterClick(sender, EventArgs.Empty);
 				this.orgCenter.SelectAssignment(assignment);
+			};
+			this.startPage.ReminderSelected += delegate(object sender, Infragistics.Win.UltraWinSchedule.Appointment apt)
+			{
+				OnCalendarClick(sender, EventArgs.Empty);
+				this.calendar.SelectAppointment(apt);
 			};
 			this.SidePanel.Resize += delegate
 			{
@@ -226,6 +234,35 @@ namespace ElneDor
 				this.orgCenter.RefreshNoteListPnl(this.SidePanel.Width);
 			}
 			this.orgCenter.Activate();
+		}
+
+		/// <summary>
+		/// Opens the Calendar, or brings it forward; its months go in the side panel. Its classes
+		/// open in the Organization Center, its task list's assignments in the assignment editor.
+		/// </summary>
+		private void OnCalendarClick(object sender, EventArgs e)
+		{
+			if (this.calendar == null || this.calendar.IsDisposed)
+			{
+				this.calendar = new PeltaZo.CalendarForm();
+				this.calendar.PerformOrgCenterAction += delegate(object form, RenvaBex.Actions.OrgCenterAction action)
+				{
+					OnOrgCenterClick(form, EventArgs.Empty);
+					this.orgCenter.PerformAction(action);
+				};
+				this.calendar.AssignmentSelected += delegate(object form, System.Data.DataRow assignment)
+				{
+					using (RenvaBex.AssignmentEditorForm editor = new RenvaBex.AssignmentEditorForm())
+					{
+						editor.AssignmentId = Convert.ToInt32(assignment["Assign_key"]);
+						editor.StartPosition = FormStartPosition.CenterParent;
+						if (editor.ShowDialog(this) == DialogResult.OK)
+							this.calendar.LoadData();
+					}
+				};
+				ShowModule(this.calendar, this.calendar.GetSideBarCalendar());
+			}
+			this.calendar.Activate();
 		}
 
 		private void OnClassNotesClick(object sender, EventArgs e)

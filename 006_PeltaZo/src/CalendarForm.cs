@@ -173,8 +173,9 @@ namespace PeltaZo
 		{
 			if( disposing )
 			{
-				// Handlers are removed from the shared CalendarInfo before it is cleared.
-				// Otherwise the store would keep calling into a disposed form.
+				// Handlers are removed from the shared CalendarInfo, which stays in the store: its
+				// changes not yet saved are saved by the store's pending save. Otherwise the store
+				// would keep calling into a disposed form.
 				if(CalendarInfo!=null)
 				{
 					CalendarInfo.AfterSelectedAppointmentsChange-=new EventHandler(CalendarInfo_AfterSelectedAppointmentsChange);
@@ -182,8 +183,11 @@ namespace PeltaZo
 					CalendarInfo.AfterAppointmentAdded -= new AppointmentEventHandler(CalendarInfo_AfterAppointmentAdded);
 
 					CalendarInfo.CalendarInfoChanged -=new CalendarInfoChangedEventHandler(CalendarInfo_CalendarInfoChanged);
-					this.CalendarInfo = null;
 				}
+				// The store's and the org center's static events too, or they reach the disposed form.
+				AlroNor.Calendar.CalendarDataStore.EventsEnabled -= new EventHandler(CalendarDataStore_EventsEnabled);
+				AlroNor.GlobalEvents.OrgCenterGlobalEvents.AssignmentDeleted -= new AlroNor.GlobalEvents.AssignmentChangedHandler(this.OrgCenterGlobalEvents_ClassOrAssignDeleted);
+				AlroNor.GlobalEvents.OrgCenterGlobalEvents.ClassDeleted -= new AlroNor.GlobalEvents.ClassChangedHandler(this.OrgCenterGlobalEvents_ClassOrAssignDeleted);
 
 				if(calMultiMonth!=null)
 				{
@@ -293,7 +297,7 @@ namespace PeltaZo
 		/// Binds every view to the one shared CalendarInfo, then colours each appointment by key
 		/// type. These colours match the legend panels (colorClassLecture, colorClassLab,
 		/// colorAssignment, colorAppointment), and the glance view reads its colours from those
-		/// panels.
+		/// panels (appointments there in black, on white).
 		/// </summary>
 		private void SetUpCalendar()
 		{
@@ -312,7 +316,7 @@ namespace PeltaZo
 				{
 					apt.Appearance.BackColor=Color.DodgerBlue;
 				}
-				else if((key.KeyType==AppointmentKeyType.Assignment)||(key.KeyType==AppointmentKeyType.Task)) 
+				else if((key.KeyType==AppointmentKeyType.Assignment)||(key.KeyType==AppointmentKeyType.AssignmentTask)) 
 				{
 					apt.Appearance.BackColor=Color.DarkOrange;
 				}
@@ -322,7 +326,7 @@ namespace PeltaZo
 				}
 					
 					
-				else if(key.KeyType == AppointmentKeyType.Generic)
+				else if(key.KeyType == AppointmentKeyType.GenericAppointment)
 				{
 					apt.Appearance.BackColor=Color.White;
 				}
@@ -465,10 +469,11 @@ namespace PeltaZo
 			{
 				bool badTypeSelected = false;
 				bool confirmedDelete =false;
-				foreach (Appointment apt in CalendarInfo.SelectedAppointments)
+				// A copy is walked: each removal also takes the appointment out of the selection.
+				foreach (Appointment apt in new ArrayList(CalendarInfo.SelectedAppointments))
 				{
 					AppointmentKey key=AppointmentKeyParser.GetAppointmentKey(apt);
-					if(key.KeyType != AppointmentKeyType.Generic)
+					if(key.KeyType != AppointmentKeyType.GenericAppointment)
 					{
 						if(badTypeSelected==false)
 						{
@@ -502,8 +507,7 @@ namespace PeltaZo
 		#region TaskList Grid Functions
 		/// <summary>
 		/// Reads and writes the shared CalendarDataStore, so all views and other forms see the same
-		/// instance. Setting this property to null, as Dispose does, clears it in the store as
-		/// well.
+		/// instance. Setting this property to null clears it in the store as well.
 		/// </summary>
 		public UltraCalendarInfo CalendarInfo
 		{
@@ -714,7 +718,7 @@ namespace PeltaZo
 					
 					showAppointment = false;
 				}
-				else if(key.KeyType == AppointmentKeyType.Task) 
+				else if(key.KeyType == AppointmentKeyType.AssignmentTask) 
 				{
 					RenvaBex.AssignmentEditorForm editor = new RenvaBex.AssignmentEditorForm();
 					// A task opens the editor of the assignment it belongs to.
@@ -727,7 +731,7 @@ namespace PeltaZo
 					editor.ShowDialog();
 					showAppointment = false;
 				}
-				else if(key.KeyType == AppointmentKeyType.Generic)
+				else if(key.KeyType == AppointmentKeyType.GenericAppointment)
 				{
 					AppointmentDialog aptDialog = new AppointmentDialog(CalendarInfo,apt,true);
 					aptDialog.StartPosition=FormStartPosition.CenterScreen;
@@ -822,7 +826,7 @@ namespace PeltaZo
 		{
 			try
 			{
-				if(AppointmentKeyParser.GetAppointmentKey(e.Appointment).KeyType != AppointmentKeyType.Generic)
+				if(AppointmentKeyParser.GetAppointmentKey(e.Appointment).KeyType != AppointmentKeyType.GenericAppointment)
 				{
 					e.Cancel = true;
 				}
@@ -1014,7 +1018,7 @@ namespace PeltaZo
 						case AppointmentKeyType.Assignment:
 							mnuAssignmentMenu.Show(this, new Point(clickPoint.X,clickPoint.Y+40));
 							break;
-						case AppointmentKeyType.Generic:
+						case AppointmentKeyType.GenericAppointment:
 							mnuAppointmenMenu.Show(this, new Point(clickPoint.X,clickPoint.Y+40));
 							break;
 						default:
@@ -1124,7 +1128,9 @@ namespace PeltaZo
 			try
 			{
 				Appointment app = ((Control)sender).Tag as Appointment;
-				CalendarInfo.DisplayAppointmentDialog(app);
+				// Opened as the views open it: classes and assignments in their own editors.
+				showAppointment = true;
+				CalendarInfo_BeforeDisplayAppointmentDialog(null, app);
 			}
 			catch(Exception ex)
 			{
@@ -1369,11 +1375,12 @@ namespace PeltaZo
 				case AppointmentKeyType.Assignment:
 					this.AddAppointmentToAtAGlanceView(controlList,apt,this.colorAssignment.BackColor);
 					break;
-				case AppointmentKeyType.Task:	
+				case AppointmentKeyType.AssignmentTask:	
 					this.AddAppointmentToAtAGlanceView(controlList,apt,this.colorAssignment.BackColor);
 					break;
-				case AppointmentKeyType.Generic:
-					this.AddAppointmentToAtAGlanceView(controlList,apt,this.colorAppointment.BackColor);
+				case AppointmentKeyType.GenericAppointment:
+					// Black: the appointments' white would not show on the list's white.
+					this.AddAppointmentToAtAGlanceView(controlList,apt,Color.Black);
 					break;
 				default:
 					throw new Exception("Unhandled keytype of " + key.KeyType);
@@ -1386,7 +1393,7 @@ namespace PeltaZo
 			{
 				AppointmentKey key = AlroNor.Calendar.AppointmentKeyParser.GetAppointmentKey(apt);
 				Label dateLbl = new Label();
-				if(key.KeyType == AppointmentKeyType.Generic)
+				if(key.KeyType == AppointmentKeyType.GenericAppointment)
 				{
 					// Generic all-day items show "All day". Other all-day items show no time at
 					// all.
@@ -2070,6 +2077,7 @@ namespace PeltaZo
 		this.tabPageAdv1.Controls.Add(this.pnlTaskList);
 		this.tabPageAdv1.Controls.Add(this.calWeekForView);
 		this.tabPageAdv1.Controls.Add(this.panel3);
+		this.tabPageAdv1.Controls.Add(this.panel4);
 		this.tabPageAdv1.DockPadding.All = 5;
 		this.tabPageAdv1.ImageIndex = 4;
 		this.tabPageAdv1.Location = new System.Drawing.Point(3, 24);
@@ -2347,10 +2355,10 @@ namespace PeltaZo
 		// 
 		this.panel4.BackColor = System.Drawing.Color.Transparent;
 		this.panel4.Controls.Add(this.panel2);
-		this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
 		this.panel4.Location = new System.Drawing.Point(5, 5);
 		this.panel4.Name = "panel4";
-		this.panel4.Size = new System.Drawing.Size(710, 477);
+		this.panel4.Size = new System.Drawing.Size(710, 200);
 		this.panel4.TabIndex = 4;
 		// 
 		// panel2
@@ -2364,7 +2372,7 @@ namespace PeltaZo
 		this.panel2.Controls.Add(this.pnlCalendarAtAGlance);
 		this.panel2.Location = new System.Drawing.Point(0, 0);
 		this.panel2.Name = "panel2";
-		this.panel2.Size = new System.Drawing.Size(710, 472);
+		this.panel2.Size = new System.Drawing.Size(710, 195);
 		this.panel2.TabIndex = 3;
 		// 
 		// pnlCalendarAtAGlance

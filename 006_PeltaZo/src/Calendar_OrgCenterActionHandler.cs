@@ -67,7 +67,8 @@ namespace PeltaZo
                 // If no details come back for the class, indexing the first row throws, and the
                 // catch below reports it.
                 DataRow row = dt.Rows[0];
-                form.NewAssignment(row, (DateTime)startTime);
+                // Without a start time (the org center's New action) the assignment is due today.
+                form.NewAssignment(row, startTime == null ? DateTime.Today : (DateTime)startTime);
                 form.StartPosition = FormStartPosition.CenterParent;
                 form.FormBorderStyle = FormBorderStyle.Fixed3D;
                 form.MaximizeBox = false;

@@ -1,8 +1,9 @@
 // Stand-in for Infragistics UltraWinSchedule's multi-month view (UltraMonthViewMulti) and its
 // look (UltraCalendarLook, Infragistics.Win.Appearance), an outside library no registry serves:
-// a plain control that draws MonthDimensions months from FirstMonth and shades the days its
-// calendar data's appointments cover.
+// a plain control that draws MonthDimensions months from FirstMonth, shades the days its
+// calendar data's appointments cover and selects the day clicked.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -10,13 +11,29 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-	/// <summary>Colours of a drawn part.</summary>
+	public enum DefaultableBoolean { Default, True, False }
+
+	public enum UIElementBorderStyle { Default, Solid, InsetSoft }
+
+	public enum TextTrimming { None, EllipsisCharacter }
+
+	public class FontData
+	{
+		public DefaultableBoolean Bold;
+		public DefaultableBoolean Italic;
+		public float SizeInPoints;
+	}
+
+	/// <summary>Colours, cursor and font of a drawn part.</summary>
 	public class Appearance
 	{
 		public Color BackColor = Color.Empty;
 		public Color BackColorDisabled = Color.Empty;
 		public Color ForeColor = Color.Empty;
 		public Color ForeColorDisabled = Color.Empty;
+		public Cursor Cursor;
+		public TextTrimming TextTrimming;
+		public readonly FontData FontData = new FontData();
 	}
 }
 
@@ -31,9 +48,20 @@ namespace Infragistics.Win.UltraWinSchedule
 		public DateTime FirstDay { get { return new DateTime(Year, MonthNumber, 1); } }
 	}
 
+	public enum ViewStyle { Standard, Office2003 }
+
+	public class DayOfWeekLook
+	{
+		public DayOfWeekLook(DayOfWeek day) { DayOfWeek = day; }
+		public DayOfWeek DayOfWeek { get; private set; }
+		public Appearance Appearance { get; set; }
+	}
+
 	/// <summary>The appearances a calendar view draws with.</summary>
 	public class UltraCalendarLook
 	{
+		public List<DayOfWeekLook> DaysOfWeekLook { get; } = new List<DayOfWeekLook>();
+		public ViewStyle ViewStyle { get; set; }
 		public Appearance AppointmentAppearance { get; set; }
 		public Appearance DayWithActivityAppearance { get; set; }
 		public Appearance HolidayAppearance { get; set; }
@@ -42,7 +70,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public Appearance SelectedDayAppearance { get; set; }
 	}
 
-	/// <summary>Several months side by side; days with appointments are shaded.</summary>
+	/// <summary>Several months side by side; days with appointments are shaded, selected days framed.</summary>
 	public class UltraMonthViewMulti : Control, ISupportInitialize
 	{
 		UltraCalendarInfo calendarInfo;
@@ -71,9 +99,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			get { return calendarInfo; }
 			set
 			{
-				if (calendarInfo != null) calendarInfo.CalendarInfoChanged -= OnCalendarInfoChanged;
+				if (calendarInfo != null) calendarInfo.Redraw -= OnRedraw;
 				calendarInfo = value;
-				if (calendarInfo != null) calendarInfo.CalendarInfoChanged += OnCalendarInfoChanged;
+				if (calendarInfo != null) calendarInfo.Redraw += OnRedraw;
 				Invalidate();
 			}
 		}
@@ -87,13 +115,56 @@ namespace Infragistics.Win.UltraWinSchedule
 		public void BeginInit() { }
 		public void EndInit() { }
 
-		void OnCalendarInfoChanged(object sender, CalendarInfoChangedEventArgs e) { Invalidate(); }
+		void OnRedraw(object sender, EventArgs e) { Invalidate(); }
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing) CalendarInfo = null;
+			base.Dispose(disposing);
+		}
+
+		/// <summary>Each drawn month's box, or with days each of its days' boxes.</summary>
+		IEnumerable<KeyValuePair<DateTime, Rectangle>> Boxes(bool days)
+		{
+			int cols = Math.Max(1, MonthDimensions.Width), rows = Math.Max(1, MonthDimensions.Height);
+			int w = ClientSize.Width / cols, h = ClientSize.Height / rows;
+			for (int m = 0; m < cols * rows; m++)
+			{
+				DateTime month = firstMonth.FirstDay.AddMonths(m);
+				Rectangle r = new Rectangle((m % cols) * w, (m / cols) * h, w, h);
+				if (!days) { yield return new KeyValuePair<DateTime, Rectangle>(month, r); continue; }
+				int rowH = Math.Max(1, r.Height / 8), cellW = Math.Max(1, r.Width / 7), offset = (int)month.DayOfWeek;
+				for (int d = 0; d < DateTime.DaysInMonth(month.Year, month.Month); d++)
+					yield return new KeyValuePair<DateTime, Rectangle>(month.AddDays(d),
+						new Rectangle(r.X + ((offset + d) % 7) * cellW, r.Y + rowH * (1 + (offset + d) / 7), cellW, rowH));
+			}
+		}
+
+		public Day GetDayFromPoint(int x, int y)
+		{
+			foreach (KeyValuePair<DateTime, Rectangle> day in Boxes(true))
+				if (day.Value.Contains(x, y)) return calendarInfo.GetDay(day.Key, true);
+			return null;
+		}
+
+		/// <summary>A left click on a day makes it the active and only selected day.</summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			Day day = e.Button == MouseButtons.Left && calendarInfo != null ? GetDayFromPoint(e.X, e.Y) : null;
+			if (day != null)
+			{
+				calendarInfo.SelectedDateRanges.Clear();
+				calendarInfo.SelectedDateRanges.Add(day);
+				calendarInfo.ActiveDay = day;
+			}
+			base.OnMouseDown(e);
+		}
 
 		bool HasAppointment(DateTime day)
 		{
 			if (calendarInfo == null) return false;
 			foreach (Appointment a in calendarInfo.Appointments)
-				if (a.StartDateTime.Date <= day && day <= a.EndDateTime.Date) return true;
+				if (a.IsOn(day)) return true;
 			return false;
 		}
 
@@ -107,31 +178,20 @@ namespace Infragistics.Win.UltraWinSchedule
 			base.OnPaint(e);
 			Graphics g = e.Graphics;
 			g.Clear(BackColor);
-			int months = Math.Max(1, MonthDimensions.Width * Math.Max(1, MonthDimensions.Height));
-			int cols = Math.Max(1, MonthDimensions.Width);
-			int w = ClientSize.Width / cols;
-			int h = ClientSize.Height / Math.Max(1, MonthDimensions.Height);
 			Color shade = Pick(CalendarLook == null ? null : CalendarLook.AppointmentAppearance, Color.LightYellow);
 			DateTimeFormatInfo fmt = CultureInfo.CurrentCulture.DateTimeFormat;
 			using (Brush text = new SolidBrush(ForeColor))
 			using (Brush fill = new SolidBrush(shade))
 			{
-				DateTime first = firstMonth.FirstDay;
-				for (int m = 0; m < months; m++)
+				foreach (KeyValuePair<DateTime, Rectangle> month in Boxes(false))
+					g.DrawString(month.Key.ToString("MMMM yyyy", fmt), Font, text, month.Value.X + 2, month.Value.Y);
+				foreach (KeyValuePair<DateTime, Rectangle> day in Boxes(true))
 				{
-					DateTime month = first.AddMonths(m);
-					Rectangle r = new Rectangle((m % cols) * w, (m / cols) * h, w, h);
-					int rowH = Math.Max(1, r.Height / 8), cellW = Math.Max(1, r.Width / 7);
-					g.DrawString(month.ToString("MMMM yyyy", fmt), Font, text, r.X + 2, r.Y);
-					int offset = (int)month.DayOfWeek;
-					int days = DateTime.DaysInMonth(month.Year, month.Month);
-					for (int d = 0; d < days; d++)
-					{
-						int cell = offset + d;
-						Rectangle c = new Rectangle(r.X + (cell % 7) * cellW, r.Y + rowH * (1 + cell / 7), cellW, rowH);
-						if (HasAppointment(month.AddDays(d))) g.FillRectangle(fill, c);
-						g.DrawString((d + 1).ToString(), Font, text, c.X, c.Y);
-					}
+					Rectangle c = day.Value;
+					if (HasAppointment(day.Key)) g.FillRectangle(fill, c);
+					if (calendarInfo != null && calendarInfo.SelectedDateRanges.Contains(day.Key))
+						g.DrawRectangle(SystemPens.Highlight, c.X, c.Y, c.Width - 1, c.Height - 1);
+					g.DrawString(day.Key.Day.ToString(), Font, text, c.X, c.Y);
 				}
 			}
 		}

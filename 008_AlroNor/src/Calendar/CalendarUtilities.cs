@@ -242,7 +242,10 @@ namespace AlroNor.Calendar
 			catch (FileNotFoundException ex)
 			{
 				ErrorLog.LogException(ex, "Creating new calendar file");
-				return new UltraCalendarInfo();
+				// The new calendar saves itself as a loaded one does, so the file gets made.
+				UltraCalendarInfo newCalendarInfo = new UltraCalendarInfo();
+				newCalendarInfo.CalendarInfoChanged += new CalendarInfoChangedEventHandler(uci_CalendarInfoChanged);
+				return newCalendarInfo;
 			} 
 			catch(Exception ex) 
 			{
