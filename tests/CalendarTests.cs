@@ -234,8 +234,17 @@ namespace Enterprise.Tests
 			DataTable cls = DataAccess.GetClassDetails(classId);
 			cls.Rows[0]["Term"] = DataAccess.CreateNewTerm(DataAccess.InsertTermName("Term " + tag), 2, DateTime.Today.Year, DateTime.Today.AddDays(-30), DateTime.Today.AddDays(90));
 			DataAccess.UpdateClass(cls);
+			DataTable tasks = DataAccess.GetAssignmentDS(essayKey).Tables[0];
+			DataRow task = tasks.NewRow();
+			task["Assign_key"] = essayKey;
+			task["TaskName"] = "Outline " + tag;
+			task["Due_date"] = DateTime.Today;
+			task["Completed"] = false;
+			tasks.Rows.Add(task);
+			DataAccess.InsUpdAssignmentTasks(tasks);
 			CalendarDataStore.AddAssignment(DataAccess.GetAssignmentDetails(essayKey).Rows[0]);
 			Appointment essay = CalendarDataStore.FindAppointment(new AppointmentKey(AppointmentKeyType.Assignment, essayKey));
+			Appointment outline = CalendarDataStore.CalendarInfo.Appointments.Cast<Appointment>().Single(a => a.Subject == "Outline " + tag);
 			DateTime lectureStart = DateTime.Today.AddHours(9);
 			Appointment lecture = CalendarDataStore.AddAppointment("Lecture " + tag, lectureStart, lectureStart.AddHours(1), new[] { new AppointmentKey(AppointmentKeyType.ClassLecture, classId) });
 			PeltaZo.CalendarForm f = Open();
@@ -248,6 +257,13 @@ namespace Enterprise.Tests
 			Assert.Equal(new[] { "Class Assignment" }, Answering(() => items = RightClick(f, calWeek, At(calWeek, essay), "Edit Assignment"),
 				On<RenvaBex.AssignmentEditorForm>(e => { name = Find<TextBox>(e, "txtAssignmentName").Text; e.Close(); })));
 			Assert.Equal(new[] { "Edit Assignment" }, items);
+			Assert.Equal("Essay " + tag, name);
+
+			// A task double-clicked: its assignment in the editor.
+			name = null;
+			Mouse(calWeek, At(calWeek, outline), MouseButtons.Left, 1);
+			Assert.Equal(new[] { "Class Assignment" }, Answering(() => Mouse(calWeek, At(calWeek, outline), MouseButtons.Left, 2),
+				On<RenvaBex.AssignmentEditorForm>(e => { name = Find<TextBox>(e, "txtAssignmentName").Text; e.Close(); })));
 			Assert.Equal("Essay " + tag, name);
 
 			// The class's menu: Create New Assignment, due at the lecture.
