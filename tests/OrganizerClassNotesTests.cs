@@ -158,6 +158,7 @@ namespace Enterprise.Tests
 				System.IO.File.WriteAllText(config, settings);
 				// Mono's file dialog can hang making thumbnails of pictures in the folder it opens in.
 				System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", "paper" + tag + ".bmp"));
+				System.IO.File.Delete(picture);
 			}
 		}
 
