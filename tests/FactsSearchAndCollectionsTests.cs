@@ -308,8 +308,8 @@ namespace Enterprise.Tests
 
 			// Print sends the shown report to the default printer (the PDF printer here).
 			string printed = Printed(() => Assert.Empty(Answering(() => Find<Button>(report, "prntBtn").PerformClick())), "Sirius " + tag);
-			Assert.Contains("Facts Details", printed);
-			Assert.Contains("Brightest <star>", printed);
+			Assert.Contains(Unspaced("Facts Details"), printed);
+			Assert.Contains(Unspaced("Brightest <star>"), printed);
 		}
 
 	}

@@ -69,7 +69,7 @@ namespace Enterprise.Tests
 			Assert.Equal("Class\tAssignment\tType\tResources\tDue Date", lines[1]);
 			Assert.Equal("Dept " + tag + "\u00a0\tEssay " + tag + "\u00a0\t\u00a0\t\u00a0\t" + DateTime.Today, Assert.Single(lines.Skip(2), l => l != ""));
 			string printed = Printed(() => Find<Button>(report, "printBtn").PerformClick(), "Essay " + tag);
-			Assert.Contains("Essay " + tag, printed);
+			Assert.Contains(Unspaced("Essay " + tag), printed);
 			Find<Button>(report, "clsBtn").PerformClick();
 			Assert.True(report.IsDisposed);
 		}
@@ -106,7 +106,7 @@ namespace Enterprise.Tests
 			Assert.Single(byTitle);
 			Assert.Contains("Microscopes " + tag, byTitle[0]);
 			string printed = Printed(() => Find<Button>(report, "printBtn").PerformClick(), "Microscopes " + tag);
-			Assert.Contains("Lab " + tag, printed);
+			Assert.Contains(Unspaced("Lab " + tag), printed);
 			Find<Button>(report, "clsBtn").PerformClick();
 			Assert.True(report.IsDisposed);
 		}

@@ -198,8 +198,8 @@ namespace Enterprise.Tests
 			Assert.Null(Field<object>(f, "outlinePreview_"));
 
 			string printed = Printed(() => Assert.Empty(Menu(f, "File", "Print...")), "Deep and wide");
-			Assert.Contains("1.1. Roots" + tag, printed);
-			Assert.Contains("Deep and wide", printed);
+			Assert.Contains(Unspaced("1.1. Roots" + tag), printed);
+			Assert.Contains(Unspaced("Deep and wide"), printed);
 		}
 
 		/// <summary>An outline file of a new assignment, opened as the assignment's resource list

@@ -177,8 +177,8 @@ namespace Enterprise.Tests
 				Assert.Equal(new[] { line }, pick[0] == "Reference Type" ? lines.Skip(2).Where(l => l.Contains(unique)) : lines.Skip(2));
 			}
 			string printed = Printed(() => Find<Button>(report, "printBtn").PerformClick(), unique);
-			Assert.Contains("Kernighan" + unique + ", Brian W.", printed);
-			Assert.Contains("CS" + unique + " 101", printed);
+			Assert.Contains(Unspaced("Kernighan" + unique + ", Brian W."), printed);
+			Assert.Contains(Unspaced("CS" + unique + " 101"), printed);
 			Find<Button>(report, "clsBtn").PerformClick();
 			Assert.True(report.IsDisposed);
 		}

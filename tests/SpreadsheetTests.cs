@@ -588,7 +588,7 @@ namespace Enterprise.Tests
 				return;
 			}
 			Assert.Equal(new[] { "Print" }, shown);
-			Assert.Contains("4321.25", printed);
+			Assert.Contains(Suite.Unspaced("4321.25"), printed);
 		}
 
 	}

@@ -236,8 +236,8 @@ namespace Enterprise.Tests
 				Assert.Empty(Answering(() => web.NavigateTo(file)));
 				Assert.Equal("Facts & numbers\r\n\r\nMitosis\tCell division\r\nOsmosis\tWater <in>\r\nline one\r\nline two", Shown(web));
 				string printed = Suite.Printed(web.Print, "line two");
-				Assert.Contains("Facts & numbers", printed);
-				Assert.Contains("line two", printed);
+				Assert.Contains(Suite.Unspaced("Facts & numbers"), printed);
+				Assert.Contains(Suite.Unspaced("line two"), printed);
 			}
 		}
 

@@ -28,7 +28,8 @@ namespace Enterprise.Tests
 
 		/// <summary>
 		/// Runs print, then reads what the PDF printer (cups-pdf) wrote since, with Ghostscript,
-		/// until it holds last (a minute at most); the PDFs are deleted.
+		/// until it holds last (a minute at most); the PDFs are deleted. The text is given back
+		/// without its spaces.
 		/// </summary>
 		internal static string Printed(Action print, string last)
 		{
@@ -37,14 +38,21 @@ namespace Enterprise.Tests
 			string[] before = pdfs();
 			print();
 			string printed = "";
-			for (int i = 0; i < 120 && !printed.Contains(last); i++)
+			for (int i = 0; i < 120 && !Unspaced(printed).Contains(Unspaced(last)); i++)
 			{
 				System.Threading.Thread.Sleep(500);
 				printed = string.Concat(pdfs().Except(before).Select(TextOf));
 			}
 			foreach (string pdf in pdfs().Except(before))
 				File.Delete(pdf);
-			return printed;
+			return Unspaced(printed);
+		}
+
+		/// <summary>Text without its spaces: the PDF's text comes back with spaces where the
+		/// glyphs' positions suggest them, not always where they were.</summary>
+		internal static string Unspaced(string text)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(text, @"\s+", "");
 		}
 
 		static string TextOf(string pdf)
