@@ -61,10 +61,8 @@ namespace Infragistics.Win.UltraWinSchedule
 	/// A view of days (those after the first selected day, else the active day): a box a day with
 	/// its date and a line an appointment; a day with more than fit shows "more..." at its foot.
 	/// </summary>
-	public abstract class ScheduleView : Control, ISupportInitialize
+	public abstract class ScheduleView : CalendarView
 	{
-		UltraCalendarInfo calendarInfo;
-
 		protected ScheduleView()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw
@@ -73,33 +71,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			Appearance = new Appearance();
 		}
 
-		public UltraCalendarLook CalendarLook { get; set; }
 		public UIElementBorderStyle BorderStyle { get; set; }
 		public bool AutoAppointmentDialog { get; set; }
 		public Appearance Appearance { get; set; }
-
-		public UltraCalendarInfo CalendarInfo
-		{
-			get { return calendarInfo; }
-			set
-			{
-				if (calendarInfo != null) calendarInfo.Redraw -= OnRedraw;
-				calendarInfo = value;
-				if (calendarInfo != null) calendarInfo.Redraw += OnRedraw;
-				Invalidate();
-			}
-		}
-
-		public void BeginInit() { }
-		public void EndInit() { }
-
-		void OnRedraw(object sender, EventArgs e) { Invalidate(); }
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing) CalendarInfo = null;
-			base.Dispose(disposing);
-		}
 
 		/// <summary>The days drawn, given the day the view is on, and in how many columns.</summary>
 		protected abstract DateTime[] Days(DateTime shown);
@@ -127,8 +101,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		List<Box> Boxes()
 		{
 			List<Box> boxes = new List<Box>();
-			if (calendarInfo == null) return boxes;
-			DateTime shown = calendarInfo.SelectedDateRanges.Count > 0 ? calendarInfo.SelectedDateRanges[0] : calendarInfo.ActiveDay.Date;
+			if (CalendarInfo == null) return boxes;
+			DateTime shown = CalendarInfo.SelectedDateRanges.Count > 0 ? CalendarInfo.SelectedDateRanges[0] : CalendarInfo.ActiveDay.Date;
 			DateTime[] days = Days(shown);
 			int cols = Columns, rows = (days.Length + cols - 1) / cols, line;
 			using (Font font = ViewFont) line = font.Height + 2;
@@ -137,7 +111,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				Rectangle r = new Rectangle((i % cols) * w, (i / cols) * h, w, h);
 				boxes.Add(new Box { Bounds = r, Day = days[i] });
-				AppointmentsSubsetCollection apts = calendarInfo.GetAppointmentsInRange(days[i], days[i].AddDays(1).AddTicks(-1));
+				AppointmentsSubsetCollection apts = CalendarInfo.GetAppointmentsInRange(days[i], days[i].AddDays(1).AddTicks(-1));
 				int fit = Math.Max(0, (r.Height - line) / line);
 				for (int a = 0; a < Math.Min(apts.Count, fit); a++)
 				{
@@ -159,7 +133,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public Day GetDayFromPoint(int x, int y)
 		{
 			Box b = BoxAt(x, y);
-			return b == null ? null : calendarInfo.GetDay(b.Day, true);
+			return b == null ? null : CalendarInfo.GetDay(b.Day, true);
 		}
 
 		public Appointment GetAppointmentFromPoint(int x, int y)
@@ -182,7 +156,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					Rectangle r = b.Bounds;
 					if (b.Appointment == null && !b.More)
 					{
-						bool selected = calendarInfo.SelectedDateRanges.Contains(b.Day);
+						bool selected = CalendarInfo.SelectedDateRanges.Contains(b.Day);
 						g.FillRectangle(selected ? SystemBrushes.Highlight : SystemBrushes.Control, r.X, r.Y, r.Width, bold.Height + 2);
 						g.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
 						g.DrawString(DayTitle(b.Day), bold, selected ? SystemBrushes.HighlightText : SystemBrushes.ControlText, new RectangleF(r.X + 2, r.Y + 1, r.Width - 4, bold.Height), trim);
@@ -216,18 +190,18 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				Focus();
 				if (b.More)
-					OnMoreActivity(calendarInfo.GetDay(b.Day, true));
+					OnMoreActivity(CalendarInfo.GetDay(b.Day, true));
 				else if (b.Appointment != null)
 				{
-					if ((ModifierKeys & Keys.Control) == 0) calendarInfo.SelectedAppointments.Clear();
+					if ((ModifierKeys & Keys.Control) == 0) CalendarInfo.SelectedAppointments.Clear();
 					b.Appointment.Selected = true;
 				}
 				else
 				{
-					calendarInfo.SelectedAppointments.Clear();
-					calendarInfo.ActiveDay = calendarInfo.GetDay(b.Day, true);
-					calendarInfo.SelectedDateRanges.Clear();
-					calendarInfo.SelectedDateRanges.Add(b.Day);
+					CalendarInfo.SelectedAppointments.Clear();
+					CalendarInfo.ActiveDay = CalendarInfo.GetDay(b.Day, true);
+					CalendarInfo.SelectedDateRanges.Clear();
+					CalendarInfo.SelectedDateRanges.Add(b.Day);
 				}
 			}
 			base.OnMouseDown(e);
@@ -235,12 +209,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Delete && calendarInfo != null && calendarInfo.SelectedAppointments.Count > 0)
+			if (e.KeyCode == Keys.Delete && CalendarInfo != null && CalendarInfo.SelectedAppointments.Count > 0)
 			{
 				List<Appointment> selected = new List<Appointment>();
-				foreach (Appointment a in calendarInfo.SelectedAppointments) selected.Add(a);
+				foreach (Appointment a in CalendarInfo.SelectedAppointments) selected.Add(a);
 				if (!CancelDelete(new AppointmentsSubsetCollection(selected)))
-					foreach (Appointment a in selected) calendarInfo.Appointments.Remove(a);
+					foreach (Appointment a in selected) CalendarInfo.Appointments.Remove(a);
 				e.Handled = true;
 			}
 			base.OnKeyDown(e);

@@ -70,10 +70,41 @@ namespace Infragistics.Win.UltraWinSchedule
 		public Appearance SelectedDayAppearance { get; set; }
 	}
 
-	/// <summary>Several months side by side; days with appointments are shaded, selected days framed.</summary>
-	public class UltraMonthViewMulti : Control, ISupportInitialize
+	/// <summary>What the calendar views share: their look and their calendar data, redrawn when it
+	/// changes.</summary>
+	public abstract class CalendarView : Control, ISupportInitialize
 	{
 		UltraCalendarInfo calendarInfo;
+
+		public UltraCalendarLook CalendarLook { get; set; }
+
+		public UltraCalendarInfo CalendarInfo
+		{
+			get { return calendarInfo; }
+			set
+			{
+				if (calendarInfo != null) calendarInfo.Redraw -= OnRedraw;
+				calendarInfo = value;
+				if (calendarInfo != null) calendarInfo.Redraw += OnRedraw;
+				Invalidate();
+			}
+		}
+
+		public void BeginInit() { }
+		public void EndInit() { }
+
+		void OnRedraw(object sender, EventArgs e) { Invalidate(); }
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing) CalendarInfo = null;
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>Several months side by side; days with appointments are shaded, selected days framed.</summary>
+	public class UltraMonthViewMulti : CalendarView
+	{
 		Month firstMonth;
 
 		public UltraMonthViewMulti()
@@ -90,21 +121,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		public bool AllowMonthSelection { get; set; }
 		public bool AllowWeekSelection { get; set; }
 		public ContentAlignment CalendarAlign { get; set; }
-		public UltraCalendarLook CalendarLook { get; set; }
 
 		public Size MonthDimensions { get; set; }
-
-		public UltraCalendarInfo CalendarInfo
-		{
-			get { return calendarInfo; }
-			set
-			{
-				if (calendarInfo != null) calendarInfo.Redraw -= OnRedraw;
-				calendarInfo = value;
-				if (calendarInfo != null) calendarInfo.Redraw += OnRedraw;
-				Invalidate();
-			}
-		}
 
 		public Month FirstMonth
 		{
@@ -112,16 +130,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			set { firstMonth = value; Invalidate(); }
 		}
 
-		public void BeginInit() { }
-		public void EndInit() { }
-
-		void OnRedraw(object sender, EventArgs e) { Invalidate(); }
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing) CalendarInfo = null;
-			base.Dispose(disposing);
-		}
 
 		/// <summary>Each drawn month's box, or with days each of its days' boxes.</summary>
 		IEnumerable<KeyValuePair<DateTime, Rectangle>> Boxes(bool days)
@@ -143,27 +151,27 @@ namespace Infragistics.Win.UltraWinSchedule
 		public Day GetDayFromPoint(int x, int y)
 		{
 			foreach (KeyValuePair<DateTime, Rectangle> day in Boxes(true))
-				if (day.Value.Contains(x, y)) return calendarInfo.GetDay(day.Key, true);
+				if (day.Value.Contains(x, y)) return CalendarInfo.GetDay(day.Key, true);
 			return null;
 		}
 
 		/// <summary>A left click on a day makes it the active and only selected day.</summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			Day day = e.Button == MouseButtons.Left && calendarInfo != null ? GetDayFromPoint(e.X, e.Y) : null;
+			Day day = e.Button == MouseButtons.Left && CalendarInfo != null ? GetDayFromPoint(e.X, e.Y) : null;
 			if (day != null)
 			{
-				calendarInfo.SelectedDateRanges.Clear();
-				calendarInfo.SelectedDateRanges.Add(day);
-				calendarInfo.ActiveDay = day;
+				CalendarInfo.SelectedDateRanges.Clear();
+				CalendarInfo.SelectedDateRanges.Add(day);
+				CalendarInfo.ActiveDay = day;
 			}
 			base.OnMouseDown(e);
 		}
 
 		bool HasAppointment(DateTime day)
 		{
-			if (calendarInfo == null) return false;
-			foreach (Appointment a in calendarInfo.Appointments)
+			if (CalendarInfo == null) return false;
+			foreach (Appointment a in CalendarInfo.Appointments)
 				if (a.IsOn(day)) return true;
 			return false;
 		}
@@ -189,7 +197,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					Rectangle c = day.Value;
 					if (HasAppointment(day.Key)) g.FillRectangle(fill, c);
-					if (calendarInfo != null && calendarInfo.SelectedDateRanges.Contains(day.Key))
+					if (CalendarInfo != null && CalendarInfo.SelectedDateRanges.Contains(day.Key))
 						g.DrawRectangle(SystemPens.Highlight, c.X, c.Y, c.Width - 1, c.Height - 1);
 					g.DrawString(day.Key.Day.ToString(), Font, text, c.X, c.Y);
 				}
