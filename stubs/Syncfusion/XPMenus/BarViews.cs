@@ -448,10 +448,25 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 					scope.Register(e.Item, button, false);
 					button.Click += new EventHandler(view_Click);
 					view = button;
+					target.Add(ShortcutFor(e.Item, scope));
 				}
 				Apply(e.Item, view);
 				target.Add(view);
 			}
+		}
+
+		/// <summary>
+		/// A hidden menu item beside a toolbar button that carries the item's shortcut: the
+		/// platform runs shortcuts of menu items only, for keys pressed in the window that shows
+		/// them (the main window for an MDI child whose bars are merged into it).
+		/// </summary>
+		private static ToolStripItem ShortcutFor(BarItem item, ViewScope scope)
+		{
+			ToolStripMenuItem mi = new ToolStripMenuItem();
+			scope.Register(item, mi, false);
+			mi.Click += new EventHandler(view_Click);
+			Apply(item, mi);
+			return mi;
 		}
 
 		private static ToolStripItem Separator(ViewScope scope)
@@ -584,6 +599,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			try
 			{
 				view.Enabled = item.Enabled;
+				if (!info.InMenu && view is ToolStripMenuItem)
+				{
+					// A toolbar button's shortcut (ShortcutFor): never shown.
+					view.Available = false;
+					((ToolStripMenuItem)view).ShortcutKeys = ValidShortcut(item.Shortcut);
+					return;
+				}
 				view.Available = item.Visible;
 				string tip = !string.IsNullOrEmpty(item.Tooltip) ? item.Tooltip : Plain(item.Text);
 				view.ToolTipText = tip;
