@@ -60,9 +60,26 @@ namespace Enterprise.Tests
 			return parent.Controls.Cast<Control>().SelectMany(c => AllControls(c).Prepend(c));
 		}
 
-		static void Key(Control control, string method, Keys key)
+		/// <summary>Types as the keyboard does: each key's messages go to the control that has the
+		/// focus then, as the message loop hands them on.</summary>
+		static void Type(string text)
 		{
-			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+			foreach (char c in text)
+			{
+				Control focused = Application.OpenForms.Cast<Form>().SelectMany(AllControls).First(x => x.Focused);
+				Keys key = char.IsLetter(c) ? (Keys)char.ToUpper(c) : c == ',' ? Keys.Oemcomma : c == ';' ? Keys.OemSemicolon : (Keys)c;
+				Message down = Message.Create(focused.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+				Message press = Message.Create(focused.Handle, 0x102, (IntPtr)c, IntPtr.Zero);
+				Message up = Message.Create(focused.Handle, 0x101, (IntPtr)key, IntPtr.Zero);
+				if (!focused.PreProcessMessage(ref down))
+				{
+					focused.WindowTarget.OnMessage(ref down);
+					if (!focused.PreProcessMessage(ref press))
+						focused.WindowTarget.OnMessage(ref press);
+				}
+				focused.WindowTarget.OnMessage(ref up);
+				Application.DoEvents();
+			}
 		}
 
 		/// <summary>Answers the Add Reference dialog: fills the fields and presses Save.</summary>
@@ -165,22 +182,25 @@ namespace Enterprise.Tests
 				Answering(() => Item(main.MainMenuStrip.Items, "References", "Add Reference", "Book").PerformClick(), add));
 			Assert.Equal("0262510871", ISBNValidate.strip(Stored(title).Isbn));
 
-			// The saved authors: typing the start of a saved name shows it, Enter adds it.
+			// The saved authors, typed key by key: their popup shows while the box keeps the keys;
+			// the start of a saved name and Enter add it; Tab leaves the box and closes the popup.
+			string okafor = "Okafor" + tag + ", Ngozi";
+			bool[] showing = new bool[2];
 			Answering(() => Item(main.MainMenuStrip.Items, "References", "Add Reference", "Book").PerformClick(),
 				On<AddReferenceForm>(f => f.BeginInvoke(new Action(() =>
 				{
-					TextBoxBase authors = AllControls(f).OfType<AuthorsTextBox>().Single();
-					authors.Text = "Sussman, Gerald Jay; ";
-					authors.SelectionStart = authors.Text.Length;
-					Key(authors, "OnKeyDown", Keys.A);
-					authors.Text += "Abel";
-					Key(authors, "OnKeyDown", Keys.Enter);
-					Key(authors, "OnKeyUp", Keys.Enter);
-					Fill(f, "Author(s)", authors.Text);
+					AllControls(f).OfType<AuthorsTextBox>().Single().Focus();
+					Syncfusion.Windows.Forms.PopupControlContainer popup = Field<AuthorListController>(AllControls(f).OfType<AuthorsEditor>().Single(), "AuthorListController").PopupList.PopupControl;
+					Type("Sussman, Gerald Jay; Abel\r" + okafor);
+					showing[0] = popup.IsShowing();
+					Type("\t");
+					showing[1] = popup.IsShowing();
 					Fill(f, "Title", title + " (2nd ed.)");
 					Find<Button>(f, "btnSave").PerformClick();
 				}))));
-			Assert.Equal("Sussman, Gerald Jay; Abelson, Harold", Stored(title + " (2nd ed.)").Authors);
+			Assert.Equal(new[] { true, false }, showing);
+			Assert.Equal("Sussman, Gerald Jay; Abelson, Harold; " + okafor, Stored(title + " (2nd ed.)").Authors);
+			Assert.Equal(new[] { okafor }, new AuthorsDB().LoadAllAuthors().Rows.Cast<AlroNorSetTM.authorsRow>().Select(a => a.author).Where(a => a.Contains(tag)));
 
 			// Associate with Assignment, from the grid's menu.
 			GridDataBoundGrid grid = Field<GridDataBoundGrid>(manager, "gridBiblio");
