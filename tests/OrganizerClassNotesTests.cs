@@ -43,6 +43,13 @@ namespace Enterprise.Tests
 			return All(main).OfType<ToolStrip>().SelectMany(b => b.Items.Cast<ToolStripItem>()).Single(i => i.Text != null && i.Text.Replace("&", "") == text);
 		}
 
+		/// <summary>F7 in the editor: the key message as the message loop hands it to the focused control.</summary>
+		static void F7(Control editor)
+		{
+			Message key = Message.Create(editor.Handle, 0x100, (IntPtr)Keys.F7, IntPtr.Zero);
+			editor.PreProcessMessage(ref key);
+		}
+
 		static string[] Titles(int classId)
 		{
 			return DataAccess.GetAllClassNotesForClass(classId, "").Select().Select(r => r["Note_title"].ToString()).OrderBy(t => t).ToArray();
@@ -125,7 +132,7 @@ namespace Enterprise.Tests
 			Assert.NotNull(DataAccess.GetFactsForTree(-1, -1, -1, -1).Select().SingleOrDefault(r => r["Label"].ToString() == label + " " + tag));
 
 			// Spell check (F7) corrects the note.
-			Assert.Equal(new[] { "Spell Check" }, Answering(() => Tool("Spell Check...").PerformClick(), Changes("cell")));
+			Assert.Equal(new[] { "Spell Check" }, Answering(() => F7(tern), Changes("cell")));
 			tern.RTFOutput = false;
 			Assert.Equal("Facts grow in each cell", tern.Data.Trim());
 			tern.RTFOutput = true;
@@ -181,6 +188,8 @@ namespace Enterprise.Tests
 			tern.InsertTerText("Microscopes", true);
 			tern.SelectTerText(0, 0, 0, 5, true);
 			Assert.Empty(Answering(() => Tool("Bold").PerformClick(), Dump));
+			// F7 spell-checks it (the word is kept).
+			Assert.Equal(new[] { "Spell Check" }, Answering(() => F7(tern), Press("Ignore")));
 
 			// Search saves the note first and lists the notes holding the words.
 			Field<TextBox>(notes, "txtFind").Text = "Microscopes";
