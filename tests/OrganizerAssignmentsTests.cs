@@ -214,6 +214,52 @@ namespace Enterprise.Tests
 			return DataAccess.InsAssignment(assignments);
 		}
 
+		/// <summary>A message as the message loop hands it to a control: keys pre-processed first
+		/// (shortcuts, dialog keys and characters, mnemonics), then the window procedure.</summary>
+		internal static void Send(Control c, int msg, int w, int l = 0)
+		{
+			Message m = Message.Create(c.Handle, msg, (IntPtr)w, (IntPtr)l);
+			if (msg >= 0x200 || c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+				typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { m });
+			Application.DoEvents();
+		}
+
+		/// <summary>Keys pressed (with the character typed, if any) where the focus is.</summary>
+		internal static void Key(Keys key, char c = '\0')
+		{
+			Control focused = Application.OpenForms.Cast<Form>().SelectMany(f => All(f)).Distinct().Single(x => x.Focused);
+			Send(focused, 0x100, (int)key);
+			if (c != '\0')
+				Send(focused, 0x102, c);
+			Send(focused, 0x101, (int)key);
+		}
+
+		internal static void Type(string text)
+		{
+			foreach (char c in text)
+				Key(char.IsLetterOrDigit(c) ? (Keys)char.ToUpper(c) : c == '.' ? Keys.OemPeriod : c == '/' ? Keys.OemQuestion : Keys.Space, c);
+		}
+
+		/// <summary>A left click on a control, at a point of it.</summary>
+		internal static void Click(Control c, System.Drawing.Point at)
+		{
+			Send(c, 0x201, 1, at.Y << 16 | at.X);
+			Send(c, 0x202, 0, at.Y << 16 | at.X);
+		}
+
+		/// <summary>A left click in a grid cell: its middle, or its drop-down button at the right.</summary>
+		static void Click(Syncfusion.Windows.Forms.Grid.GridControlBase grid, int row, int col, bool button = false)
+		{
+			List<System.Drawing.Point> cell = new List<System.Drawing.Point>();
+			int r, c;
+			for (int y = 0; y < grid.Height; y += 2)
+				for (int x = 0; x < grid.Width; x += 2)
+					if (grid.PointToRowCol(new System.Drawing.Point(x, y), out r, out c) && r == row && c == col)
+						cell.Add(new System.Drawing.Point(x, y));
+			int left = cell.Min(p => p.X), right = cell.Max(p => p.X);
+			Click(grid, new System.Drawing.Point(button ? right - 4 : (left + right) / 2, (cell.Min(p => p.Y) + cell.Max(p => p.Y)) / 2));
+		}
+
 		static string[] Listed(RenvaBex.AssignmentList list)
 		{
 			DataView shown = (DataView)Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(list, "gridAssignments").DataSource;
@@ -345,8 +391,31 @@ namespace Enterprise.Tests
 			Field<Syncfusion.Windows.Forms.Tools.DateTimePickerAdv>(editor, "dtAssignmentDue").Value = DateTime.Today.AddDays(1);
 			Find<TextBox>(editor, "txtAssignmentName").Text = "Quiz " + tag;
 			oc.ValidateChildren();
-			Assert.Empty(Answering(Field<Button>(editor, "btnSave").PerformClick, Dump));
+			// A task typed in its grid, its due date picked in the cell's calendar (three days on),
+			// the summary typed again after a click into a second cell; a website typed.
+			main.Size = new System.Drawing.Size(1200, 900);
+			Func<string, Button> button = name => Field<Button>(editor, name);
+			var tasks = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(editor, "gridTasks");
+			Click(button("btnAddSubTasks"), new System.Drawing.Point(5, 5));
+			Click(tasks, 1, 2);
+			Type("Read " + tag);
+			Click(tasks, 1, 3);
+			Click(tasks, 1, 3, true);
+			foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Right, Keys.Enter })
+				Key(key);
+			Click(tasks, 1, 2);
+			Type("Revise " + tag);
+			var tabs = Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(editor, "tabs");
+			for (int x = tabs.Width - 2; tabs.SelectedTab != Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(editor, "tabWebsites"); x -= 8)
+				Click(tabs, new System.Drawing.Point(x, 8));
+			Click(button("btnNewSite"), new System.Drawing.Point(5, 5));
+			Type("chem.example.org/" + tag);
+			Assert.Empty(Answering(() => Click(button("btnSave"), new System.Drawing.Point(5, 5)), Dump));
 			Assert.Equal(new[] { "Essay " + tag, "Quiz " + tag }, DataAccess.GetAllAssignmentsForClass(classId).Select().Select(r => (string)r["Assignment"]).OrderBy(n => n));
+			int quiz = Convert.ToInt32(DataAccess.GetAllAssignmentsForClass(classId).Select("Assignment = 'Quiz " + tag + "'")[0]["Assign_key"]);
+			DataSet details = DataAccess.GetAssignmentDS(quiz);
+			Assert.Equal(new[] { "Revise " + tag + " " + DateTime.Today.AddDays(3) }, details.Tables[0].Rows.Cast<DataRow>().Select(t => t["TaskName"] + " " + t["Due_date"]));
+			Assert.Equal(new object[] { "http://chem.example.org/" + tag }, details.Tables[2].Rows.Cast<DataRow>().Select(u => u["URL"]));
 
 			// Back on the folder page: the quiz (due first, the first row) selected, Organization Center > Delete Assignment.
 			Assert.Empty(Answering(() => oc.PerformAction(new RenvaBex.Actions.SimpleRecordAction(RenvaBex.Actions.OrgCenterRecordActionType.View, RenvaBex.Actions.OrgCenterRecordType.AssignmentsList, classId)), Dump));

@@ -1642,8 +1642,8 @@ namespace RenvaBex
                 }
 
                 // Brings the MDI parent forward, which matters when the URL arrived by a drag from
-                // another window.
-                if (this.FindForm().MdiParent != null)
+                // another window; a parent that has the focus already keeps it in the new cell.
+                if (this.FindForm().MdiParent != null && !this.FindForm().MdiParent.ContainsFocus)
                 {
                     this.FindForm().MdiParent.Activate();
                 }

@@ -926,7 +926,8 @@ namespace Syncfusion.Windows.Forms.Grid
 	/// <summary>Draws date cells and edits them with a date picker.</summary>
 	internal class GridMonthCalendarCellRenderer : GridCellRendererBase
 	{
-		private DateTimePicker picker_;
+		// the suite's own picker: its drawn calendar shows the days in any font
+		private Tools.DateTimePickerAdv picker_;
 		private bool filling_;
 
 		internal GridMonthCalendarCellRenderer(GridControlBase control, GridCellModelBase model)
@@ -966,7 +967,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		{
 			if (picker_ != null)
 				return;
-			picker_ = new DateTimePicker();
+			picker_ = new Tools.DateTimePickerAdv();
 			picker_.Format = DateTimePickerFormat.Short;
 			picker_.Visible = false;
 			picker_.ValueChanged += delegate
@@ -974,10 +975,10 @@ namespace Syncfusion.Windows.Forms.Grid
 				if (!filling_ && editRow_ >= 0)
 					Grid.CurrentCell.SetModified();
 			};
-			picker_.CloseUp += delegate
+			picker_.PopupClosed += delegate(object sender, PopupClosedEventArgs e)
 			{
 				if (editRow_ >= 0)
-					Grid.RaiseCurrentCellCloseDropDown(new PopupClosedEventArgs(PopupCloseType.Done));
+					Grid.RaiseCurrentCellCloseDropDown(e);
 			};
 			HookEditor(picker_);
 			Grid.Controls.Add(picker_);
@@ -1002,7 +1003,7 @@ namespace Syncfusion.Windows.Forms.Grid
 				else if (v != null && !(v is DBNull) && DateTime.TryParse(v.ToString(), out d))
 					picker_.Value = d;
 				else
-					picker_.Value = DateTime.Today;
+					picker_.IsNullDate = true;
 				picker_.Font = style.Font.GdipFont;
 				PlaceEditor(bounds);
 				picker_.Visible = true;
@@ -1031,7 +1032,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			base.HideEditor();
 			if (picker_ != null)
 			{
-				bool hadFocus = picker_.Focused;
+				bool hadFocus = picker_.ContainsFocus;
 				picker_.Visible = false;
 				if (hadFocus)
 					Grid.Focus();
@@ -1040,7 +1041,7 @@ namespace Syncfusion.Windows.Forms.Grid
 
 		internal override object GetEditedValue()
 		{
-			return picker_ == null ? (object)DBNull.Value : picker_.Value.Date;
+			return picker_ == null || picker_.IsNullDate ? (object)DBNull.Value : picker_.Value.Date;
 		}
 
 		protected override void OnDraw(Graphics g, Rectangle bounds, int rowIndex, int colIndex, GridStyleInfo style)
@@ -1063,7 +1064,9 @@ namespace Syncfusion.Windows.Forms.Grid
 				return false;
 			GridCurrentCell cc = Grid.CurrentCell;
 			if (!cc.IsEditing)
-				cc.BeginEdit(true);
+				cc.StartEditing(true, null, true);
+			if (cc.IsEditing && picker_ != null)
+				picker_.ShowDropDown();
 			return cc.IsEditing;
 		}
 

@@ -1507,6 +1507,13 @@ namespace Syncfusion.Windows.Forms.Grid
 			return base.IsInputKey(keyData);
 		}
 
+		/// <summary>Typed characters are the grid's (they open the current cell's editor), not the
+		/// form's mnemonics.</summary>
+		protected override bool IsInputChar(char charCode)
+		{
+			return true;
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			RaiseCurrentCellKeyDown(e);
@@ -1739,6 +1746,9 @@ namespace Syncfusion.Windows.Forms.Grid
 		{
 			base.OnGotFocus(e);
 			model_.ActiveView = this;
+			// focus given to the grid while its current cell is edited goes on to the editor
+			if (currentCell_.IsEditing)
+				currentCell_.Renderer.FocusEditor();
 			Invalidate();
 		}
 

@@ -215,8 +215,8 @@ namespace Syncfusion.Windows.Forms.Grid
 		}
 
 		/// <summary>Opens the editor starting with the given text (a key typed into the
-		/// cell).</summary>
-		internal bool StartEditing(bool focus, string initialText)
+		/// cell); dropDown opens it for its drop-down, which asks no CurrentCellStartEditing.</summary>
+		internal bool StartEditing(bool focus, string initialText, bool dropDown = false)
 		{
 			if (!HasCurrentCell || editing_ || !active_)
 				return editing_;
@@ -226,7 +226,8 @@ namespace Syncfusion.Windows.Forms.Grid
 			if (renderer == null || !renderer.CanEdit(style) || !grid_.CanEditCell(row, col, style))
 				return false;
 			CancelEventArgs start = new CancelEventArgs();
-			grid_.RaiseCurrentCellStartEditing(start);
+			if (!dropDown)
+				grid_.RaiseCurrentCellStartEditing(start);
 			if (start.Cancel)
 				return false;
 			GridRowEventArgs rowEditing = new GridRowEventArgs(row);

@@ -738,6 +738,14 @@ namespace Syncfusion.Windows.Forms.Grid
 			binder_.SetPosition(row - 1);
 		}
 
+		/// <summary>Focus leaving the grid stores the cell's edit and ends the entry's edit, so
+		/// what was typed reaches the list.</summary>
+		protected override void OnValidating(CancelEventArgs e)
+		{
+			binder_.EndEdit();
+			base.OnValidating(e);
+		}
+
 		internal override object StoreCurrentCellValue(int row, int col, object value)
 		{
 			int record = row - 1;
