@@ -553,7 +553,7 @@ namespace RenvaBex
 
             this.btnAddSubTasks.Location = new System.Drawing.Point(125, 0);
             this.btnAddSubTasks.Name = "btnAddSubTasks";
-            this.btnAddSubTasks.Size = new System.Drawing.Size(150, 21);
+            this.btnAddSubTasks.Size = new System.Drawing.Size(150, 23);
             this.btnAddSubTasks.TabIndex = 5;
             this.btnAddSubTasks.TabStop = true;
             this.btnAddSubTasks.Text = "Add subtasks and due dates";
