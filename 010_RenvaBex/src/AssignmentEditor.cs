@@ -553,7 +553,7 @@ namespace RenvaBex
 
             this.btnAddSubTasks.Location = new System.Drawing.Point(125, 0);
             this.btnAddSubTasks.Name = "btnAddSubTasks";
-            this.btnAddSubTasks.Size = new System.Drawing.Size(150, 21);
+            this.btnAddSubTasks.Size = new System.Drawing.Size(150, 23);
             this.btnAddSubTasks.TabIndex = 5;
             this.btnAddSubTasks.TabStop = true;
             this.btnAddSubTasks.Text = "Add subtasks and due dates";
@@ -1642,8 +1642,8 @@ namespace RenvaBex
                 }
 
                 // Brings the MDI parent forward, which matters when the URL arrived by a drag from
-                // another window.
-                if (this.FindForm().MdiParent != null)
+                // another window; a parent that has the focus already keeps it in the new cell.
+                if (this.FindForm().MdiParent != null && !this.FindForm().MdiParent.ContainsFocus)
                 {
                     this.FindForm().MdiParent.Activate();
                 }
