@@ -23,6 +23,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		private readonly Hashtable minimumSizes_ = new Hashtable();
 		private readonly Hashtable preferredSizes_ = new Hashtable();
 		private int topMargin_, bottomMargin_, horzNearMargin_, horzFarMargin_;
+		// The manager arranging each container, so that a layout can ask a child's own layout.
+		private static readonly Hashtable managers_ = new Hashtable();
 
 		protected LayoutManager(IContainer container)
 		{
@@ -43,10 +45,12 @@ namespace Syncfusion.Windows.Forms.Tools
 					container_.Layout -= new LayoutEventHandler(container_Layout);
 					container_.ControlAdded -= new ControlEventHandler(container_ControlsChanged);
 					container_.ControlRemoved -= new ControlEventHandler(container_ControlsChanged);
+					managers_.Remove(container_);
 				}
 				container_ = value;
 				if (container_ != null)
 				{
+					managers_[container_] = this;
 					container_.Layout += new LayoutEventHandler(container_Layout);
 					container_.ControlAdded += new ControlEventHandler(container_ControlsChanged);
 					container_.ControlRemoved += new ControlEventHandler(container_ControlsChanged);
@@ -85,6 +89,12 @@ namespace Syncfusion.Windows.Forms.Tools
 			Size size = o == null ? control.Size : (Size)o;
 			Size min = GetMinimumSize(control);
 			return new Size(Math.Max(size.Width, min.Width), Math.Max(size.Height, min.Height));
+		}
+
+		/// <summary>The manager arranging the children of control, or null.</summary>
+		internal static LayoutManager Of(Control control)
+		{
+			return managers_[control] as LayoutManager;
 		}
 
 		/// <summary>The part of the container's client area inside the margins.</summary>
@@ -307,20 +317,21 @@ namespace Syncfusion.Windows.Forms.Tools
 		internal VertFlowAlign VAlign { get { return vertAlign_; } }
 		internal bool ExpandHorizontally { get { return expandHorizontally_; } }
 		internal bool ExpandVertically { get { return expandVertically_; } }
+		internal bool Proportional { get { return proportional_; } }
 
 		/// <summary>Whether the control takes the width left in its row.</summary>
 		internal bool FillsRow
 		{
-			get { return active_ && (horzAlign_ == HorzFlowAlign.Fill || horzAlign_ == HorzFlowAlign.Stretch || horzAlign_ == HorzFlowAlign.Justify || expandHorizontally_); }
+			get { return active_ && (horzAlign_ == HorzFlowAlign.Fill || horzAlign_ == HorzFlowAlign.Stretch || horzAlign_ == HorzFlowAlign.Justify); }
 		}
 	}
 
 	/// <summary>
 	/// Places the container's visible children left to right in rows (in Controls order), HGap
-	/// apart, starting a new row when the next one does not fit or the previous one asks for it
-	/// (VertFlowAlign.WrapToNext); rows are VGap apart. A control whose constraint fills or
-	/// expands takes the width left in its row. With AutoHeight the container's height follows
-	/// the rows.
+	/// apart, starting a new row when the next one does not fit, expands horizontally or the
+	/// previous one asks for it (VertFlowAlign.WrapToNext); rows are VGap apart. A control whose
+	/// constraint fills takes the width left in its row, one with a proportional share the height
+	/// left below the rows. With AutoHeight the container's height follows the rows.
 	/// </summary>
 	public class FlowLayout : LayoutManager
 	{
@@ -360,18 +371,23 @@ namespace Syncfusion.Windows.Forms.Tools
 			public Control Control;
 			public Size Size;
 			public FlowLayoutConstraints Constraints;
+			public bool OwnHeight;
+			public bool EndsFullRow;
 		}
 
-		protected override void Arrange()
+		/// <summary>
+		/// The rows the visible children make in an area this wide: each cell with its width (those
+		/// that fill widened by the width left in their row) and height (a child that is itself a
+		/// container with AutoHeight as tall as its own rows at that width).
+		/// </summary>
+		private ArrayList Rows(int areaWidth)
 		{
-			Control container = ContainerControl;
-			Rectangle area = LayoutArea;
 			ArrayList rows = new ArrayList();
 			ArrayList row = new ArrayList();
 			int rowWidth = 0;
 			bool rowFull = false;
 
-			foreach (Control c in container.Controls)
+			foreach (Control c in ContainerControl.Controls)
 			{
 				if (!c.Visible)
 					continue;
@@ -379,53 +395,124 @@ namespace Syncfusion.Windows.Forms.Tools
 				cell.Control = c;
 				cell.Constraints = GetConstraints(c);
 				cell.Size = GetPreferredSize(c);
+				// Mono draws no line of a label shorter than its text: a label is as tall as that.
+				if (c is Label && c.Text.Length > 0)
+					cell.Size.Height = Math.Max(cell.Size.Height, c.PreferredSize.Height);
 				if (cell.Constraints != null && !cell.Constraints.Active)
 					cell.Constraints = null;
 				int needed = (row.Count > 0 ? hGap_ : 0) + cell.Size.Width;
-				if (row.Count > 0 && (rowFull || rowWidth + needed > area.Width))
+				// A control that expands horizontally starts a row of its own.
+				if (row.Count > 0 && (rowFull || rowWidth + needed > areaWidth || (cell.Constraints != null && cell.Constraints.ExpandHorizontally)))
 				{
+					((Cell)row[row.Count - 1]).EndsFullRow = !rowFull && rowWidth + needed > areaWidth;
 					rows.Add(row);
 					row = new ArrayList();
 					rowWidth = 0;
-					rowFull = false;
 					needed = cell.Size.Width;
 				}
 				row.Add(cell);
 				rowWidth += needed;
-				if (cell.Constraints != null && (cell.Constraints.VAlign == VertFlowAlign.WrapToNext || cell.Constraints.FillsRow))
-					rowFull = true;
+				rowFull = cell.Constraints != null && cell.Constraints.VAlign == VertFlowAlign.WrapToNext;
 			}
 			if (row.Count > 0)
 				rows.Add(row);
 
-			int y = area.Y;
 			foreach (ArrayList r in rows)
 			{
-				int height = 0;
-				int width = 0;
+				int width = hGap_ * (r.Count - 1);
 				int fillers = 0;
 				foreach (Cell cell in r)
 				{
-					height = Math.Max(height, cell.Size.Height);
 					width += cell.Size.Width;
 					if (cell.Constraints != null && cell.Constraints.FillsRow)
 						fillers++;
 				}
-				width += hGap_ * (r.Count - 1);
+				foreach (Cell cell in r)
+				{
+					if (fillers > 0 && cell.Constraints != null && cell.Constraints.FillsRow)
+						cell.Size.Width += Math.Max(0, areaWidth - width) / fillers;
+					FlowLayout inner = Of(cell.Control) as FlowLayout;
+					if (inner != null && inner.autoHeight_ && cell.Control.Dock != DockStyle.Fill)
+					{
+						cell.Size.Height = inner.Measure(cell.Size.Width);
+						cell.OwnHeight = true;
+					}
+				}
+			}
+			return rows;
+		}
+
+		private static int RowHeight(ArrayList row)
+		{
+			int height = 0;
+			foreach (Cell cell in row)
+				height = Math.Max(height, cell.Size.Height);
+			return height;
+		}
+
+		/// <summary>The height of the rows with the gaps between them.</summary>
+		private int Height(ArrayList rows)
+		{
+			int height = rows.Count > 0 ? -vGap_ : 0;
+			foreach (ArrayList r in rows)
+				height += RowHeight(r) + vGap_;
+			return height;
+		}
+
+		/// <summary>The height the container takes with AutoHeight when it is this wide (with its
+		/// border and the edges its display area leaves, as a group box's caption).</summary>
+		internal int Measure(int width)
+		{
+			Control container = ContainerControl;
+			int edgeWidth = container.Width - Math.Min(container.ClientSize.Width, container.DisplayRectangle.Width);
+			int edgeHeight = container.Height - Math.Min(container.ClientSize.Height, container.DisplayRectangle.Height);
+			int rows = Height(Rows(Math.Max(0, width - edgeWidth - HorzNearMargin - HorzFarMargin)));
+			return TopMargin + rows + BottomMargin + edgeHeight;
+		}
+
+		protected override void Arrange()
+		{
+			Control container = ContainerControl;
+			Rectangle area = LayoutArea;
+			ArrayList rows = Rows(area.Width);
+
+			// The height left below the rows goes to the rows whose controls ask for a proportional
+			// share, to those controls.
+			int shared = 0;
+			foreach (ArrayList r in rows)
+				foreach (Cell cell in r)
+					if (cell.Constraints != null && cell.Constraints.Proportional)
+					{
+						shared++;
+						break;
+					}
+			int spareHeight = autoHeight_ ? 0 : area.Height - Height(rows);
+			if (shared > 0 && spareHeight > 0)
+				foreach (ArrayList r in rows)
+				{
+					int height = RowHeight(r);
+					foreach (Cell cell in r)
+						if (cell.Constraints != null && cell.Constraints.Proportional)
+							cell.Size.Height = height + spareHeight / shared;
+				}
+
+			int y = area.Y;
+			foreach (ArrayList r in rows)
+			{
+				int height = RowHeight(r);
+				int width = hGap_ * (r.Count - 1);
+				bool filled = false;
+				foreach (Cell cell in r)
+				{
+					width += cell.Size.Width;
+					filled |= cell.Constraints != null && cell.Constraints.FillsRow;
+				}
 				int spare = Math.Max(0, area.Width - width);
 
-				// Controls that fill share the spare width; otherwise the row is aligned.
+				// A row with a control that fills has no width left; otherwise the row is aligned.
 				int x = area.X;
 				int gapExtra = 0;
-				if (fillers > 0)
-				{
-					int share = spare / fillers;
-					foreach (Cell cell in r)
-						if (cell.Constraints != null && cell.Constraints.FillsRow)
-							cell.Size.Width += share;
-					spare = 0;
-				}
-				else
+				if (!filled)
 				{
 					FlowAlignment align = alignment_;
 					if (align == FlowAlignment.ChildConstraints)
@@ -444,8 +531,9 @@ namespace Syncfusion.Windows.Forms.Tools
 						case FlowAlignment.Right:
 							x += spare;
 							break;
+						// As in justified text, only a row the next control did not fit in is spread.
 						case FlowAlignment.Justify:
-							if (r.Count > 1)
+							if (r.Count > 1 && ((Cell)r[r.Count - 1]).EndsFullRow)
 								gapExtra = spare / (r.Count - 1);
 							break;
 					}
@@ -465,7 +553,8 @@ namespace Syncfusion.Windows.Forms.Tools
 					{
 						case VertFlowAlign.Center: top = y + (height - h) / 2; break;
 						case VertFlowAlign.Bottom: top = y + height - h; break;
-						case VertFlowAlign.Fill: h = height; break;
+						// A container with AutoHeight keeps the height of its own rows.
+						case VertFlowAlign.Fill: h = cell.OwnHeight ? h : height; break;
 					}
 					Rectangle bounds = new Rectangle(x, top, w, h);
 					if (cell.Control.Bounds != bounds)
@@ -477,9 +566,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
 			if (autoHeight_ && container.Dock != DockStyle.Fill && !(container is Form))
 			{
-				int contentBottom = (rows.Count > 0 ? y - vGap_ : area.Y) + BottomMargin;
-				int extra = container.Height - container.ClientSize.Height;
-				int wanted = contentBottom - container.DisplayRectangle.Y + extra;
+				int wanted = Measure(container.Width);
 				if (wanted > 0 && container.Height != wanted)
 					container.Height = wanted;
 			}
