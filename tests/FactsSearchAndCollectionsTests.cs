@@ -86,6 +86,8 @@ namespace Enterprise.Tests
 			Menu("Facts", "Search Facts");
 			SearchPanel search = Field<SearchPanel>(manager, "searchPanel1");
 			Assert.True(search.Visible);
+			Reachable(Find<Button>(search, "btnSearch"));
+			Reachable(Find<LinkLabel>(search, "lnkToggleAdvancedOptions"));
 			Find<TextBox>(search, "txtSearchString").Text = tag;
 			Find<Button>(search, "btnSearch").PerformClick();
 			Assert.Equal(new[] { "Gravity " + tag, "Mitosis " + tag, "Osmosis" }, Listed(manager));
@@ -101,6 +103,7 @@ namespace Enterprise.Tests
 			Find<CheckBox>(search, "cbSearchFactDescription").Checked = true;
 			typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
 				.Invoke(Find<LinkLabel>(search, "lnkToggleAdvancedOptions"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+			Reachable(Find<CheckBox>(search, "cbFilterBySubject"));
 			Find<CheckBox>(search, "cbFilterBySubject").Checked = true;
 			Find<ComboBox>(search, "cbSubjects").Text = "Biology " + tag;
 			Find<Button>(search, "btnSearch").PerformClick();

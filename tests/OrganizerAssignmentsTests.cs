@@ -270,6 +270,10 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => oc.SelectAssignment(DataAccess.GetAllAssignmentsForClass(classId).Rows[0]), Dump));
 			TextBox name = Find<TextBox>(editor, "txtAssignmentName");
 			Assert.Equal("Essay " + tag, name.Text);
+			// The list of its documents has room for them.
+			Control documents = Find<Control>(editor, "gridResources");
+			Reachable(documents);
+			Assert.True(documents.Height > 100, "documents' list " + documents.Height + " pixels tall");
 			name.Text = "Thesis " + tag;
 			oc.ValidateChildren();
 			Assert.Empty(Answering(Field<Button>(editor, "btnSave").PerformClick, Dump));

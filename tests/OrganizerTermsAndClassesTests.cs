@@ -175,6 +175,7 @@ namespace Enterprise.Tests
 			Assert.Equal(ClassHomeTabs.ClassSetup, home.SelectedTab);
 			Type(Field<TextBox>(editor, "txtClassDescription"), className);
 			Type(Field<TextBox>(editor, "txtCourseCode"), "B" + tag.Substring(0, 3));
+			Type(Field<TextBox>(editor, "txtClassHomepage"), "http://biology.example");
 			Assert.Empty(Answering(() => Field<Button>(editor, "btnCancelSave").PerformClick()));
 			DataRow cls = DataAccess.GetClassesDtlsForTerm(termKey).Select().Single();
 			Assert.Equal(className, cls["Class_description"]);
@@ -184,9 +185,15 @@ namespace Enterprise.Tests
 			Assert.All(schedule, r => Assert.Equal("All", r["WeeksScheduled"]));
 			Assert.True(Meetings(classKey) > 0);
 
-			// The class summary page: the class and its weekly schedule.
+			// The class summary page: the class, its weekly schedule and website in the top box, above
+			// the assignments.
 			Assert.Equal(ClassHomeTabs.Summary, home.SelectedTab);
 			Assert.Equal(classKey, Convert.ToInt32(home.Class["Class_key"]));
+			Label[] weekdays = Field<Panel>(home, "pnlClassSchedules").Controls.OfType<Label>().ToArray();
+			Assert.Equal(5, weekdays.Length);
+			Array.ForEach(weekdays, Reachable);
+			Reachable(Field<LinkLabel>(home, "lnkWebsite"));
+			Assert.True(Field<Panel>(home, "panel7").Bottom <= Field<Panel>(home, "panel11").Top);
 
 			// Edit Class: renamed, scheduled per day, Monday in odd weeks and Tuesday in even weeks.
 			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Organization Center", "Edit Class").PerformClick()));

@@ -255,14 +255,7 @@ namespace Enterprise.Tests
 					styles.SelectedIndex = styles.FindStringExact("APA");
 					Find<Button>(d, "btnOK").PerformClick();
 				}))),
-				On<BelreLix.CitationPicker>(p => p.BeginInvoke(new Action(() =>
-				{
-					Find<TextBox>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "txtTitle").Text = title;
-					Find<Button>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "btnSearch").PerformClick();
-					Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(p, "gridCitations").Model.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Row(1));
-					Find<TextBox>(p, "txtStart").Text = "12";
-					Find<Button>(p, "btnInsertCitationAndPages").PerformClick();
-				}))),
+				WordProcessorTests.Pick(title),
 				On<CalvaZo.NoteSelectionPopUp>(d => d.BeginInvoke(new Action(() =>
 				{
 					Find<RadioButton>(d, "rbEndNote").Checked = true;

@@ -89,12 +89,27 @@ namespace Enterprise.Tests
 			});
 		}
 
-		/// <summary>The main window shown, and the module window its menu item opens.</summary>
+		/// <summary>The main window shown, filling the screen as maximized (xvfb-run has no window
+		/// manager to maximize it), and the module window its menu item opens.</summary>
 		internal static T Open<T>(ElneDor.MainForm main, params string[] menu) where T : Form
 		{
+			main.WindowState = FormWindowState.Normal;
+			main.Bounds = Screen.PrimaryScreen.WorkingArea;
 			main.Show();
 			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, menu).PerformClick()));
 			return main.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>That a user sees and reaches c: it is what lies at its middle, looked for from its
+		/// window down (so it lies inside each parent), and it is at least a line of text tall.</summary>
+		internal static void Reachable(Control c)
+		{
+			System.Drawing.Point middle = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+			Control at = c.FindForm(), next;
+			while ((next = at.GetChildAtPoint(at.PointToClient(middle), GetChildAtPointSkip.Invisible)) != null)
+				at = next;
+			Assert.Same(c, at);
+			Assert.True(c.Height >= 15, c.Name + " is " + c.Height + " pixels tall");
 		}
 	}
 }

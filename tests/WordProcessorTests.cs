@@ -245,14 +245,25 @@ namespace Enterprise.Tests
 			return Doc(path);
 		}
 
-		/// <summary>Answers the citation picker: finds the title, picks it, inserts it.</summary>
-		static Func<Form, bool> Pick(string title)
+		/// <summary>Answers the citation picker: finds the title, picks it, inserts it from page 12,
+		/// where the page box and the button can be seen and reached.</summary>
+		internal static Func<Form, bool> Pick(string title)
 		{
 			return On<BelreLix.CitationPicker>(p => p.BeginInvoke(new Action(() =>
 			{
 				Find<TextBox>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "txtTitle").Text = title;
 				Find<Button>(Find<BelreLix.SearchPanel>(p, "searchPanel"), "btnSearch").PerformClick();
 				Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(p, "gridCitations").Model.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Row(1));
+				try
+				{
+					Reachable(Find<TextBox>(p, "txtStart"));
+					Reachable(Find<Button>(p, "btnInsertCitationAndPages"));
+				}
+				catch
+				{
+					p.Close();
+					throw;
+				}
 				Find<TextBox>(p, "txtStart").Text = "12";
 				Find<Button>(p, "btnInsertCitationAndPages").PerformClick();
 			})));
