@@ -22,6 +22,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private bool inLayout_;
 		private readonly Hashtable minimumSizes_ = new Hashtable();
 		private readonly Hashtable preferredSizes_ = new Hashtable();
+		private readonly Hashtable visibleAtLayout_ = new Hashtable();
 		private int topMargin_, bottomMargin_, horzNearMargin_, horzFarMargin_;
 		// The manager arranging each container, so that a layout can ask a child's own layout.
 		private static readonly Hashtable managers_ = new Hashtable();
@@ -121,6 +122,10 @@ namespace Syncfusion.Windows.Forms.Tools
 				try
 				{
 					Arrange();
+					visibleAtLayout_.Clear();
+					foreach (Control c in container_.Controls)
+						if (c.Visible)
+							visibleAtLayout_[c] = true;
 				}
 				finally
 				{
@@ -148,12 +153,16 @@ namespace Syncfusion.Windows.Forms.Tools
 				if (e.Control.Parent == container_)
 					e.Control.VisibleChanged += new EventHandler(child_VisibleChanged);
 			}
-			LayoutContainer();
+			// Through the container's layout, so that controls added while it is suspended are
+			// arranged once, when it resumes.
+			container_.PerformLayout();
 		}
 
+		// When the container is shown each child says so: they are arranged once, with the first.
 		private void child_VisibleChanged(object sender, EventArgs e)
 		{
-			LayoutContainer();
+			if (((Control)sender).Visible != visibleAtLayout_.ContainsKey(sender))
+				LayoutContainer();
 		}
 
 		public void BeginInit()
@@ -395,9 +404,6 @@ namespace Syncfusion.Windows.Forms.Tools
 				cell.Control = c;
 				cell.Constraints = GetConstraints(c);
 				cell.Size = GetPreferredSize(c);
-				// Mono draws no line of a label shorter than its text: a label is as tall as that.
-				if (c is Label && c.Text.Length > 0)
-					cell.Size.Height = Math.Max(cell.Size.Height, c.PreferredSize.Height);
 				if (cell.Constraints != null && !cell.Constraints.Active)
 					cell.Constraints = null;
 				int needed = (row.Count > 0 ? hGap_ : 0) + cell.Size.Width;
@@ -431,6 +437,10 @@ namespace Syncfusion.Windows.Forms.Tools
 				{
 					if (fillers > 0 && cell.Constraints != null && cell.Constraints.FillsRow)
 						cell.Size.Width += Math.Max(0, areaWidth - width) / fillers;
+					// Mono draws no line of a label that does not fit: a label is as tall as its text
+					// needs at its width.
+					if (cell.Control is Label && cell.Control.Text.Length > 0)
+						cell.Size.Height = Math.Max(cell.Size.Height, cell.Control.GetPreferredSize(new Size(Math.Min(cell.Size.Width, areaWidth), 0)).Height);
 					FlowLayout inner = Of(cell.Control) as FlowLayout;
 					if (inner != null && inner.autoHeight_ && cell.Control.Dock != DockStyle.Fill)
 					{
@@ -465,9 +475,15 @@ namespace Syncfusion.Windows.Forms.Tools
 		{
 			Control container = ContainerControl;
 			int edgeWidth = container.Width - Math.Min(container.ClientSize.Width, container.DisplayRectangle.Width);
+			return Extent(Rows(Math.Max(0, width - edgeWidth - HorzNearMargin - HorzFarMargin)));
+		}
+
+		/// <summary>The container's height that holds these rows.</summary>
+		private int Extent(ArrayList rows)
+		{
+			Control container = ContainerControl;
 			int edgeHeight = container.Height - Math.Min(container.ClientSize.Height, container.DisplayRectangle.Height);
-			int rows = Height(Rows(Math.Max(0, width - edgeWidth - HorzNearMargin - HorzFarMargin)));
-			return TopMargin + rows + BottomMargin + edgeHeight;
+			return TopMargin + Height(rows) + BottomMargin + edgeHeight;
 		}
 
 		protected override void Arrange()
@@ -566,7 +582,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
 			if (autoHeight_ && container.Dock != DockStyle.Fill && !(container is Form))
 			{
-				int wanted = Measure(container.Width);
+				int wanted = Extent(rows);
 				if (wanted > 0 && container.Height != wanted)
 					container.Height = wanted;
 			}
