@@ -320,6 +320,9 @@ namespace Enterprise.Tests
 			Control documents = Find<Control>(editor, "gridResources");
 			Reachable(documents);
 			Assert.True(documents.Height > 100, "documents' list " + documents.Height + " pixels tall");
+			// Its toolbar shows its buttons, none on the overflow.
+			ToolStrip bar = Find<Control>(editor, "xpToolBar1").Controls.OfType<ToolStrip>().Single();
+			Assert.All(bar.Items.Cast<ToolStripItem>(), i => Assert.False(i.IsOnOverflow, i.Text + " on the overflow"));
 			name.Text = "Thesis " + tag;
 			oc.ValidateChildren();
 			Assert.Empty(Answering(Field<Button>(editor, "btnSave").PerformClick, Dump));

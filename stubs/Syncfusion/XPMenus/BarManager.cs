@@ -671,6 +671,9 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				bar_ = value ?? new Bar(null, string.Empty);
 				bar_.Changed += new EventHandler(bar_Changed);
 				Rebuild();
+				// A bar that uses its whole row spans its container's width.
+				if ((bar_.BarStyle & BarStyle.UseWholeRow) != 0)
+					Dock = DockStyle.Top;
 			}
 		}
 
