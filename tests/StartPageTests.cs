@@ -115,7 +115,17 @@ namespace Enterprise.Tests
 			{
 				page.DocumentSelected += (sender, e) => chosen = e;
 				GridDataBoundGrid documents = Find<GridDataBoundGrid>(page, "gridDocuments");
-				Assert.Empty(Answering(() => DoubleClick(documents, RowOf(documents, 2, name), 2)));
+				// The white names read on the page's blue: the transparent grid shows it.
+				int row = RowOf(documents, 2, name);
+				documents.CurrentCell.MoveTo(row, 2);
+				Rectangle cell = Rectangle.Empty;
+				documents.CellDrawn += (sender, e) => { if (e.RowIndex == row && e.ColIndex == 2) cell = e.Bounds; };
+				using (Bitmap shot = new Bitmap(documents.Width, documents.Height))
+				{
+					documents.DrawToBitmap(shot, new Rectangle(0, 0, documents.Width, documents.Height));
+					Assert.Equal(documents.Parent.BackColor.ToArgb(), shot.GetPixel(cell.Right - 6, cell.Y + 3).ToArgb());
+				}
+				Assert.Empty(Answering(() => DoubleClick(documents, row, 2)));
 			}
 			Assert.Equal(@"C:\work\" + name, chosen.Path);
 			Assert.Equal(MRUDocumentType.WordProcessor, chosen.DocType);

@@ -193,10 +193,13 @@ namespace Syncfusion.Windows.Forms.Grid
 
 	internal static class GridCellPainter
 	{
-		internal static void DrawBackground(Graphics g, Rectangle bounds, GridStyleInfo style)
+		/// <summary>A transparent grid leaves cells of the default window colour see-through.</summary>
+		internal static void DrawBackground(Graphics g, Rectangle bounds, GridStyleInfo style, bool transparent)
 		{
 			BrushInfo interior = style.Interior;
-			if (interior == null || !interior.Fill(g, bounds))
+			if (transparent && interior != null && interior.BackColor == SystemColors.Window)
+				interior = null;
+			if ((interior == null || !interior.Fill(g, bounds)) && !transparent)
 				using (SolidBrush b = new SolidBrush(SystemColors.Window))
 					g.FillRectangle(b, bounds);
 			Image img = style.BackgroundImage;
@@ -347,7 +350,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		/// <summary>Draws one cell: background, then content (OnDraw).</summary>
 		internal void Draw(Graphics g, Rectangle bounds, int row, int col, GridStyleInfo style)
 		{
-			GridCellPainter.DrawBackground(g, bounds, style);
+			GridCellPainter.DrawBackground(g, bounds, style, grid_.TransparentBackground);
 			OnDraw(g, bounds, row, col, style);
 		}
 

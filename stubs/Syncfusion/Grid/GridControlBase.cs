@@ -297,7 +297,21 @@ namespace Syncfusion.Windows.Forms.Grid
 		public BorderStyle BorderStyle
 		{
 			get { return borderStyle_; }
-			set { borderStyle_ = value; RequestLayout(); }
+			set { borderStyle_ = value; UpdateStyles(); RequestLayout(); }
+		}
+
+		/// <summary>The border lies outside the client area, as a window's edge does.</summary>
+		protected override CreateParams CreateParams
+		{
+			get
+			{
+				CreateParams cp = base.CreateParams;
+				if (borderStyle_ == BorderStyle.Fixed3D)
+					cp.ExStyle |= 0x200; // WS_EX_CLIENTEDGE
+				else if (borderStyle_ == BorderStyle.FixedSingle)
+					cp.Style |= 0x800000; // WS_BORDER
+				return cp;
+			}
 		}
 
 		/// <summary>The narrowest a column can be dragged.</summary>
@@ -602,27 +616,12 @@ namespace Syncfusion.Windows.Forms.Grid
 			return model_.ColWidths.GetSize(col);
 		}
 
-		private int BorderWidth
-		{
-			get
-			{
-				switch (borderStyle_)
-				{
-					case BorderStyle.FixedSingle: return 1;
-					case BorderStyle.Fixed3D: return 2;
-					default: return 0;
-				}
-			}
-		}
-
-		/// <summary>The area the cells are drawn in: inside the border, beside the scroll bars.</summary>
+		/// <summary>The area the cells are drawn in: the client area beside the scroll bars.</summary>
 		internal Rectangle GridArea
 		{
 			get
 			{
 				Rectangle r = ClientRectangle;
-				int b = BorderWidth;
-				r.Inflate(-b, -b);
 				if (vScroll_.Visible)
 					r.Width -= vScroll_.Width;
 				if (hScroll_.Visible)
@@ -831,9 +830,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			updatingScrollBars_ = true;
 			try
 			{
-				int b = BorderWidth;
 				Rectangle inner = ClientRectangle;
-				inner.Inflate(-b, -b);
 				int rows = LastRow, cols = model_.ColCount;
 				int totalH = RowSize(0);
 				for (int r = 1; r <= rows && totalH <= inner.Height * 4 + 1000; r++)
@@ -944,6 +941,13 @@ namespace Syncfusion.Windows.Forms.Grid
 			RequestLayout();
 		}
 
+		/// <summary>A form's scaling moves the scroll bars inside too: they are placed again.</summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+			base.ScaleCore(dx, dy);
+			RequestLayout();
+		}
+
 		protected override void OnFontChanged(EventArgs e)
 		{
 			base.OnFontChanged(e);
@@ -1024,9 +1028,20 @@ namespace Syncfusion.Windows.Forms.Grid
 				layoutPending_ = false;
 				UpdateScrollBars();
 			}
-			// A transparent grid background shows the control's own back colour.
-			using (SolidBrush bg = new SolidBrush(properties_.BackgroundColor.A == 0 ? BackColor : properties_.BackgroundColor))
-				g.FillRectangle(bg, ClientRectangle);
+			// A transparent grid background shows the parent's background behind the grid.
+			if (properties_.BackgroundColor.A == 0 && Parent != null)
+			{
+				Point o = Parent.PointToClient(PointToScreen(Point.Empty));
+				System.Drawing.Drawing2D.GraphicsState state = g.Save();
+				g.TranslateTransform(-o.X, -o.Y);
+				PaintEventArgs pe = new PaintEventArgs(g, new Rectangle(o, ClientSize));
+				InvokePaintBackground(Parent, pe);
+				InvokePaint(Parent, pe);
+				g.Restore(state);
+			}
+			else
+				using (SolidBrush bg = new SolidBrush(properties_.BackgroundColor.A == 0 ? BackColor : properties_.BackgroundColor))
+					g.FillRectangle(bg, ClientRectangle);
 			Rectangle area = GridArea;
 			List<Span> rows = VisibleRows(area);
 			List<Span> cols = VisibleCols(area);
@@ -1063,7 +1078,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			{
 				g.Clip = oldClip;
 			}
-			PaintBorder(g);
 			base.OnPaint(e);
 		}
 
@@ -1192,17 +1206,6 @@ namespace Syncfusion.Windows.Forms.Grid
 				c = Color.Green;
 			using (Pen p = new Pen(c, 2))
 				g.DrawRectangle(p, b.X + 1, b.Y + 1, b.Width - 2, b.Height - 2);
-		}
-
-		private void PaintBorder(Graphics g)
-		{
-			Rectangle r = ClientRectangle;
-			if (r.Width <= 0 || r.Height <= 0)
-				return;
-			if (borderStyle_ == BorderStyle.FixedSingle)
-				ControlPaint.DrawBorder(g, r, SystemColors.WindowFrame, ButtonBorderStyle.Solid);
-			else if (borderStyle_ == BorderStyle.Fixed3D)
-				ControlPaint.DrawBorder3D(g, r, Border3DStyle.Sunken);
 		}
 
 		#endregion
