@@ -85,6 +85,9 @@ namespace Enterprise.Tests
 		[Fact]
 		public void TheSuiteOpensTheInformationManagerWhereFactsAreAddedEditedAndDeleted()
 		{
+			// Xvfb has no window manager to maximize the window: it is given a size.
+			main.WindowState = FormWindowState.Normal;
+			main.Size = new System.Drawing.Size(1200, 900);
 			InfoManagerForm manager = Open();
 			FactsTree tree = Assert.IsType<FactsTree>(main.SidePanel.Controls[0]);
 			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -118,6 +121,10 @@ namespace Enterprise.Tests
 			GridDataBoundGrid grid = Field<GridDataBoundGrid>(manager, "gridFacts");
 			Assert.Equal(1, grid.Model.RowCount);
 			Assert.NotEqual(0, RowOf(grid, label));
+			// The one fact shows whole in the grid sized to it: no scroll bar over it, every column inside.
+			Assert.False(grid.HScrollBar.Visible || grid.VScrollBar.Visible);
+			Assert.InRange(grid.Model.ColWidths.GetTotal(1, grid.Model.ColCount), 1, grid.ClientSize.Width);
+			Assert.InRange(grid.Model.RowHeights.GetTotal(0, 1), 1, grid.ClientSize.Height);
 			tree.factCollectionNode.Expand();
 			tree.SelectedTreeNode = (InfoManagerTreeNode)tree.factCollectionNode.Nodes.Cast<TreeNodeAdv>().Single(n => n.Text.StartsWith(collection));
 			Assert.Equal(1, grid.Model.RowCount);

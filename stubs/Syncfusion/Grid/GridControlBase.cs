@@ -96,7 +96,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		private GridScrollbarMode hScrollBehavior_ = GridScrollbarMode.Automatic;
 		private GridScrollbarMode vScrollBehavior_ = GridScrollbarMode.Automatic;
 		private GridFloatCellsMode floatCellsMode_ = GridFloatCellsMode.None;
-		private BorderStyle borderStyle_ = BorderStyle.Fixed3D;
+		private BorderStyle borderStyle_ = BorderStyle.None;
 		private int minResizeColSize_ = 5;
 
 		// mouse state
