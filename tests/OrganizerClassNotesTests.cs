@@ -177,6 +177,8 @@ namespace Enterprise.Tests
 
 			// New Note, titled and written; bold from the formatting bar.
 			Assert.Empty(Answering(Field<Button>(notes, "btnNewNote").PerformClick, Dump));
+			// The title is typed at once: the keys go to its editor, which has the focus.
+			Assert.True(((Syncfusion.Windows.Forms.Grid.GridTextBoxCellRenderer)list.CurrentCell.Renderer).TextBox.Focused);
 			Title(list, "Lab " + tag);
 			tern.InsertTerText("Microscopes", true);
 			tern.SelectTerText(0, 0, 0, 5, true);

@@ -1743,6 +1743,43 @@ namespace Syncfusion.Windows.Forms.Grid
 			base.OnGotFocus(e);
 			model_.ActiveView = this;
 			Invalidate();
+			// focus given to a grid whose cell is being edited goes on to the cell's editor
+			if (currentCell_.IsEditing && currentCell_.Renderer.Control != null && currentCell_.Renderer.Control.Visible)
+				currentCell_.Renderer.Control.Select();
+		}
+
+		/// <summary>Focuses the grid, and again once its window is active (a message box just
+		/// closed: Mono's activation of a main window then gives the focus to its active document
+		/// window instead of back to the control that had it).</summary>
+		internal void FocusOnceActive()
+		{
+			Focus();
+			Form form = FindForm();
+			if (form != null && form.IsMdiContainer && Form.ActiveForm != form)
+				Application.AddMessageFilter(new RefocusOnActivate(this, form.Handle));
+		}
+
+		private sealed class RefocusOnActivate : IMessageFilter
+		{
+			private readonly GridControlBase grid_;
+			private readonly IntPtr form_;
+			private readonly int until_ = Environment.TickCount + 3000;
+
+			internal RefocusOnActivate(GridControlBase grid, IntPtr form)
+			{
+				grid_ = grid;
+				form_ = form;
+			}
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				bool activated = m.Msg == 0x0006 && m.HWnd == form_ && m.WParam != IntPtr.Zero; // WM_ACTIVATE
+				if (activated || Environment.TickCount > until_)
+					Application.RemoveMessageFilter(this);
+				if (activated && !grid_.IsDisposed)
+					grid_.BeginInvoke((MethodInvoker)delegate { if (!grid_.IsDisposed) grid_.Focus(); });
+				return false;
+			}
 		}
 
 		protected override void OnLostFocus(EventArgs e)

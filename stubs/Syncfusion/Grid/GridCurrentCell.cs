@@ -142,7 +142,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			else
 				grid_.EnsureCellVisible(row_, col_);
 			if ((options & GridSetCurrentCellOptions.SetFocus) != 0)
-				grid_.Focus();
+				grid_.FocusOnceActive();
 		}
 
 		/// <summary>Puts the current cell on another row without events (the bound list moved
