@@ -203,7 +203,11 @@ namespace Enterprise.Tests
 					Type(grid, 1, 3, "Varchar");
 					Type(grid, 1, 4, "30");
 					Type(grid, 1, 5, "Sparrow");
-					Type(grid, 2, 1, "Count");
+					// The second name typed straight into its cell, no F2: the first key opens the editor.
+					grid.CurrentCell.MoveTo(2, 1);
+					typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs('C') });
+					grid.CurrentCell.Renderer.ControlText += "ount";
+					grid.CurrentCell.EndEdit();
 					Type(grid, 2, 3, "Int");
 					Type(grid, 2, 5, "2");
 					Type(grid, 3, 1, "Seen");
