@@ -1753,9 +1753,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			if (currentCell_.IsEditing)
 				currentCell_.Renderer.FocusEditor();
 			Invalidate();
-			// focus given to a grid whose cell is being edited goes on to the cell's editor
-			if (currentCell_.IsEditing && currentCell_.Renderer.Control != null && currentCell_.Renderer.Control.Visible)
-				currentCell_.Renderer.Control.Select();
 		}
 
 		/// <summary>Focuses the grid, and again once its window is active (a message box just
