@@ -208,6 +208,11 @@ namespace Enterprise.Tests
 					Assert.Empty(Answering(() => topic.PerformClick()));
 					Assert.StartsWith(topic.Text + "\r\n", Shown(Find<WebControl>(howDoI, "webControl")));
 				}
+				// The page fills the web control, not one line of it.
+				Control view = Find<WebControl>(howDoI, "webControl");
+				while (!(view is TextBox))
+					view = view.Controls[0];
+				Assert.Equal(Find<WebControl>(howDoI, "webControl").Height, view.Height);
 				Assert.Empty(Answering(() => ClickLink(howDoI, "lnkGettingStarted")));
 				Assert.True(page.HomePageActive);
 

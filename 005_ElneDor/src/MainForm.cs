@@ -109,7 +109,6 @@ namespace ElneDor
 			// The start page is the first window; its selections open the modules' windows.
 			this.startPage = new RenleDor.StartPage();
 			this.startPage.MdiParent = this;
-			this.startPage.WindowState = FormWindowState.Maximized;
 			this.startPage.DocumentSelected += new RenleDor.DocumentSelectedEventHandler(OnDocumentSelected);
 			this.startPage.AssignmentSelected += delegate(object sender, System.Data.DataRow assignment)
 			{
@@ -129,7 +128,13 @@ namespace ElneDor
 					if (module is RenvaBex.NotesHome)
 						((RenvaBex.NotesHome)module).RefreshPanel(this.SidePanel.Width);
 			};
-			this.startPage.Show();
+			// Maximized once the menu bar is made: Mono gives a child maximized before that a menu
+			// strip of its own.
+			this.Load += delegate
+			{
+				this.startPage.WindowState = FormWindowState.Maximized;
+				this.startPage.Show();
+			};
 			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
 		}
 

@@ -33,6 +33,15 @@ namespace AxSHDocVw
 			Controls.Add(view);
 		}
 
+		/// <summary>Mono sizes a text box made while hidden to one line once it shows: the page
+		/// fills the control again.</summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible)
+				view.Bounds = ClientRectangle;
+		}
+
 		/// <summary>The form holding the control; kept, as the ActiveX host needed it.</summary>
 		public ContainerControl ContainingControl { get; set; }
 
