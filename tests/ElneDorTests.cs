@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using AlroNor;
 using ElneDor;
 using Xunit;
+using static Enterprise.Tests.SpreadsheetTests;
+using static Enterprise.Tests.OrganizerAssignmentsTests;
 
 namespace Enterprise.Tests
 {
@@ -156,6 +158,110 @@ namespace Enterprise.Tests
 				File.WriteAllText(config, saved);
 				DataAccess.UpdateRemaindersConfig("DefalultRedColorAlert", red.ToString());
 				DataAccess.UpdateRemaindersConfig("DefalultYellowColorAlert", yellow.ToString());
+			}
+		}
+
+		[Fact]
+		public void TheEditMenuActsOnTheClassNoteOfTheActiveOrganizerWindow()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			int classId = NewClass(tag);
+			using (MainForm main = new MainForm())
+			{
+				RenvaBex.OrgCenterForm orgCenter = Suite.Open<RenvaBex.OrgCenterForm>(main, "View", "Organization Center");
+				Answering(() => orgCenter.PerformAction(new RenvaBex.Actions.SimpleRecordAction(RenvaBex.Actions.OrgCenterRecordActionType.View, RenvaBex.Actions.OrgCenterRecordType.Class, classId)));
+				Answering(() => orgCenter.Tree.SelectClassNotes(classId));
+				RenvaBex.NotesEditor editor = Suite.Field<RenvaBex.ClassHome>(orgCenter, "classHome1").notesEditor1;
+				Edits(main, Suite.Field<SubSystems.TE.Tern>(editor, "tern1"));
+				RenvaBex.NotesHome notes = Suite.Open<RenvaBex.NotesHome>(main, "View", "Class Notes");
+				Answering(() => Pick(Suite.Field<ComboBox>(notes, "cmbClass"), "Dept " + tag));
+				Edits(main, Suite.Field<SubSystems.TE.Tern>(notes, "tern1"));
+			}
+		}
+
+		/// <summary>Typing, then Edit > Undo, Select All, Cut, Paste and Copy in the window shown.</summary>
+		static void Edits(MainForm main, SubSystems.TE.Tern tern)
+		{
+			Action<string> edit = item => Suite.Item(main.MainMenuStrip.Items, "Edit", item).PerformClick();
+			tern.RTFOutput = false;
+			tern.InsertTerText("Cells divide", true);
+			tern.InsertTerText(" twice", true);
+			edit("Undo");
+			Assert.Equal("Cells divide", tern.Data.Trim());
+			edit("Select All");
+			edit("Cut");
+			Assert.Equal("", tern.Data.Trim());
+			edit("Paste");
+			edit("Paste");
+			Assert.Equal("Cells divideCells divide", tern.Data.Trim());
+			edit("Select All");
+			edit("Copy");
+			Assert.Equal("Cells divideCells divide", Clipboard.GetText().Trim());
+			tern.RTFOutput = true;
+		}
+
+		[Fact]
+		public void TheStartPageListsADocumentSavedAndAnAssignmentMadeWhenItComesForward()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			string path = Path.Combine(Path.GetTempPath(), "plan" + tag + ".rtf");
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				Suite.Item(main.MainMenuStrip.Items, "File", "New", "Word Processor Document").PerformClick();
+				EVRIREN.WordProcDoc document = Application.OpenForms.OfType<EVRIREN.WordProcDoc>().Single();
+				Find<SubSystems.TE.Tern>(document, "tern1").InsertTerText("Essay plan", true);
+				Answering(() => Suite.Item(document.MainMenuStrip.Items, "File", "Save").PerformClick(), FileName(path, 1));
+				document.Dispose();
+				RenleDor.StartPage page = main.MdiChildren.OfType<RenleDor.StartPage>().Single();
+				Func<string, string[]> listed = grid => Enumerable.Range(1, Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(page, grid).Model.RowCount)
+					.Select(r => Find<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(page, grid)[r, 2].Text).ToArray();
+				// Back in the main window (activated, as the window manager does when it is clicked).
+				typeof(Form).GetMethod("OnActivated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { EventArgs.Empty });
+				Assert.Contains(listed("gridDocuments"), name => name.EndsWith("plan" + tag + ".rtf"));
+				// An assignment made while the Organization Center is in front; then the start page.
+				Suite.Open<RenvaBex.OrgCenterForm>(main, "View", "Organization Center");
+				AddAssignment(NewClass(tag), "Lab " + tag, DateTime.Today.AddDays(3));
+				page.Activate();
+				Assert.Contains("Lab " + tag, listed("gridAssignments"));
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void OptionsCopiesABackgroundPictureChosenByALinuxPathForTheNotesWindows()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			string picture = Path.Combine(Path.GetTempPath(), "sky" + tag + ".bmp");
+			string copy = Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", "sky" + tag + ".bmp");
+			new System.Drawing.Bitmap(30, 20).Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+			string config = Path.Combine(Application.StartupPath, "Config.xml"), saved = File.ReadAllText(config);
+			try
+			{
+				using (MainForm main = new MainForm())
+				{
+					RenvaBex.NotesHome notes = Suite.Open<RenvaBex.NotesHome>(main, "View", "Class Notes");
+					System.Drawing.Image preview = null;
+					Answering(() => Suite.Item(main.MainMenuStrip.Items, "Tools", "Options...").PerformClick(), On<InformationPopUp>(o => o.BeginInvoke(new Action(() =>
+					{
+						Find<TextBox>(o, "txtName").Text = "Ada";
+						Find<TabControl>(o, "tabControl1").SelectedIndex = 2;
+						Find<TextBox>(o, "txtBkgrdFile").Text = picture;
+						Find<Button>(o, "btnPicPreview").PerformClick();
+						preview = Find<PictureBox>(o, "picBxPreview").Image;
+						Find<Button>(o, "btnOk").PerformClick();
+					}))));
+					Assert.Equal(new System.Drawing.Size(30, 20), preview.Size);
+					Assert.True(File.Exists(copy));
+					Assert.Contains("value=\"sky" + tag + ".bmp\"", File.ReadAllText(config));
+					Assert.EndsWith("sky" + tag + ".bmp", Suite.Field<string>(notes, "fileName"));
+				}
+			}
+			finally
+			{
+				File.WriteAllText(config, saved);
+				File.Delete(copy);
+				File.Delete(picture);
 			}
 		}
 	}

@@ -202,7 +202,7 @@ namespace Enterprise.Tests
 			return DataAccess.CreateClass(cls);
 		}
 
-		static int AddAssignment(int classId, string name, DateTime due)
+		internal static int AddAssignment(int classId, string name, DateTime due)
 		{
 			DataTable assignments = DataAccess.GetAssignmentDetails(-1);
 			DataRow a = assignments.NewRow();

@@ -510,7 +510,7 @@ namespace ElneDor
 				if(!txtBkgrdFile.Text.Trim().Equals(String.Empty))
 				{
 					string	strPicFilePath			= this.txtBkgrdFile.Text.Trim();
-					string[] strArrPicFilePath		= strPicFilePath.Split('\\');
+					string[] strArrPicFilePath		= strPicFilePath.Split('\\', '/');
 					string strPicFile				= strArrPicFilePath[strArrPicFilePath.Length-1];
 					// The chosen image is copied into the Templates\BackgroundTemplates folder
 					// under the startup path, and only the file name goes to Config.xml. If a file
@@ -554,7 +554,7 @@ namespace ElneDor
 					else if(node.Attributes[0].InnerXml == IMG_FILE)
 					{
 						string strImgFileName			= this.txtBkgrdFile.Text.Trim();
-						string[] strArrImgFileName		= strImgFileName.Split('\\');
+						string[] strArrImgFileName		= strImgFileName.Split('\\', '/');
 						string strImgFile				= strArrImgFileName[strArrImgFileName.Length-1];
 						node.Attributes[1].Value		= strImgFile;
 						break;
@@ -651,9 +651,10 @@ namespace ElneDor
 			if(!txtBkgrdFile.Text.Trim().Equals(string.Empty))
 			{
 				picBxPreview.Image			= null;
-				// Image.FromFile keeps the file open for as long as the image lives. Clearing
-				// Image first drops the control's hold on the previous image.
-				picBxPreview.Image			= Image.FromFile(txtBkgrdFile.Text);
+				// A copy of the picture is shown and the file closed: under Mono a picture box sized
+				// to a picture read straight from its file draws nothing.
+				using (Image picture = Image.FromFile(txtBkgrdFile.Text))
+					picBxPreview.Image		= new Bitmap(picture);
 				// The picture box is sized to the image so the auto-scrolling panel can scroll
 				// over a larger picture.
 				picBxPreview.Size			= picBxPreview.Image.Size;

@@ -91,7 +91,13 @@ namespace ElneDor
 			// The modules' own File and Edit items merge into these (MergeOrder 10 and 20).
 			this.mnuNew = NewMenu("&New", 0, this.brItmNewDocument, this.brItmNewOutline, this.brItmNewSpreadsheet);
 			this.mnuFile = NewMenu("&File", 10, this.mnuNew, this.brItmExit);
-			this.mnuEdit = NewMenu("&Edit", 20);
+			// Edit acts on the class note of the active organizer window.
+			this.mnuEdit = NewMenu("&Edit", 20,
+				NewItem("&Undo", delegate { EditNote(o => o.UndoTern(), n => n.UndoTern()); }),
+				NewItem("Cu&t", delegate { EditNote(o => o.CutTernText(), n => n.Cut()); }),
+				NewItem("&Copy", delegate { EditNote(o => o.CopyTernText(), n => n.Copy()); }),
+				NewItem("&Paste", delegate { EditNote(o => o.PasteTernText(), n => n.Paste()); }),
+				NewItem("Select &All", delegate { EditNote(o => o.SelectAllTernText(), n => n.SelectAll()); }));
 			this.mnuView = NewMenu("&View", 30, this.brItmOrgCenter, this.brItmClassNotes, this.brItmCalendar, this.brItmInformationManager, this.brItmReferenceManager, this.brItmPenNotes);
 			this.mnuEditFlashCards = NewMenu("&Edit Flash Cards", 0);
 			this.mnuEditFlashCards.BeforePopup += new CancelEventHandler(OnFlashCardsBeforePopup);
@@ -136,6 +142,22 @@ namespace ElneDor
 				this.startPage.Show();
 			};
 			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
+			// The start page lists what was saved or made meanwhile each time it comes forward.
+			EventHandler refresh = delegate
+			{
+				if (this.ActiveMdiChild == this.startPage)
+					this.startPage.PopulateGrids();
+			};
+			this.Activated += refresh;
+			this.MdiChildActivate += refresh;
+		}
+
+		private void EditNote(Action<RenvaBex.OrgCenterForm> orgCenter, Action<RenvaBex.NotesHome> notes)
+		{
+			if (this.ActiveMdiChild is RenvaBex.OrgCenterForm)
+				orgCenter((RenvaBex.OrgCenterForm)this.ActiveMdiChild);
+			else if (this.ActiveMdiChild is RenvaBex.NotesHome)
+				notes((RenvaBex.NotesHome)this.ActiveMdiChild);
 		}
 
 		private BarItem NewItem(string text, EventHandler click)
@@ -387,7 +409,9 @@ namespace ElneDor
 		{
 			using (InformationPopUp options = new InformationPopUp())
 			{
-				options.ShowDialog(this);
+				// The notes windows take a new background picture.
+				if (options.ShowDialog(this) == DialogResult.OK)
+					OnNotesBackgroundChanged(this, EventArgs.Empty);
 			}
 		}
 
