@@ -122,12 +122,19 @@ namespace Enterprise.Tests
 			OutlinerForm f = Outliner();
 			Type(f, "Cells", Keys.Enter, '\r');
 			Type(f, "Nucleus", Keys.Tab, '\t');
-			Type(f, "", Keys.Enter, '\r');
+			Key(Find<TextBox>(Tree(f).ActiveEditor, "textBox"), Keys.Enter, '\r');
 			Type(f, "Waxll");
 			TextBox box = Find<TextBox>(Tree(f).ActiveEditor, "textBox");
 			box.Select(2, 0);
 			Key(box, Keys.Delete);
 			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+
+			// A click in the text pane scrolls nothing: the text's first line stays in view.
+			OutlineElementEditor editor = Field<OutlineElementEditor>(f, "outlineElementEditor");
+			OrganizerAssignmentsTests.Send(Text(f), 0x201, 1, 0x00200020);
+			OrganizerAssignmentsTests.Send(Text(f), 0x202, 0, 0x00200020);
+			Assert.True(Text(f).Focused);
+			Assert.Equal(editor.ClientRectangle, Field<Panel>(editor, "panel1").Bounds);
 
 			Assert.Empty(Menu(f, "Outliner", "Move Up"));
 			Assert.Equal("1. Cells\n  1.1. Wall\n  1.2. Nucleus", Outline(f));
@@ -286,7 +293,14 @@ namespace Enterprise.Tests
 			list.SelectedIndex = list.FindStringExact("Osmosis " + tag);
 			Assert.Empty(Answering(Find<Button>(facts, "btnInsert").PerformClick));
 			Assert.Contains("Osmosis " + tag + ": Water crosses membranes", Plain(f));
-			facts.Close();
+
+			// Close, and Escape (a key message to the list), close the window.
+			Find<Button>(facts, "btnClose").PerformClick();
+			Assert.True(facts.IsDisposed);
+			Item(f.MainMenuStrip.Items, "Insert", "Insert Fact...").PerformClick();
+			facts = Application.OpenForms.OfType<FenveRix.FactsPopupForm>().Single();
+			OrganizerAssignmentsTests.Send(Find<ListBox>(facts, "lstFacts"), 0x100, (int)Keys.Escape);
+			Assert.True(facts.IsDisposed);
 		}
 
 		[Fact]

@@ -73,6 +73,7 @@ namespace FenveRix
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Text = "&Close";
 			this.btnClose.DialogResult = DialogResult.Cancel;
+			this.btnClose.Click += delegate { Close(); };
 			this.pnlInsert.Controls.Add(this.btnInsert);
 			this.pnlInsert.Controls.Add(this.btnClose);
 			this.pnlInsert.Dock = DockStyle.Bottom;

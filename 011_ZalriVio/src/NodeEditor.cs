@@ -348,11 +348,14 @@ namespace ZalriVio {
 					e.Handled = true; // Mono's text box puts the tab in on KeyDown, not KeyPress
 					// Shift+Tab promotes and plain Tab demotes. AcceptsTab keeps Tab from moving
 					// focus out of the textbox.
+					int caret = this.textBox.SelectionStart;
 					if ((e.Modifiers & Keys.Shift) == Keys.Shift) {
 						this.RepositoryItemNodeEditor.RaisePromoteRequest();
 					} else {
 						this.RepositoryItemNodeEditor.RaiseDemoteRequest();
 					}
+					// The editor shown again on the moved entry puts the caret at its start (OnEnter).
+					this.textBox.SelectionStart = caret;
 				}
 			} catch (Exception x) {
 				CalvaZo.ErrorReportForm.ShowDialog(x.Message,x);

@@ -312,7 +312,6 @@ namespace ZalriVio
       // 
       // outlineElementEditor
       // 
-      this.outlineElementEditor.AutoScroll = true;
       this.outlineElementEditor.Dock = System.Windows.Forms.DockStyle.Top;
       this.outlineElementEditor.IsDirty = false;
       this.outlineElementEditor.Location = new System.Drawing.Point(5, 0);
