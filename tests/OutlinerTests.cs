@@ -529,49 +529,35 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
-		public void ANewOutlineOfTheAssignmentStartsFromATemplate()
+		public void ANewOutlineOfTheAssignmentStartsFromTheShippedTemplate()
 		{
 			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
-			string folder = Path.Combine(Path.Combine(Application.StartupPath, "Templates"), "Outliner");
-			string template = Path.Combine(folder, "essay-" + tag + ".seo");
-			Directory.CreateDirectory(folder);
-			OutlinerForm blank = Outliner();
-			Type(blank, "Introduction", Keys.Enter, '\r');
-			Type(blank, "Conclusion");
-			Tree(blank).PostEditor();
-			blank.SaveOutlineToFile(template);
-			Answering(blank.Close, Press("No"));
-			try
-			{
-				int assignment;
-				OutlinerForm f = Linked(tag, out assignment);
-				string seo = Path.Combine(dir, "draft.seo");
-				Syncfusion.Windows.Forms.Tools.XPMenus.BarItem item = Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(Field<EVRIREN.ResourceManagerGrid>(f, "resManagerGrid"), "cmdNewOutlineFromTemplate");
-				Assert.Equal(new[] { "Create new outliner document", "New Document" }, Answering(() => typeof(Syncfusion.Windows.Forms.Tools.XPMenus.BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null),
-					g =>
-					{
-						if (g.GetType().Name != "DialogForm" || g.Text != "Create new outliner document")
-							return false;
-						g.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = seo;
-						return Press("Save")(g);
-					},
-					On<CalvaZo.NewDocumentForm>(d => d.BeginInvoke(new Action(() =>
-					{
-						ListBox list = Find<ListBox>(d, "lstTemplates");
-						list.SelectedIndex = list.FindStringExact(Path.GetFileName(template));
-						Find<Button>(d, "btnOK").PerformClick();
-					})))));
-				OutlinerForm g2 = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
-				Assert.Equal("1. Introduction\n2. Conclusion", Outline(g2));
-				Assert.Equal("draft - ElneDor Outliner Document", g2.Text);
-				Assert.Equal(assignment, g2.CurrentAssignmentKey);
-				Assert.Contains("Conclusion", System.IO.File.ReadAllText(seo));
-				Assert.DoesNotContain("draft", System.IO.File.ReadAllText(template));
-			}
-			finally
-			{
-				System.IO.File.Delete(template);
-			}
+			string template = Path.Combine(Path.Combine(Path.Combine(Application.StartupPath, "Templates"), "Outliner"), "Essay.seo");
+			string shipped = System.IO.File.ReadAllText(template);
+			int assignment;
+			OutlinerForm f = Linked(tag, out assignment);
+			string seo = Path.Combine(dir, "draft.seo");
+			Syncfusion.Windows.Forms.Tools.XPMenus.BarItem item = Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(Field<EVRIREN.ResourceManagerGrid>(f, "resManagerGrid"), "cmdNewOutlineFromTemplate");
+			Assert.Equal(new[] { "Create new outliner document", "New Document" }, Answering(() => typeof(Syncfusion.Windows.Forms.Tools.XPMenus.BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null),
+				g =>
+				{
+					if (g.GetType().Name != "DialogForm" || g.Text != "Create new outliner document")
+						return false;
+					g.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = seo;
+					return Press("Save")(g);
+				},
+				On<CalvaZo.NewDocumentForm>(d => d.BeginInvoke(new Action(() =>
+				{
+					ListBox list = Find<ListBox>(d, "lstTemplates");
+					list.SelectedIndex = list.FindStringExact("Essay.seo");
+					Find<Button>(d, "btnOK").PerformClick();
+				})))));
+			OutlinerForm g2 = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
+			Assert.Equal("1. Introduction\n  1.1. Thesis statement\n2. Body\n  2.1. First point\n  2.2. Second point\n3. Conclusion", Outline(g2));
+			Assert.Equal("draft - ElneDor Outliner Document", g2.Text);
+			Assert.Equal(assignment, g2.CurrentAssignmentKey);
+			Assert.Contains("Conclusion", System.IO.File.ReadAllText(seo));
+			Assert.Equal(shipped, System.IO.File.ReadAllText(template));
 		}
 
 	}
