@@ -122,12 +122,19 @@ namespace Enterprise.Tests
 			OutlinerForm f = Outliner();
 			Type(f, "Cells", Keys.Enter, '\r');
 			Type(f, "Nucleus", Keys.Tab, '\t');
-			Type(f, "", Keys.Enter, '\r');
+			Key(Find<TextBox>(Tree(f).ActiveEditor, "textBox"), Keys.Enter, '\r');
 			Type(f, "Waxll");
 			TextBox box = Find<TextBox>(Tree(f).ActiveEditor, "textBox");
 			box.Select(2, 0);
 			Key(box, Keys.Delete);
 			Assert.Equal("1. Cells\n  1.1. Nucleus\n  1.2. Wall", Outline(f));
+
+			// A click in the text pane scrolls nothing: the text's first line stays in view.
+			OutlineElementEditor editor = Field<OutlineElementEditor>(f, "outlineElementEditor");
+			OrganizerAssignmentsTests.Send(Text(f), 0x201, 1, 0x00200020);
+			OrganizerAssignmentsTests.Send(Text(f), 0x202, 0, 0x00200020);
+			Assert.True(Text(f).Focused);
+			Assert.Equal(editor.ClientRectangle, Field<Panel>(editor, "panel1").Bounds);
 
 			Assert.Empty(Menu(f, "Outliner", "Move Up"));
 			Assert.Equal("1. Cells\n  1.1. Wall\n  1.2. Nucleus", Outline(f));
@@ -279,7 +286,14 @@ namespace Enterprise.Tests
 			list.SelectedIndex = list.FindStringExact("Osmosis " + tag);
 			Assert.Empty(Answering(Find<Button>(facts, "btnInsert").PerformClick));
 			Assert.Contains("Osmosis " + tag + ": Water crosses membranes", Plain(f));
-			facts.Close();
+
+			// Close, and Escape (a key message to the list), close the window.
+			Find<Button>(facts, "btnClose").PerformClick();
+			Assert.True(facts.IsDisposed);
+			Item(f.MainMenuStrip.Items, "Insert", "Insert Fact...").PerformClick();
+			facts = Application.OpenForms.OfType<FenveRix.FactsPopupForm>().Single();
+			OrganizerAssignmentsTests.Send(Find<ListBox>(facts, "lstFacts"), 0x100, (int)Keys.Escape);
+			Assert.True(facts.IsDisposed);
 		}
 
 		[Fact]
@@ -508,49 +522,35 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
-		public void ANewOutlineOfTheAssignmentStartsFromATemplate()
+		public void ANewOutlineOfTheAssignmentStartsFromTheShippedTemplate()
 		{
 			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
-			string folder = Path.Combine(Path.Combine(Application.StartupPath, "Templates"), "Outliner");
-			string template = Path.Combine(folder, "essay-" + tag + ".seo");
-			Directory.CreateDirectory(folder);
-			OutlinerForm blank = Outliner();
-			Type(blank, "Introduction", Keys.Enter, '\r');
-			Type(blank, "Conclusion");
-			Tree(blank).PostEditor();
-			blank.SaveOutlineToFile(template);
-			Answering(blank.Close, Press("No"));
-			try
-			{
-				int assignment;
-				OutlinerForm f = Linked(tag, out assignment);
-				string seo = Path.Combine(dir, "draft.seo");
-				Syncfusion.Windows.Forms.Tools.XPMenus.BarItem item = Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(Field<EVRIREN.ResourceManagerGrid>(f, "resManagerGrid"), "cmdNewOutlineFromTemplate");
-				Assert.Equal(new[] { "Create new outliner document", "New Document" }, Answering(() => typeof(Syncfusion.Windows.Forms.Tools.XPMenus.BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null),
-					g =>
-					{
-						if (g.GetType().Name != "DialogForm" || g.Text != "Create new outliner document")
-							return false;
-						g.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = seo;
-						return Press("Save")(g);
-					},
-					On<CalvaZo.NewDocumentForm>(d => d.BeginInvoke(new Action(() =>
-					{
-						ListBox list = Find<ListBox>(d, "lstTemplates");
-						list.SelectedIndex = list.FindStringExact(Path.GetFileName(template));
-						Find<Button>(d, "btnOK").PerformClick();
-					})))));
-				OutlinerForm g2 = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
-				Assert.Equal("1. Introduction\n2. Conclusion", Outline(g2));
-				Assert.Equal("draft - ElneDor Outliner Document", g2.Text);
-				Assert.Equal(assignment, g2.CurrentAssignmentKey);
-				Assert.Contains("Conclusion", System.IO.File.ReadAllText(seo));
-				Assert.DoesNotContain("draft", System.IO.File.ReadAllText(template));
-			}
-			finally
-			{
-				System.IO.File.Delete(template);
-			}
+			string template = Path.Combine(Path.Combine(Path.Combine(Application.StartupPath, "Templates"), "Outliner"), "Essay.seo");
+			string shipped = System.IO.File.ReadAllText(template);
+			int assignment;
+			OutlinerForm f = Linked(tag, out assignment);
+			string seo = Path.Combine(dir, "draft.seo");
+			Syncfusion.Windows.Forms.Tools.XPMenus.BarItem item = Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(Field<EVRIREN.ResourceManagerGrid>(f, "resManagerGrid"), "cmdNewOutlineFromTemplate");
+			Assert.Equal(new[] { "Create new outliner document", "New Document" }, Answering(() => typeof(Syncfusion.Windows.Forms.Tools.XPMenus.BarItem).GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null),
+				g =>
+				{
+					if (g.GetType().Name != "DialogForm" || g.Text != "Create new outliner document")
+						return false;
+					g.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = seo;
+					return Press("Save")(g);
+				},
+				On<CalvaZo.NewDocumentForm>(d => d.BeginInvoke(new Action(() =>
+				{
+					ListBox list = Find<ListBox>(d, "lstTemplates");
+					list.SelectedIndex = list.FindStringExact("Essay.seo");
+					Find<Button>(d, "btnOK").PerformClick();
+				})))));
+			OutlinerForm g2 = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);
+			Assert.Equal("1. Introduction\n  1.1. Thesis statement\n2. Body\n  2.1. First point\n  2.2. Second point\n3. Conclusion", Outline(g2));
+			Assert.Equal("draft - ElneDor Outliner Document", g2.Text);
+			Assert.Equal(assignment, g2.CurrentAssignmentKey);
+			Assert.Contains("Conclusion", System.IO.File.ReadAllText(seo));
+			Assert.Equal(shipped, System.IO.File.ReadAllText(template));
 		}
 
 	}
