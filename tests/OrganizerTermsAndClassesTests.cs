@@ -131,21 +131,36 @@ namespace Enterprise.Tests
 		}
 
 		/// <summary>The calendar's appointments for the class (lecture and lab keys).</summary>
-		static int Meetings(int classKey)
+		static Infragistics.Win.UltraWinSchedule.Appointment[] Meetings(int classKey)
 		{
-			return AlroNor.Calendar.CalendarDataStore.CalendarInfo.Appointments.Cast<Infragistics.Win.UltraWinSchedule.Appointment>().Count(a =>
+			return AlroNor.Calendar.CalendarDataStore.CalendarInfo.Appointments.Cast<Infragistics.Win.UltraWinSchedule.Appointment>().Where(a =>
 			{
 				AlroNor.Calendar.AppointmentKey k;
 				try { k = AlroNor.Calendar.AppointmentKeyParser.GetAppointmentKey(a); }
 				catch (Exception) { return false; }
 				return k.KeyValue == classKey && (k.KeyType == AlroNor.Calendar.AppointmentKeyType.ClassLecture || k.KeyType == AlroNor.Calendar.AppointmentKeyType.ClassLab);
-			});
+			}).ToArray();
 		}
 
 		static void Type(Control box, string text)
 		{
 			box.Text = text;
 			Validate(box);
+		}
+
+		/// <summary>A day's weeks picked, then its times typed, focus leaving the times and the day.</summary>
+		static void Times(ClassDaySchedule day, string weeks, string start, string end)
+		{
+			day.WeeksScheduled = weeks;
+			Type(Field<Syncfusion.Windows.Forms.Tools.DateTimePickerAdv>(day.TimeRangeSelector, "dtpStartTime"), start);
+			Type(Field<Syncfusion.Windows.Forms.Tools.DateTimePickerAdv>(day.TimeRangeSelector, "dtpEndTime"), end);
+			Validate(day.TimeRangeSelector);
+			Validate(day);
+		}
+
+		static string[] Schedule(int classKey)
+		{
+			return DataAccess.GetClassSchedulesForClass(classKey).Select().Select(r => r["DayOfWeek"] + Convert.ToDateTime(r["Lecture_start"]).ToString(" HH:mm ") + r["Lecture_minutes"] + " " + r["WeeksScheduled"]).OrderBy(d => d).ToArray();
 		}
 
 		[Fact]
@@ -182,13 +197,13 @@ namespace Enterprise.Tests
 			DataRow[] schedule = DataAccess.GetClassSchedulesForClass(classKey).Select();
 			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, schedule.Select(r => Convert.ToInt32(r["DayOfWeek"])).OrderBy(d => d));
 			Assert.All(schedule, r => Assert.Equal("All", r["WeeksScheduled"]));
-			Assert.True(Meetings(classKey) > 0);
+			Assert.NotEmpty(Meetings(classKey));
 
 			// The class summary page: the class and its weekly schedule.
 			Assert.Equal(ClassHomeTabs.Summary, home.SelectedTab);
 			Assert.Equal(classKey, Convert.ToInt32(home.Class["Class_key"]));
 
-			// Edit Class: renamed, scheduled per day, Monday in odd weeks and Tuesday in even weeks.
+			// Edit Class: renamed, scheduled per day: Tuesday 2 to 4 PM, Friday 8:15 to 9:45 AM in odd weeks.
 			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Organization Center", "Edit Class").PerformClick()));
 			Assert.Equal(ClassHomeTabs.ClassSetup, home.SelectedTab);
 			Type(Field<TextBox>(editor, "txtClassDescription"), className + " II");
@@ -201,18 +216,27 @@ namespace Enterprise.Tests
 			Validate(classStart);
 			classEnd.Value = new DateTime(2032, 5, 14);
 			Validate(classEnd);
+			foreach (int day in new[] { 1, 3, 4 })
+				Field<CheckBox[]>(editor, "dayOfWeekCheckboxes_")[day].Checked = false;
 			ClassDaySchedule[] days = Field<ClassDaySchedule[]>(editor, "dailyScheduleEditors_");
-			days[1].WeeksScheduled = "Odd";
-			Validate(days[1]);
-			days[2].WeeksScheduled = "Even";
-			Validate(days[2]);
+			Times(days[2], "All", "02:00 PM", "04:00 PM");
+			Times(days[5], "Odd", "08:15 AM", "09:45 AM");
 			Assert.Empty(Answering(() => Field<Button>(editor, "btnCancelSave").PerformClick()));
 			DataRow details = DataAccess.GetClassDetails(classKey).Rows[0];
 			Assert.Equal(className + " II", details["Class_description"]);
 			Assert.False(Convert.ToBoolean(details["OverrideTermDates"]));
-			schedule = DataAccess.GetClassSchedulesForClass(classKey).Select();
-			Assert.Equal(new[] { "1Odd", "2Even", "3All", "4All", "5All" }, schedule.Select(r => r["DayOfWeek"] + "" + r["WeeksScheduled"]).OrderBy(d => d));
-			Assert.True(Meetings(classKey) > 0);
+			Assert.Equal(new[] { "2 14:00 120 All", "5 08:15 90 Odd" }, Schedule(classKey));
+			// The calendar: Tuesdays 2 to 4 PM, Fridays 8:15 to 9:45 AM every other week.
+			Assert.Equal(new[] { "Friday 08:15-09:45", "Tuesday 14:00-16:00" }, Meetings(classKey).Select(a => a.StartDateTime.ToString("dddd HH:mm-") + a.EndDateTime.ToString("HH:mm")).Distinct().OrderBy(d => d));
+			DateTime[] fridays = Meetings(classKey).Select(a => a.StartDateTime).Where(d => d.DayOfWeek == DayOfWeek.Friday).OrderBy(d => d).ToArray();
+			Assert.All(fridays.Skip(1).Zip(fridays, (next, last) => (next - last).Days), gap => Assert.Equal(14, gap));
+			// Edit Class shows each day's own times; Friday's end moved to 10 AM.
+			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Organization Center", "Edit Class").PerformClick()));
+			Assert.Equal(new[] { "02:00 PM", "04:00 PM", "08:15 AM", "09:45 AM" }, new[] { days[2], days[5] }.SelectMany(d => new[] { "dtpStartTime", "dtpEndTime" }.Select(p => Field<Control>(d.TimeRangeSelector, p).Text)));
+			Assert.Equal("Odd", days[5].WeeksScheduled);
+			Times(days[5], "Odd", "08:15 AM", "10:00 AM");
+			Assert.Empty(Answering(() => Field<Button>(editor, "btnCancelSave").PerformClick()));
+			Assert.Equal(new[] { "2 14:00 120 All", "5 08:15 105 Odd" }, Schedule(classKey));
 
 			// An assignment of the class, made in the assignment editor.
 			string assignment = "Lab report " + tag;
@@ -262,7 +286,7 @@ namespace Enterprise.Tests
 			Assert.Equal(new[] { "Delete Class" }, shown);
 			Assert.Equal(new[] { otherKey }, DataAccess.GetClassesDtlsForTerm(termKey).Select().Select(r => Convert.ToInt32(r["Class_key"])));
 			Assert.Empty(DataAccess.GetAllAssignmentsForClass(classKey).Rows);
-			Assert.Equal(0, Meetings(classKey));
+			Assert.Empty(Meetings(classKey));
 			DataAccess.DeleteClassAndDependencies(otherKey);
 			DataAccess.DeleteTerm(termKey);
 		}

@@ -105,6 +105,9 @@ namespace RenvaBex
 			get { return scheduleRow_; }
 			set
 			{
+				// Under Mono cleared bindings still pull into and are pushed from the previous view:
+				// its suspended manager leaves them idle.
+				if ( scheduleRow_ != null ) ((CurrencyManager) this.BindingContext[dataView1]).SuspendBinding();
 				timeRangeSelector.DataBindings.Clear();
 				this.DataBindings.Clear();
 				scheduleRow_ = value;
