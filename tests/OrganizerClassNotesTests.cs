@@ -114,7 +114,7 @@ namespace Enterprise.Tests
 			Func<string, Syncfusion.Windows.Forms.Tools.XPMenus.BarItem> context = name => Field<Syncfusion.Windows.Forms.Tools.XPMenus.BarItem>(editor, name);
 			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
 			Title(list, "Mitosis " + tag);
-			tern.InsertTerText("Facts grow in each cel", true);
+			tern.InsertTerText("Facts grow in each cel now", true);
 
 			// Bold from the formatting bar, on the selected word.
 			tern.SelectTerText(0, 0, 0, 5, true);
@@ -131,10 +131,13 @@ namespace Enterprise.Tests
 			})))));
 			Assert.NotNull(DataAccess.GetFactsForTree(-1, -1, -1, -1).Select().SingleOrDefault(r => r["Label"].ToString() == label + " " + tag));
 
-			// Spell check (F7) corrects the note.
+			// Spell check (F7) corrects the note in place; the bold stays, in the note's row and saved.
 			Assert.Equal(new[] { "Spell Check" }, Answering(() => F7(tern), Changes("cell")));
+			Assert.Equal(editor.RTF, ((DataTable)list.DataSource).Rows[0]["Notes"]);
+			Assert.Empty(Answering(Field<Button>(oc, "btnClear").PerformClick, Dump));
+			Assert.Contains(@"\b Facts", DataAccess.GetAllClassNotesForClass(classId, "").Rows[0]["Notes"].ToString());
 			tern.RTFOutput = false;
-			Assert.Equal("Facts grow in each cell", tern.Data.Trim());
+			Assert.Equal("Facts grow in each cell now", tern.Data.Trim());
 			tern.RTFOutput = true;
 
 			// A hyperlink from the editor's menu.
@@ -185,17 +188,18 @@ namespace Enterprise.Tests
 			// New Note, titled and written; bold from the formatting bar.
 			Assert.Empty(Answering(Field<Button>(notes, "btnNewNote").PerformClick, Dump));
 			Title(list, "Lab " + tag);
-			tern.InsertTerText("Microscopes", true);
+			tern.InsertTerText("Cells are very stabel here", true);
 			tern.SelectTerText(0, 0, 0, 5, true);
 			Assert.Empty(Answering(() => Tool("Bold").PerformClick(), Dump));
-			// F7 spell-checks it (the word is kept).
-			Assert.Equal(new[] { "Spell Check" }, Answering(() => F7(tern), Press("Ignore")));
+			// F7 spell-checks it: the word changed in place, the bold kept in the note's row.
+			Assert.Equal(new[] { "Spell Check" }, Answering(() => F7(tern), Changes("stable")));
+			Assert.Equal(tern.Data, ((DataTable)list.DataSource).Rows[list.CurrentCell.RowIndex - 1]["Notes"]);
 
 			// Search saves the note first and lists the notes holding the words.
-			Field<TextBox>(notes, "txtFind").Text = "Microscopes";
+			Field<TextBox>(notes, "txtFind").Text = "stable";
 			Assert.Empty(Answering(Field<Button>(notes, "btnSearch").PerformClick, Dump));
 			Assert.Equal(new[] { "Lab " + tag }, Listed(list));
-			Assert.Contains(@"\b", DataAccess.GetAllClassNotesForClass(classId, "Microscopes").Rows[0]["Notes"].ToString());
+			Assert.Contains(@"\b Cells}{\f0\fs24  are very stable here}", DataAccess.GetAllClassNotesForClass(classId, "stable").Rows[0]["Notes"].ToString());
 			Assert.Empty(Answering(Field<Button>(notes, "btnClear").PerformClick, Dump));
 			Assert.Equal(2, Listed(list).Length);
 

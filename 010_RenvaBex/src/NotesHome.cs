@@ -1787,17 +1787,17 @@ namespace RenvaBex
 			}
 
 			/// <summary>
-			/// Turns RTF output off so the spell checker is given plain text, and the text indexes
-			/// it reports then refer to that text. isSpellCheck stops UpdateNotes from writing
-			/// during the check, and both settings are restored afterwards.
+			/// Turns RTF output off while the spell checker is given plain text, and the text indexes
+			/// it reports then refer to that text; the handlers copy the note's RTF into the row.
+			/// isSpellCheck stops UpdateNotes from writing during the check.
 			/// </summary>
 			private void OnBrItmToolsSpellCheckClick(object sender, System.EventArgs e)
 			{
 				this.isSpellCheck = true;
 				this.tern1.RTFOutput = false;
 				this.SpellChecker.Text = this.tern1.Data; 
-				this.SpellChecker.SpellCheck();
 				this.tern1.RTFOutput = true;
+				this.SpellChecker.SpellCheck();
 				this.isSpellCheck = false;
 			}
 			private void SpellCheckerDeletedWord(object sender, NetSpell.SpellChecker.SpellingEventArgs e)
@@ -1821,8 +1821,6 @@ namespace RenvaBex
 				
 				//Replace With
 				string replaceText = e.ReplacementWord.Trim();
-				// A space is appended after the replacement word.
-				replaceText += " ";
 				//Word Positions
 				this.tern1.TerSearchReplace2(currentWord,replaceText, 4,
 					e.TextIndex, e.TextIndex + currentWord.Length);

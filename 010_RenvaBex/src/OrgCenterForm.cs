@@ -2998,14 +2998,14 @@ namespace RenvaBex
 		#region brItmToolsSpellCheck_Click	
 		private void OnBrItmToolsSpellCheckClick(object sender, System.EventArgs e)
 		{
-			// RTF output is switched off while NetSpell checks the text, then switched back on.
-			// isSpellCheck blocks database writes from the replace and delete callbacks for the
-			// whole run.
+			// RTF output is switched off while NetSpell is given the text, then switched back on
+			// so that the callbacks copy the note's RTF into the row. isSpellCheck blocks database
+			// writes from the replace and delete callbacks for the whole run.
 			isSpellCheck=true;
 			classHome1.notesEditor1.RTFOutput=false;
 			SpellChecker.Text= classHome1.notesEditor1.RTF;
-			SpellChecker.SpellCheck();
 			classHome1.notesEditor1.RTFOutput=true;	
+			SpellChecker.SpellCheck();
 			isSpellCheck=false;
 
 		}
@@ -3027,9 +3027,8 @@ namespace RenvaBex
 		{
 			string word=e.Word.Trim();
 			string replacement=e.ReplacementWord.Trim();
-			// A space is added after the replacement word. The range being replaced runs from
-			// TextIndex over the length of the trimmed original word.
-			replacement=replacement+" ";
+			// The range being replaced runs from TextIndex over the length of the trimmed original
+			// word.
 			classHome1.notesEditor1.ReplaceString(word,replacement,(int)RichTextBoxFinds.MatchCase,e.TextIndex,e.TextIndex+word.Length);
 			
 			if(this.dtNotes!=null && dtNotes.Rows.Count>0)
