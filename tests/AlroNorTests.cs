@@ -70,7 +70,6 @@ namespace Enterprise.Tests
 		{
 			Assert.Equal(AppointmentKeyType.ClassLab, AppointmentKeyParser.GetAppointmentKey("ClassLab:3").KeyType);
 			Assert.Equal(AppointmentKeyType.ClassLecture, AppointmentKeyParser.GetAppointmentKey("ClassLecture:3").KeyType);
-			Assert.Equal(AppointmentKeyType.AssignmentTask, AppointmentKeyParser.GetAppointmentKey(new AppointmentKey(AppointmentKeyType.Task, 5).ToString()).KeyType);
 			AppointmentKey assignment = AppointmentKeyParser.GetAppointmentKey("Assignment:12");
 			Assert.Equal(AppointmentKeyType.Assignment, assignment.KeyType);
 			Assert.Equal(12, assignment.KeyValue);

@@ -53,7 +53,7 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
-		public void ApaFormatsBooksArticlesAndInTextCitations()
+		public void ApaAndMlaFormatBooksArticlesAndInTextCitations()
 		{
 			Assert.Equal(@"Kernighan, B. W., & Ritchie, D. M. (1988). \i The C Programming Language\i0  (2nd ed.). Englewood Cliffs: Prentice Hall.",
 				ReferenceFormats.FormatCitation("APA", Book(TwoAuthors)).CitationRTF);
@@ -61,11 +61,6 @@ namespace Enterprise.Tests
 				ReferenceFormats.FormatCitation("APA", Article()).CitationRTF);
 			Assert.Equal("(Kernighan & Ritchie, 1988, 12)", InText("APA", Book(TwoAuthors), 12));
 			Assert.Equal("(Kernighan et al., 1988, 12)", InText("APA", Book(TwoAuthors + "; Pike, Rob"), 12));
-		}
-
-		[Fact]
-		public void MlaFormatsBooksArticlesAndInTextCitations()
-		{
 			Assert.Equal(@"Kernighan, Brian W., and Dennis M. Ritchie. \i The C Programming Language\i0 . 2nd ed. Englewood Cliffs: Prentice Hall, 1988.",
 				ReferenceFormats.FormatCitation("MLA", Book(TwoAuthors)).CitationRTF);
 			Assert.Equal(@"Dijkstra, Edsger W. ""Go To Statement Considered Harmful."" \i Communications of the ACM\i0  11.3 (1968): 147-148.",

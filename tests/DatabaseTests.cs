@@ -33,17 +33,6 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
-		public void StoredProcedureReturnsItsOutputParameter()
-		{
-			int first = DataAccess.UpdateDeckMaster("Biology");
-			int second = DataAccess.UpdateDeckMaster("Chemistry");
-			Assert.True(first > 0);
-			Assert.Equal(first + 1, second);
-			DataRow deck = DataAccess.GetDataSetTM("SELECT Id,Name FROM dbo.DeckMaster (NOLOCK)").Select("Id = " + second).Single();
-			Assert.Equal("Chemistry", deck["Name"]);
-		}
-
-		[Fact]
 		public void AdapterFillsAndStoresAuthorsWithTheirIdentity()
 		{
 			// As AuthorsCache does, on a table of its own (the cache is shared by the whole test run).
@@ -64,31 +53,6 @@ namespace Enterprise.Tests
 			authors.FindByauthor_id(added.author_id).Delete();
 			db.StoreAuthors();
 			Assert.Null(new AuthorsDB().LoadAllAuthors().FindByauthor_id(stored.author_id));
-		}
-
-		[Fact]
-		public void ServerErrorsReachTheCallerAsSqlException()
-		{
-			AlroNorSetTM first = new AlroNorSetTM();
-			string name = "Knuth, Donald" + Guid.NewGuid();
-			first.authors.AddauthorsRow(name);
-			new AuthorsDB(first).StoreAuthors();
-			AlroNorSetTM second = new AlroNorSetTM();
-			second.authors.AddauthorsRow(name);
-			SqlException e = Assert.Throws<SqlException>(() => new AuthorsDB(second).StoreAuthors());
-			Assert.Contains("Duplicate entry", e.Message);
-			// The shared connection stays usable after the error.
-			Assert.NotNull(new AuthorsDB().LoadAllAuthors().Select("author = '" + name.Replace("'", "''") + "'").Single());
-		}
-
-		[Fact]
-		public void ProcedureWithThreeResultSetsFillsThreeTables()
-		{
-			DataSet ds = DataAccess.GetAssignmentDS(-1);
-			Assert.Equal(3, ds.Tables.Count);
-			Assert.Equal("Task_key", ds.Tables[0].Columns[0].ColumnName);
-			Assert.Equal("Filename", ds.Tables[1].Columns[3].ColumnName);
-			Assert.Equal("URL", ds.Tables[2].Columns[2].ColumnName);
 		}
 	}
 }

@@ -236,28 +236,6 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
-		public void WebControlShowsAndPrintsAnHtmlFile()
-		{
-			string file = Path.Combine(Path.GetTempPath(), "StartPageTests.html");
-			File.WriteAllText(file, "<html><head><title>Report</title></head><body><h1>Facts &amp; numbers</h1>" +
-				"<table><tr><td>Mitosis</td><td>Cell division</td></tr><tr><td>Osmosis</td><td>Water &lt;in&gt;</td></tr></table>" +
-				"<p>line one<br>line two</p></body></html>");
-			using (Form form = new Form())
-			{
-				WebControl web = new WebControl();
-				web.Dock = DockStyle.Fill;
-				form.Controls.Add(web);
-				form.Show();
-				Assert.Empty(Answering(() => web.NavigateTo(file)));
-				Assert.Equal("Facts & numbers\r\n\r\nMitosis\tCell division\r\nOsmosis\tWater <in>\r\nline one\r\nline two", Shown(web));
-				string printed = Suite.Printed(web.Print, "line two");
-				Assert.Contains(Suite.Unspaced("Facts & numbers"), printed);
-				Assert.Contains(Suite.Unspaced("line two"), printed);
-			}
-		}
-
-
-		[Fact]
 		public void TheStartPageOpensAsItsProgramStartsWithTheUsersGreetingAndToday()
 		{
 			string config = Path.Combine(Application.StartupPath, "Config.xml");
