@@ -101,6 +101,7 @@ namespace Enterprise.Tests
 
 			// A fact of a collection keeps its collection's fields.
 			string collection = NewCollection(tag);
+			Exception saveHidden = null;
 			Answering(() => Item(main.MainMenuStrip.Items, "Facts", "Add Fact").PerformClick(),
 				On<FactDialogForm>(f => f.BeginInvoke(new Action(() =>
 				{
@@ -109,8 +110,10 @@ namespace Enterprise.Tests
 					Find<TextBox>(f, "txtLabel").Text = "Quote " + tag;
 					Find<TextBox>(f, "Source").Text = "Origin of Species";
 					Find<TextBox>(f, "Page").Text = "42";
+					saveHidden = Record.Exception(() => Reachable(Find<Button>(f, "btnSave")));
 					Find<Button>(f, "btnSave").PerformClick();
 				}))));
+			Assert.Null(saveHidden);
 			Assert.Equal(collection, Stored("Quote " + tag)["CollectionName"]);
 			DataRow quote = DataAccess.GetDataSetTM("Select * from dbo.[" + collection + "]").Rows[0];
 			Assert.Equal(new object[] { "Origin of Species", 42 }, new[] { quote["Source"], quote["Page"] });

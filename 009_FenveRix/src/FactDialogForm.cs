@@ -278,8 +278,8 @@ namespace FenveRix
 					CtrlAdded(this, new NewControlEventArgs(editor, caption));
 			}
 			pnlFields.Height = row * 26 + 4;
+			this.ClientSize = new Size(364, pnlFields.Bottom + pnlButtons.Height);
 			pnlButtons.Location = new Point(0, pnlFields.Bottom);
-			this.ClientSize = new Size(364, pnlButtons.Bottom);
 		}
 
 		private static void SetEditorValue(Control editor, object value)
