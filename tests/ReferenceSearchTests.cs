@@ -142,8 +142,8 @@ namespace Enterprise.Tests
 					f.BeginInvoke(new Action(Find<Button>(f, "btnSave").PerformClick));
 				})));
 			Assert.Equal(new[] { "Book / " + title + " / Kernighan, Brian W." }, found);
-			Assert.Equal(new[] { title, "Englewood Cliffs, N.J.", "Prentice Hall", "1988" },
-				new[] { prefilled["Title"], prefilled["Place of publication"], prefilled["Publisher"], prefilled["Year"] });
+			Assert.Equal(new[] { title, "Englewood Cliffs, N.J.", "Prentice Hall", "1988", "0131103628", "2nd ed." },
+				new[] { prefilled["Title"], prefilled["Place of publication"], prefilled["Publisher"], prefilled["Year"], prefilled["ISBN"], prefilled["Notes"] });
 			AlroNorSetTM.biblioRow stored = new BiblioDB().GetAllCitations().Cast<AlroNorSetTM.biblioRow>().Single(r => r.Ref_key == Keys(title).Except(before).Single());
 			Assert.Equal(new object[] { 3, "Kernighan, Brian W.", "Prentice Hall", "Englewood Cliffs, N.J.", "1988", "0131103628", "2nd ed." },
 				new object[] { stored.Ref_type_ID, stored.Authors, stored.Publisher, stored.Place_pub, stored.Date_pub, stored.Isbn, stored.Notes });
