@@ -59,6 +59,13 @@ namespace Enterprise.Tests
 				.Invoke(view, new object[] { new MouseEventArgs(button, clicks, at.X, at.Y, 0) });
 		}
 
+		/// <summary>The left button pressed as Mono hands it on: a press (0x201) or a double click's second (0x203).</summary>
+		static void Pressed(Control view, int msg, Point at)
+		{
+			typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(view, new object[] { Message.Create(view.Handle, msg, (IntPtr)1, (IntPtr)(at.X | at.Y << 16)) });
+		}
+
 		/// <summary>A point of the view where it draws what hit finds there.</summary>
 		static Point At(Control view, Func<int, int, bool> hit)
 		{
@@ -197,6 +204,10 @@ namespace Enterprise.Tests
 			Assert.True(lunch.Selected);
 			Assert.Equal(new[] { "Lunch " + tag + " - Appointment" }, Answering(() => Item(main.MainMenuStrip.Items, "Calendar", "Edit Appointment").PerformClick(), Subject("Brunch " + tag)));
 			Assert.Equal("Brunch " + tag, lunch.Subject);
+			// A double click opens it; a click after, whose release the dialog took, only picks it.
+			Assert.Equal(new[] { "Brunch " + tag + " - Appointment" }, Answering(() => Pressed(calDay, 0x203, At(calDay, lunch)), Press("OK")));
+			Assert.Empty(Answering(() => Pressed(calDay, 0x201, At(calDay, lunch))));
+			Assert.True(lunch.Selected);
 
 			// A double click on the day's free space: a new all-day appointment.
 			Assert.Equal(new[] { "Untitled - Appointment" }, Answering(() => Mouse(calDay, new Point(calDay.Width / 2, calDay.Height - 5), MouseButtons.Left, 2), Subject("Gym " + tag)));

@@ -185,6 +185,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			if (press) e = new MouseEventArgs(e.Button, 1, e.X, e.Y, e.Delta);
 			Box b = e.Button == MouseButtons.Left ? BoxAt(e.X, e.Y) : null;
 			if (b != null)
 			{
@@ -205,6 +206,20 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 			}
 			base.OnMouseDown(e);
+		}
+
+		/// <summary>
+		/// Whether the message handled is a press that is no double click: Mono counts on the
+		/// clicks of a double click until the button comes up over the control, which it does not
+		/// when the double click opened a dialog, and reports the next presses as double clicks.
+		/// </summary>
+		bool press;
+
+		protected override void WndProc(ref Message m)
+		{
+			press = m.Msg == 0x201;
+			base.WndProc(ref m);
+			press = false;
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)
