@@ -15,6 +15,8 @@ using CalvaZo.Validation;
 using Syncfusion.Windows.Forms.Tools;
 using Xunit;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	/// <summary>
@@ -419,11 +421,6 @@ namespace Enterprise.Tests
 		private static TreeNodeAdv Child(TreeNodeAdv parent, string text)
 		{
 			return parent.Nodes.Cast<TreeNodeAdv>().Single(n => n.Text == text);
-		}
-
-		private static string Unique()
-		{
-			return Guid.NewGuid().ToString("N").Substring(0, 8);
 		}
 
 		private static DataRow[] Rows(DataTable table)

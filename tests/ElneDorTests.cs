@@ -9,6 +9,8 @@ using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
 using static Enterprise.Tests.OrganizerAssignmentsTests;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	public class ElneDorTests
@@ -17,11 +19,6 @@ namespace Enterprise.Tests
 		static ElneDorTests()
 		{
 			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true).Single();
 		}
 
 		/// <summary>

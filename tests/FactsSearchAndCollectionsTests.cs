@@ -16,20 +16,9 @@ namespace Enterprise.Tests
 	// The Information Manager (009_FenveRix) as the suite opens it: View > Information Manager in the
 	// ElneDor main window, its fact tree in the side panel; its search panel, its collections, and
 	// Reports > Facts...; data through the SQL Server stand-in.
-	public class FactsSearchAndCollectionsTests : IDisposable
+	public class FactsSearchAndCollectionsTests : SuiteTests
 	{
-		static FactsSearchAndCollectionsTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
 
 		static ToolStripMenuItem Item(ToolStripItemCollection items, params string[] path)
 		{

@@ -11,6 +11,8 @@ using TextControl = TXTextControl.TextControl;
 using Xunit;
 using static Enterprise.Tests.SpreadsheetTests;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	// The flash cards (009_FenveRix): a deck made as the Information Manager's "Create Flash Card
@@ -25,11 +27,6 @@ namespace Enterprise.Tests
 		{
 			if (form != null && !form.IsDisposed)
 				form.Dispose();
-		}
-
-		static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		/// <summary>A deck of new facts (label on the front, description on the back).</summary>

@@ -16,20 +16,8 @@ namespace Enterprise.Tests
 {
 	// The Information Manager (009_FenveRix) as the suite opens it: View > Information Manager in
 	// the ElneDor main window, its fact tree in the side panel, data through the SQL Server stand-in.
-	public class InformationManagerTests : IDisposable
+	public class InformationManagerTests : SuiteTests
 	{
-		static InformationManagerTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
-
 		InfoManagerForm Open()
 		{
 			return Open<InfoManagerForm>(main, "View", "Information Manager");

@@ -15,20 +15,8 @@ namespace Enterprise.Tests
 {
 	// The organizer's assignments and its two reports (010_RenvaBex), as the ElneDor main window
 	// opens them; data through the SQL Server stand-in.
-	public class OrganizerAssignmentsTests : IDisposable
+	public class OrganizerAssignmentsTests : SuiteTests
 	{
-		static OrganizerAssignmentsTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
-
 		internal static void Pick(ComboBox combo, string text)
 		{
 			combo.SelectedIndex = combo.FindStringExact(text);

@@ -14,20 +14,8 @@ namespace Enterprise.Tests
 {
 	// Class notes (010_RenvaBex) as the suite opens them: the notes of a class in the Organization
 	// Center, and the Class Notes window; data through the SQL Server stand-in.
-	public class OrganizerClassNotesTests : IDisposable
+	public class OrganizerClassNotesTests : SuiteTests
 	{
-		static OrganizerClassNotesTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
-
 		/// <summary>The Organization Center on a class's notes, as its tree opens them.</summary>
 		OrgCenterForm OpenNotes(int classId)
 		{

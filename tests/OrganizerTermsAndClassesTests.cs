@@ -14,20 +14,13 @@ namespace Enterprise.Tests
 {
 	// The Organization Center (010_RenvaBex) as the suite opens it: View > Organization Center in the
 	// ElneDor main window, terms and classes, data through the SQL Server stand-in.
-	public class OrganizerTermsAndClassesTests : IDisposable
+	public class OrganizerTermsAndClassesTests : SuiteTests
 	{
-		static OrganizerTermsAndClassesTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
+		public override void Dispose()
 		{
 			foreach (Form f in Application.OpenForms.OfType<QuarterSemesterSetupForm>().ToArray())
 				f.Dispose();
-			main.Dispose();
+			base.Dispose();
 		}
 
 		OrgCenterForm Open()

@@ -353,11 +353,6 @@ namespace Enterprise.Tests
 				.First(v => v.Tag != null && v.Tag.GetType().GetField("Item").GetValue(v.Tag) == item).PerformClick();
 		}
 
-		static IEnumerable<Control> Nested(Control parent)
-		{
-			return parent.Controls.Cast<Control>().SelectMany(c => Nested(c).Prepend(c));
-		}
-
 		static int Style(SubSystems.TE.Tern tern, int line, int col)
 		{
 			string face;

@@ -16,20 +16,8 @@ namespace Enterprise.Tests
 {
 	// The Reference Manager (013_BelreLix) as the suite opens it: View > Reference Manager in the
 	// ElneDor main window, its citation tree in the side panel, data through the SQL Server stand-in.
-	public class ReferenceManagerTests : IDisposable
+	public class ReferenceManagerTests : SuiteTests
 	{
-		static ReferenceManagerTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
-
 		ReferenceManagerForm Open()
 		{
 			return Open<ReferenceManagerForm>(main, "View", "Reference Manager");

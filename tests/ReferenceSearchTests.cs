@@ -18,20 +18,9 @@ namespace Enterprise.Tests
 	// Finding references: the Reference Manager's own search panel over the database, the Library
 	// of Congress and Amazon searches through the web services stand-in (reached as http_proxy), and
 	// the reference picker the documents open to cite a reference.
-	public class ReferenceSearchTests : IDisposable
+	public class ReferenceSearchTests : SuiteTests
 	{
-		static ReferenceSearchTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
 
 		ReferenceManagerForm Open()
 		{

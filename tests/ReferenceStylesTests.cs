@@ -22,20 +22,8 @@ namespace Enterprise.Tests
 	// References menu), the style check and the References report (Reports > References...), as the
 	// ElneDor main window opens them; styles from the web services stand-in, data through the SQL
 	// Server stand-in.
-	public class ReferenceStylesTests : IDisposable
+	public class ReferenceStylesTests : SuiteTests
 	{
-		static ReferenceStylesTests()
-		{
-			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		readonly ElneDor.MainForm main = new ElneDor.MainForm();
-
-		public void Dispose()
-		{
-			main.Dispose();
-		}
-
 		void Click(params string[] path)
 		{
 			ToolStripItemCollection items = main.MainMenuStrip.Items;

@@ -15,6 +15,8 @@ using Syncfusion.Windows.Forms.Tools.XPMenus;
 using Xunit;
 using ZentaLor;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	/// <summary>
@@ -42,11 +44,6 @@ namespace Enterprise.Tests
 			Directory.Delete(dir, true);
 		}
 
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
 		static GridControl Grid(Form f)
 		{
 			return Field<GridControl>(f, "gridControl1");
@@ -70,16 +67,6 @@ namespace Enterprise.Tests
 			ToolStripItem view = Views(Nested(f).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()))
 				.First(v => v.Tag != null && v.Tag.GetType().GetField("Item").GetValue(v.Tag) == item);
 			view.PerformClick();
-		}
-
-		static IEnumerable<Control> Nested(Control parent)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				yield return c;
-				foreach (Control n in Nested(c))
-					yield return n;
-			}
 		}
 
 		static IEnumerable<ToolStripItem> Views(IEnumerable<ToolStripItem> items)
@@ -111,44 +98,6 @@ namespace Enterprise.Tests
 		static string Shown(GridControl grid, int row, int col)
 		{
 			return grid[row, col].FormattedText;
-		}
-
-		/// <summary>
-		/// Runs action while a timer hands the modal window on top to the first unused answer
-		/// that takes it (a window no answer takes is closed); returns each window's title and,
-		/// for message boxes, text.
-		/// </summary>
-		internal static List<string> Answering(Action action, params Func<Form, bool>[] answers)
-		{
-			List<string> shown = new List<string>();
-			List<Func<Form, bool>> unused = answers.ToList();
-			List<Form> boxes = new List<Form>();
-			Form last = null;
-			using (Timer timer = new Timer())
-			{
-				timer.Interval = 150;
-				timer.Tick += delegate
-				{
-					Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-					if (f == null || f == last)
-						return;
-					last = f;
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					shown.Add(text == null ? f.Text : f.Text + ": " + text.GetValue(f));
-					if (text != null)
-						boxes.Add(f);
-					Func<Form, bool> answer = unused.FirstOrDefault(a => a(f));
-					if (answer == null)
-						f.Close();
-					unused.Remove(answer);
-				};
-				timer.Start();
-				action();
-			}
-			// Mono leaves message boxes undisposed; one owned by a window would fail in the finalizer.
-			foreach (Form box in boxes)
-				box.Dispose();
-			return shown;
 		}
 
 		internal static Button Button(Form f, string text)
@@ -195,11 +144,6 @@ namespace Enterprise.Tests
 				boxes.Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
 				return Press(Button(f, "Save") != null ? "Save" : "Open")(f);
 			};
-		}
-
-		internal static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true).Single();
 		}
 
 		static BorderPanel[] Charts(SpreadSheetForm f)

@@ -16,6 +16,8 @@ using RenleDor;
 using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	// The start page (015_RenleDor) as its program and the main window use it: the form built as
@@ -26,35 +28,6 @@ namespace Enterprise.Tests
 		static StartPageTests()
 		{
 			CalendarDataStore.InitializeCalendarGlobalEvents();
-		}
-
-		static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true).Single();
-		}
-
-		/// <summary>
-		/// Runs action while a timer closes every error report or message box it opens; returns
-		/// their captions.
-		/// </summary>
-		static List<string> Answering(Action action)
-		{
-			List<string> shown = new List<string>();
-			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
-			{
-				timer.Interval = 200;
-				timer.Tick += delegate
-				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f is CalvaZo.ErrorReportForm || f.GetType().Name.Contains("MessageBox")).ToArray())
-					{
-						shown.Add(box.Text + ": " + string.Join(" ", box.Controls.OfType<Label>().Select(l => l.Text)));
-						box.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return shown;
 		}
 
 		static StartPage Open()

@@ -20,6 +20,64 @@ namespace Enterprise.Tests
 			return (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
+		internal static IEnumerable<Control> Nested(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control n in Nested(c))
+					yield return n;
+			}
+		}
+
+		/// <summary>
+		/// Runs action while a timer hands the modal window on top to the first unused answer
+		/// that takes it (a window no answer takes is closed); returns each window's title and,
+		/// for message boxes, text.
+		/// </summary>
+		internal static List<string> Answering(Action action, params Func<Form, bool>[] answers)
+		{
+			List<string> shown = new List<string>();
+			List<Func<Form, bool>> unused = answers.ToList();
+			List<Form> boxes = new List<Form>();
+			Form last = null;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 150;
+				timer.Tick += delegate
+				{
+					Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+					if (f == null || f == last)
+						return;
+					last = f;
+					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					shown.Add(text == null ? f.Text : f.Text + ": " + text.GetValue(f));
+					if (text != null)
+						boxes.Add(f);
+					Func<Form, bool> answer = unused.FirstOrDefault(a => a(f));
+					if (answer == null)
+						f.Close();
+					unused.Remove(answer);
+				};
+				timer.Start();
+				action();
+			}
+			// Mono leaves message boxes undisposed; one owned by a window would fail in the finalizer.
+			foreach (Form box in boxes)
+				box.Dispose();
+			return shown;
+		}
+
+		internal static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		internal static string Unique()
+		{
+			return Guid.NewGuid().ToString("N").Substring(0, 10);
+		}
+
 		internal static ToolStripMenuItem Item(ToolStripItemCollection items, params string[] path)
 		{
 			ToolStripMenuItem item = items.OfType<ToolStripMenuItem>().Single(i => i.Text != null && i.Text.Replace("&", "") == path[0]);
@@ -110,6 +168,23 @@ namespace Enterprise.Tests
 				at = next;
 			Assert.Same(c, at);
 			Assert.True(c.Height >= 15, c.Name + " is " + c.Height + " pixels tall");
+		}
+	}
+
+	/// <summary>A test class that opens the suite's modules: the calendar's events set up once, and
+	/// a main window for each test, disposed after it.</summary>
+	public abstract class SuiteTests : IDisposable
+	{
+		static SuiteTests()
+		{
+			AlroNor.Calendar.CalendarDataStore.InitializeCalendarGlobalEvents();
+		}
+
+		protected readonly ElneDor.MainForm main = new ElneDor.MainForm();
+
+		public virtual void Dispose()
+		{
+			main.Dispose();
 		}
 	}
 }

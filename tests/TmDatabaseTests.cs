@@ -5,6 +5,8 @@ using AlroNor;
 using AlroNor.Caches;
 using Xunit;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	// The database tm (003_RestoreDB/TMBACKUP) through AlroNor's own classes, against the SQL Server
@@ -351,11 +353,6 @@ namespace Enterprise.Tests
 		}
 
 		// ----------------------------------------------------------------------------------------
-
-		private static string Unique()
-		{
-			return Guid.NewGuid().ToString("N").Substring(0, 12);
-		}
 
 		private static DataRow[] Rows(DataTable table)
 		{

@@ -7,20 +7,17 @@ using AlroNor.Calendar;
 using Infragistics.Win.UltraWinSchedule;
 using Xunit;
 
+using static Enterprise.Tests.Suite;
+
 namespace Enterprise.Tests
 {
 	// Database tmdb (003_RestoreDB/TMDBBACKUP) through AlroNor's own classes, against the SQL Server
 	// stand-in and MariaDB that .ci/run starts. Each test makes the rows it reads, with unique names.
 	public class TmdbDatabaseTests
 	{
-		static string Unique(string prefix)
-		{
-			return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-		}
-
 		static int NewTerm(DateTime start, DateTime end)
 		{
-			int nameId = DataAccess.InsertTermName(Unique("Term "));
+			int nameId = DataAccess.InsertTermName("Term " + Unique());
 			return DataAccess.CreateNewTerm(nameId, 2, start.Year, start, end);
 		}
 
@@ -33,7 +30,7 @@ namespace Enterprise.Tests
 			row["Department"] = department;
 			row["Class_id"] = "101";
 			row["Class_description"] = description;
-			row["Instructor"] = Unique("Prof ");
+			row["Instructor"] = "Prof " + Unique();
 			row["Website"] = "http://example.org/class";
 			row["InstructorEmail"] = "prof@example.org";
 			row["InstructorPhone"] = "555 0100";
@@ -72,7 +69,7 @@ namespace Enterprise.Tests
 		[Fact]
 		public void TermsAreCreatedUpdatedListedAndDeleted()
 		{
-			string name = Unique("Fall ");
+			string name = "Fall " + Unique();
 			int nameId = DataAccess.InsertTermName(name);
 			Assert.Equal(nameId, DataAccess.InsertTermName(name));
 			Assert.Equal(name, Only(DataAccess.GetTermNames(), "Id", nameId)["Name"]);
@@ -113,7 +110,7 @@ namespace Enterprise.Tests
 		public void ClassesAreCreatedUpdatedScheduledAndDeletedWithTheirDependants()
 		{
 			int term = NewTerm(new DateTime(2031, 9, 1), new DateTime(2031, 12, 19));
-			string department = Unique("D");
+			string department = "D" + Unique();
 			DataTable template = DataAccess.GetClassDetails(-1);
 			Assert.Empty(template.Rows);
 			foreach (string c in new[] { "Class_key", "Term", "Department", "Class_id", "Class_description", "SubjectId", "subject", "Instructor", "InstructorEmail", "InstructorPhone", "Website", "Start_date", "End_date", "Lab", "Active", "OverrideTermDates", "OverrideTermVacation", "VacationStart", "VacationEnd" })
@@ -172,7 +169,7 @@ namespace Enterprise.Tests
 			AddMeeting(placeholders, 11111, DayOfWeek.Tuesday, 9, 60, "All");
 			DataAccess.InsertClassSchedule(placeholders, 11111);
 			int emptyNote = DataAccess.InsertClassNotes(key, string.Empty, string.Empty);
-			int keptNote = DataAccess.InsertClassNotes(key, Unique("Kept "), "{\\rtf1 kept}");
+			int keptNote = DataAccess.InsertClassNotes(key, "Kept " + Unique(), "{\\rtf1 kept}");
 			DataAccess.DeleteDirtyData();
 			Assert.Empty(DataAccess.GetClassSchedulesForClass(11111).Rows);
 			DataTable notes = DataAccess.GetAllClassNotesForClass(key, string.Empty);
@@ -204,8 +201,8 @@ namespace Enterprise.Tests
 		public void ClassDetailsGiveTheSubjectKeyAndItsNameFromTm()
 		{
 			int term = NewTerm(new DateTime(2031, 9, 1), new DateTime(2031, 12, 19));
-			int key = NewClass(term, Unique("S"), "Botany");
-			string subject = Unique("Biology ");
+			int key = NewClass(term, "S" + Unique(), "Botany");
+			string subject = "Biology " + Unique();
 			int subjectId = DataAccess.CreateSubject(subject);
 			DataTable details = DataAccess.GetClassDetails(key);
 			details.Rows[0]["SubjectId"] = subjectId;
@@ -222,13 +219,13 @@ namespace Enterprise.Tests
 		public void AssignmentsAreSavedWithTheirTasksDocumentsAndWebsites()
 		{
 			int term = NewTerm(DateTime.Today.AddDays(-30), DateTime.Today.AddDays(90));
-			int cls = NewClass(term, Unique("A"), "History");
+			int cls = NewClass(term, "A" + Unique(), "History");
 			DataTable template = DataAccess.GetAssignmentDetails(-1);
 			Assert.Empty(template.Rows);
 			int essayType = Convert.ToInt32(Only(DataAccess.GetTypesofGroup("DT"), "Name", "Essay")["Id"]);
 
 			// AssignmentEditor.NewAssignment and SaveChanges.
-			string name = Unique("Essay ");
+			string name = "Essay " + Unique();
 			DataRow row = template.NewRow();
 			row["Completed"] = 0;
 			row["Assign_key"] = -1;
@@ -273,7 +270,7 @@ namespace Enterprise.Tests
 			task["Completed"] = false;
 			task["Weight"] = 20;
 			ds.Tables[0].Rows.Add(task);
-			string file = @"C:\docs\" + Unique("essay") + ".doc";
+			string file = @"C:\docs\" + "essay" + Unique() + ".doc";
 			DataRow document = ds.Tables[1].NewRow();
 			document["Assign_key"] = key;
 			document["Filename"] = file;
@@ -322,7 +319,7 @@ namespace Enterprise.Tests
 			Assert.Empty(ds.Tables[2].Rows);
 
 			// The assignment of a document file, as the word processor and the outliner link it.
-			string outline = @"C:\docs\" + Unique("outline") + ".out";
+			string outline = @"C:\docs\" + "outline" + Unique() + ".out";
 			Assert.Empty(DataAccess.GetAssignmentOfResource(outline).Rows);
 			DataAccess.InsAssignmentResource(key, string.Empty, outline);
 			DataRow link = DataAccess.GetAssignmentOfResource(outline).Rows[0];
@@ -341,8 +338,8 @@ namespace Enterprise.Tests
 		public void ClassNotesAreSavedSearchedAndDeleted()
 		{
 			int term = NewTerm(new DateTime(2031, 9, 1), new DateTime(2031, 12, 19));
-			int cls = NewClass(term, Unique("N"), "Biology");
-			string title = Unique("Cells ");
+			int cls = NewClass(term, "N" + Unique(), "Biology");
+			string title = "Cells " + Unique();
 			int note = DataAccess.InsertClassNotes(cls, title, "{\\rtf1 first}");
 			Assert.True(note > 0);
 			DataRow row = Only(DataAccess.GetAllClassNotesForClass(cls, string.Empty), "Class_note_key", note);
@@ -351,7 +348,7 @@ namespace Enterprise.Tests
 			Assert.IsType<DateTime>(row["Note_date"]);
 
 			// The update OrgCenterForm and NotesHome run on Class_notes.
-			string word = Unique("mitochondria");
+			string word = "mitochondria" + Unique();
 			SqlCommand cmd = new SqlCommand();
 			cmd.CommandText = @"UPDATE 	
 										dbo.Class_notes 
@@ -373,7 +370,7 @@ namespace Enterprise.Tests
 			Assert.Equal("The " + word + " of a cell", row["NoteText"]);
 			Assert.True(Has(DataAccess.GetAllClassNotesForClass(-1, word), "Class_note_key", note));
 			Assert.True(Has(DataAccess.GetAllClassNotesForClass(cls, title), "Class_note_key", note));
-			Assert.Empty(DataAccess.GetAllClassNotesForClass(cls, Unique("absent")).Rows);
+			Assert.Empty(DataAccess.GetAllClassNotesForClass(cls, "absent" + Unique()).Rows);
 
 			DataAccess.UpdateClassNotes(note, title, "{\\rtf1 second}");
 			Assert.Equal("{\\rtf1 second}", Only(DataAccess.GetAllClassNotesForClass(cls, string.Empty), "Class_note_key", note)["Notes"]);
@@ -409,8 +406,8 @@ namespace Enterprise.Tests
 				DataAccess.UpdateRemaindersConfig("DefalultYellowColorAlert", before[2].ToString());
 			}
 
-			string essay = @"C:\work\" + Unique("essay") + ".doc";
-			string sheet = @"C:\work\" + Unique("grades") + ".xls";
+			string essay = @"C:\work\" + "essay" + Unique() + ".doc";
+			string sheet = @"C:\work\" + "grades" + Unique() + ".xls";
 			DataAccess.InsUpdRecentDocument(essay, MRUDocumentType.WordProcessor);
 			DataAccess.InsUpdRecentDocument(sheet, MRUDocumentType.Spreadsheet);
 			DataTable docs = DataAccess.GetMostRecentDocuments();
@@ -432,14 +429,14 @@ namespace Enterprise.Tests
 		public void ReportListsReturnTheirRowsForADateRange()
 		{
 			int term = NewTerm(DateTime.Today.AddDays(-30), DateTime.Today.AddDays(90));
-			string department = Unique("R");
+			string department = "R" + Unique();
 			int cls = NewClass(term, department, "Statistics");
 			DataTable assignment = DataAccess.GetAssignmentDetails(-1);
-			string name = Unique("Survey ");
+			string name = "Survey " + Unique();
 			assignment.Rows.Add(-1, name, DBNull.Value, 12, DateTime.Today.AddDays(5), false, cls);
 			int key = DataAccess.InsAssignment(assignment);
 			DataAccess.InsAssignmentResource(key, string.Empty, @"C:\docs\" + name + ".doc");
-			string title = Unique("Regression ");
+			string title = "Regression " + Unique();
 			DataAccess.InsertClassNotes(cls, title, "{\\rtf1 notes}");
 			DateTime from = DateTime.Today.AddDays(-1), to = DateTime.Today.AddDays(10);
 
@@ -484,7 +481,7 @@ namespace Enterprise.Tests
 			vacation.Parameters.Add("@end", SqlDbType.DateTime).Value = new DateTime(2031, 9, 21);
 			vacation.Parameters.Add("@term", SqlDbType.Int).Value = term;
 			vacation.ExecuteNonQuery();
-			int cls = NewClass(term, Unique("C"), Unique("Geology "));
+			int cls = NewClass(term, "C" + Unique(), "Geology " + Unique());
 			DataTable week = ScheduleTable();
 			AddMeeting(week, cls, DayOfWeek.Monday, 9, 60, "All");
 			AddMeeting(week, cls, DayOfWeek.Wednesday, 13, 90, "Odd");
