@@ -40,103 +40,48 @@ static class Amazon
 	static SoapFault Fault(string message) => new("soap:Client", message);
 
 	/// <summary>
-	/// The power query language: "field:value" terms joined with and, or, and not, grouped with
-	/// parentheses. A value runs to the parenthesis closing its group, or up to the next "and"/"or"
-	/// that is followed by another term. Fields: asin/isbn, title, author, publisher/manufacturer,
-	/// subject, keywords, pubdate (before|after|during YYYY).
+	/// The power query as the lookup form sends it: "(field:value)" terms joined with and. A value
+	/// runs to the parenthesis closing its term. Fields: asin, title, author, publisher.
 	/// </summary>
-	sealed class PowerQuery
+	static class PowerQuery
 	{
-		string s;
-		int i;
-
-		public static Func<Book, bool> Parse(string text)
+		public static Func<Book, bool> Parse(string s)
 		{
-			var p = new PowerQuery { s = text };
-			var f = p.Or();
-			p.Skip();
-			if (p.i < p.s.Length) throw new FormatException($"unexpected '{p.s[p.i..]}'");
-			return f;
-		}
-
-		Func<Book, bool> Or()
-		{
-			var f = And();
-			while (Keyword("or")) { var a = f; var g = And(); f = b => a(b) || g(b); }
-			return f;
-		}
-
-		Func<Book, bool> And()
-		{
-			var f = Not();
-			while (Keyword("and"))
+			Func<Book, bool> f = b => true;
+			for (int i = 0; ;)
 			{
+				var m = Regex.Match(s[i..], @"^\s*\(\s*([A-Za-z]+)\s*:");
+				if (!m.Success) throw new FormatException($"expected (field:value) at '{s[i..]}'");
+				string key = m.Groups[1].Value.ToLowerInvariant();
+				i += m.Length;
+				int start = i, depth = 0;
+				for (; i < s.Length; i++)
+				{
+					if (s[i] == '(') depth++;
+					else if (s[i] == ')' && depth-- == 0) break;
+				}
+				if (i == s.Length) throw new FormatException("missing ')'");
 				var a = f;
-				bool neg = Keyword("not");
-				var g = Not();
-				f = neg ? b => a(b) && !g(b) : b => a(b) && g(b);
+				var g = Term(key, s[start..i++].Trim());
+				f = b => a(b) && g(b);
+				if (s[i..].Trim() == "") return f;
+				var and = Regex.Match(s[i..], @"^\s+and\s+", RegexOptions.IgnoreCase);
+				if (!and.Success) throw new FormatException($"unexpected '{s[i..]}'");
+				i += and.Length;
 			}
-			return f;
 		}
 
-		Func<Book, bool> Not()
+		static Func<Book, bool> Term(string key, string v)
 		{
-			if (Keyword("not")) { var g = Not(); return b => !g(b); }
-			Skip();
-			if (i < s.Length && s[i] == '(')
-			{
-				i++;
-				var f = Or();
-				Skip();
-				if (i >= s.Length || s[i] != ')') throw new FormatException("missing ')'");
-				i++;
-				return f;
-			}
-			return Term();
-		}
-
-		Func<Book, bool> Term()
-		{
-			var m = Regex.Match(s[i..], @"^([A-Za-z-]+)\s*:");
-			if (!m.Success) throw new FormatException($"expected field:value at '{s[i..]}'");
-			string key = m.Groups[1].Value.ToLowerInvariant();
-			i += m.Length;
-			int start = i, depth = 0;
-			for (; i < s.Length; i++)
-			{
-				if (s[i] == '(') depth++;
-				else if (s[i] == ')' && depth-- == 0) break;
-				else if (depth == 0 && char.IsWhiteSpace(s[i]) && Regex.IsMatch(s[i..], @"^\s+(and|or)\s+(not\s+)?(\(|[A-Za-z-]+\s*:)", RegexOptions.IgnoreCase)) break;
-			}
-			string v = s[start..i].Trim();
 			if (v == "") throw new FormatException($"{key}: has no value");
 			switch (key)
 			{
-				case "asin": case "isbn": string isbn = Catalogue.Isbn(v); return b => b.Asin == isbn;
+				case "asin": string isbn = Catalogue.Isbn(v); return b => b.Asin == isbn;
 				case "title": return b => Catalogue.HasAllWords(b.Title, v);
 				case "author": return b => Catalogue.HasAllWords(string.Join(" ", b.Authors), v, initials: true);
-				case "publisher": case "manufacturer": return b => Catalogue.HasAllWords(b.Publisher, v);
-				case "subject": return b => Catalogue.HasAllWords(string.Join(" ", b.Subjects), v);
-				case "keywords": return b => Catalogue.HasAllWords(b.AllText, v);
-				case "pubdate":
-					var d = Regex.Match(v, @"^(before|after|during)?\s*(\d{4})$", RegexOptions.IgnoreCase);
-					if (!d.Success) throw new FormatException($"pubdate: expected [before|after|during] YYYY, not '{v}'");
-					int year = int.Parse(d.Groups[2].Value);
-					string rel = d.Groups[1].Value.ToLowerInvariant();
-					return b => int.TryParse(b.Year, out int y) && (rel == "before" ? y < year : rel == "after" ? y > year : y == year);
+				case "publisher": return b => Catalogue.HasAllWords(b.Publisher, v);
 				default: throw new FormatException($"unknown field '{key}'");
 			}
-		}
-
-		void Skip() { while (i < s.Length && char.IsWhiteSpace(s[i])) i++; }
-
-		bool Keyword(string word)
-		{
-			Skip();
-			if (string.Compare(s, i, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) != 0 || i + word.Length >= s.Length
-				|| !char.IsWhiteSpace(s[i + word.Length]) && s[i + word.Length] != '(') return false;
-			i += word.Length;
-			return true;
 		}
 	}
 

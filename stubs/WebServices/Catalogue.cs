@@ -6,11 +6,7 @@ using System.Xml.Linq;
 namespace WebServicesStub;
 
 sealed record Book(string Asin, string Title, string Edition, string[] Authors, string Publisher, string Place,
-	string Year, string[] Subjects, string[] Notes)
-{
-	/// <summary>Every searchable text of the book, for keyword and server-choice searches.</summary>
-	public string AllText => string.Join(" ", [Title, .. Authors, Publisher, Place, Year, .. Subjects, .. Notes]);
-}
+	string Year, string[] Subjects, string[] Notes);
 
 sealed class Catalogue
 {
@@ -37,21 +33,13 @@ sealed class Catalogue
 	/// matches any word it begins; with initials, so does a one-letter word (for names: "Kernighan,
 	/// B" finds "Kernighan, Brian W."). A query without words matches nothing.
 	/// </summary>
-	public static bool HasAllWords(string text, string query, bool initials = false) => Match(text, query, true, initials);
-
-	/// <summary>True when at least one word of the query is a word of the text (matched as in HasAllWords).</summary>
-	public static bool HasAnyWord(string text, string query, bool initials = false) => Match(text, query, false, initials);
-
-	static bool Match(string text, string query, bool all, bool initials)
+	public static bool HasAllWords(string text, string query, bool initials = false)
 	{
 		var words = Words(text).ToHashSet();
 		var wanted = Words(query).ToList();
 		bool Found(string w) => w.EndsWith('*') ? words.Any(t => t.StartsWith(w[..^1])) : words.Contains(w) || initials && w.Length == 1 && words.Any(t => t.StartsWith(w));
-		return wanted.Count > 0 && (all ? wanted.All(Found) : wanted.Any(Found));
+		return wanted.Count > 0 && wanted.All(Found);
 	}
-
-	/// <summary>The same text with case and runs of spaces and punctuation evened out, for exact matches.</summary>
-	public static string Normal(string text) => string.Join(" ", Words(text));
 
 	/// <summary>
 	/// The ISBN-10 a text names: its digits and X, with an ISBN-13 of the 978 range turned back to

@@ -86,17 +86,16 @@ static class Sru
 		new XElement(Zs + "recordPosition", position));
 
 	/// <summary>
-	/// CQL: search clauses ([index relation] term, terms bare or in double quotes) joined with
-	/// and, or, not, prox (modifiers after "/" are read and ignored), grouped with parentheses.
-	/// Relations: = and all (every word of the term), any, adj (the words in a row), == and exact
-	/// (the whole field), &lt;&gt;, and &lt; &gt; &lt;= &gt;= on dc.date.
+	/// CQL as the search panel sends it: search clauses joined with and (modifiers after "/" are
+	/// read and ignored), each a bare term (an ISBN) or dc.title, dc.author or dc.subject = a term
+	/// (every word of it), terms bare or in double quotes.
 	/// </summary>
 	sealed class Cql(string text)
 	{
 		readonly List<string> tokens = Tokens(text);
 		int i;
 
-		const string Token = @"\s*(""(?:[^""\\]|\\.)*""|[()]|(?:==|<>|<=|>=|[=<>])(?:/[^\s()""]+)*|[^\s()""=<>]+)";
+		const string Token = @"\s*(""(?:[^""\\]|\\.)*""|=|[^\s""=]+)";
 
 		static List<string> Tokens(string s)
 		{
@@ -108,93 +107,45 @@ static class Sru
 
 		public Func<Book, bool> Parse()
 		{
-			var f = Clauses();
-			if (Peek != null) throw new Diagnostic(10, "Query syntax error", $"unexpected {Peek}");
-			return f;
-		}
-
-		Func<Book, bool> Clauses()
-		{
 			var f = Clause();
-			for (string op; (op = Boolean()) != null;)
+			while (Peek != null)
 			{
+				if (Peek.Split('/')[0].ToLowerInvariant() != "and") throw new Diagnostic(10, "Query syntax error", $"unexpected {Peek}");
+				i++;
 				var a = f;
 				var g = Clause();
-				f = op switch { "or" => b => a(b) || g(b), "not" => b => a(b) && !g(b), _ => b => a(b) && g(b) };
+				f = b => a(b) && g(b);
 			}
 			return f;
-		}
-
-		string Boolean()
-		{
-			string op = Peek?.Split('/')[0].ToLowerInvariant();
-			if (op is not ("and" or "or" or "not" or "prox")) return null;
-			i++;
-			return op;
 		}
 
 		Func<Book, bool> Clause()
 		{
 			string t = Peek ?? throw new Diagnostic(10, "Query syntax error", "a search term is missing");
 			i++;
-			if (t == "(")
-			{
-				var f = Clauses();
-				if (Peek != ")") throw new Diagnostic(10, "Query syntax error", "missing )");
-				i++;
-				return f;
-			}
-			if (t == ")") throw new Diagnostic(10, "Query syntax error", "unexpected )");
-			string index = "cql.serverchoice", relation = "=";
-			if (Peek != null && IsRelation(Peek))
+			string index = null;
+			if (Peek == "=")
 			{
 				index = t.ToLowerInvariant();
-				relation = Peek.Split('/')[0].ToLowerInvariant();
 				i++;
 				t = Peek ?? throw new Diagnostic(10, "Query syntax error", "a search term is missing");
 				i++;
 			}
 			string term = t.StartsWith('"') ? Regex.Replace(t[1..^1], @"\\(.)", "$1") : t;
-			return Search(index, relation, term);
-		}
-
-		static bool IsRelation(string t) => Regex.IsMatch(t.Split('/')[0], @"^(==|<>|<=|>=|[=<>]|exact|all|any|adj|within|encloses)$", RegexOptions.IgnoreCase);
-
-		static Func<Book, bool> Search(string index, string relation, string term)
-		{
+			if (index == null)
+			{
+				string isbn = Catalogue.Isbn(term);
+				return b => b.Asin == isbn;
+			}
 			Func<Book, IEnumerable<string>> field = index switch
 			{
-				"cql.serverchoice" or "cql.anywhere" or "cql.keywords" => b => [b.AllText],
-				"dc.title" or "title" or "bath.title" => b => [b.Title],
-				"dc.author" or "dc.creator" or "author" or "bath.author" or "bath.name" => b => b.Authors,
-				"dc.subject" or "subject" or "bath.subject" => b => b.Subjects,
-				"dc.publisher" or "publisher" or "bath.publisher" => b => [b.Publisher, b.Place],
-				"dc.date" or "date" => b => [b.Year],
-				"dc.identifier" or "bath.isbn" or "isbn" => b => [b.Asin],
+				"dc.title" => b => [b.Title],
+				"dc.author" => b => b.Authors,
+				"dc.subject" => b => b.Subjects,
 				_ => throw new Diagnostic(16, "Unsupported index", index),
 			};
-			string isbn = Catalogue.Isbn(term);
-			if (index is "dc.identifier" or "bath.isbn" or "isbn" || index == "cql.serverchoice" && isbn != null)
-				return relation is "=" or "==" or "exact" or "any" or "all" ? b => b.Asin == isbn
-					: throw new Diagnostic(19, "Unsupported relation", relation);
-			if (index is "dc.date" or "date" && relation is "<" or ">" or "<=" or ">=")
-			{
-				if (!int.TryParse(term, out int year)) throw new Diagnostic(36, "Term in invalid format for index or relation", term);
-				return b => int.TryParse(b.Year, out int y) && relation switch { "<" => y < year, ">" => y > year, "<=" => y <= year, _ => y >= year };
-			}
-			// Word relations look at all the values of the field together (every author, every
-			// subject); == and exact need one value to equal the term.
-			string normal = Catalogue.Normal(term);
-			bool names = index is "dc.author" or "dc.creator" or "author" or "bath.author" or "bath.name";
-			return relation switch
-			{
-				"=" or "all" => b => Catalogue.HasAllWords(string.Join(" ", field(b)), term, names),
-				"any" => b => Catalogue.HasAnyWord(string.Join(" ", field(b)), term, names),
-				"adj" => b => normal != "" && field(b).Any(v => (" " + Catalogue.Normal(v) + " ").Contains(" " + normal + " ")),
-				"==" or "exact" => b => field(b).Any(v => Catalogue.Normal(v) == normal),
-				"<>" => b => field(b).All(v => Catalogue.Normal(v) != normal),
-				_ => throw new Diagnostic(19, "Unsupported relation", relation),
-			};
+			// The words are looked for in all the values of the field together (every author, every subject).
+			return b => Catalogue.HasAllWords(string.Join(" ", field(b)), term, index == "dc.author");
 		}
 	}
 }
