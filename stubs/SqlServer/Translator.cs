@@ -86,7 +86,7 @@ static class Translator
 	static bool IsP(List<Tok> l, int i, string p) => i >= 0 && i < l.Count && l[i].Kind == K.Punct && l[i].Text == p;
 	static int SkipWs(List<Tok> l, int i) { while (i < l.Count && l[i].Kind == K.Ws) i++; return i; }
 
-	/// <summary>Token rewrites: [x] (done by Lex), dbo., X.dbo.Y, (NOLOCK), @@identity, DDL type names.</summary>
+	/// <summary>Token rewrites: [x] (done by Lex), dbo., X.dbo.Y, (NOLOCK), @@identity, BIT in DDL.</summary>
 	static List<Tok> Rewrite(List<Tok> toks)
 	{
 		int first = SkipWs(toks, 0), second = SkipWs(toks, first + 1);
@@ -100,8 +100,6 @@ static class Translator
 				int j = SkipWs(toks, i + 1), k = SkipWs(toks, j + 1);
 				if (j < toks.Count && Is(toks[j], "NOLOCK") && IsP(toks, k, ")"))
 				{
-					int m = o.Count - 1; while (m >= 0 && o[m].Kind == K.Ws) m--;
-					if (m >= 0 && Is(o[m], "WITH")) o.RemoveRange(m, o.Count - m);
 					if (o.Count > 0 && o[^1].Kind != K.Ws) o.Add(new(K.Ws, " "));
 					i = k; continue;
 				}
@@ -113,19 +111,7 @@ static class Translator
 			}
 			if (IsP(toks, i, ".") && IsP(toks, i + 1, ".") && o.Count > 0 && IsName(o[^1])) { o[^1] = Lower(o[^1]); o.Add(t); i++; continue; }
 			if (Is(t, "@@identity") && t.Kind == K.Word) { o.Add(new(K.Word, "LAST_INSERT_ID()")); continue; }
-			if (ddl && t.Kind == K.Word)
-			{
-				string up = t.Text.ToUpperInvariant();
-				int p = SkipWs(toks, i + 1), q = SkipWs(toks, p + 1), r = SkipWs(toks, q + 1);
-				if (up is "NVARCHAR" or "VARCHAR" or "VARBINARY" && IsP(toks, p, "(") && q < toks.Count && Is(toks[q], "MAX") && IsP(toks, r, ")"))
-				{ o.Add(new(K.Word, up == "VARBINARY" ? "LONGBLOB" : "LONGTEXT")); i = r; continue; }
-				string map = up switch
-				{
-					"NTEXT" => "LONGTEXT", "BIT" => "BOOLEAN", "MONEY" => "DECIMAL(19,4)", "SMALLMONEY" => "DECIMAL(10,4)",
-					"IMAGE" => "LONGBLOB", "UNIQUEIDENTIFIER" => "CHAR(36)", _ => null
-				};
-				if (map != null) { o.Add(new(K.Word, map)); continue; }
-			}
+			if (ddl && Is(t, "BIT") && t.Kind == K.Word) { o.Add(new(K.Word, "BOOLEAN")); continue; }
 			o.Add(t);
 		}
 		return o;
