@@ -1,7 +1,7 @@
 // Stands in for NetSpell's WordDictionary (NetSpell.SpellChecker.Dictionary), an outside library no
 // registry serves: the dictionary a Spelling checks against, read from DictionaryFolder. The
-// words and affix rules are a Hunspell dictionary (en-US.dic with en-US.aff, else the first .dic
-// with a matching .aff in the folder), read and queried through the package WeCantSpell.Hunspell.
+// words and affix rules are a Hunspell dictionary (en-US.dic with en-US.aff: Debian's English
+// one, which the project copies there), read and queried through the package WeCantSpell.Hunspell.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -42,10 +42,7 @@ namespace NetSpell.SpellChecker.Dictionary
 
 		internal List<string> Suggest(string word)
 		{
-			List<string> found = Words.Suggest(word).ToList();
-			// Words that sound like the one asked about come first; the order is kept otherwise.
-			string key = Phonetic.Soundex.Key(word);
-			return found.Where(w => Phonetic.Soundex.Key(w) == key).Concat(found.Where(w => Phonetic.Soundex.Key(w) != key)).ToList();
+			return Words.Suggest(word).ToList();
 		}
 
 		/// <summary>Read on first use, and again when DictionaryFolder changes.</summary>
@@ -56,14 +53,7 @@ namespace NetSpell.SpellChecker.Dictionary
 				string dir = Folder(DictionaryFolder);
 				if (words == null || loadedFrom != dir)
 				{
-					string dic = Path.Combine(dir, "en-US.dic");
-					if (!File.Exists(dic) || !File.Exists(Path.ChangeExtension(dic, ".aff")))
-						dic = Directory.Exists(dir)
-							? Directory.GetFiles(dir, "*.dic").OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault(f => File.Exists(Path.ChangeExtension(f, ".aff")))
-							: null;
-					if (dic == null)
-						throw new FileNotFoundException("No dictionary (a .dic file with its .aff file) in " + dir);
-					words = WordList.CreateFromFiles(dic, Path.ChangeExtension(dic, ".aff"));
+					words = WordList.CreateFromFiles(Path.Combine(dir, "en-US.dic"), Path.Combine(dir, "en-US.aff"));
 					loadedFrom = dir;
 				}
 				return words;
@@ -83,29 +73,9 @@ namespace NetSpell.SpellChecker.Dictionary
 
 namespace NetSpell.SpellChecker.Dictionary.Phonetic
 {
-	/// <summary>A word's Soundex key (the letter and three digits), by which suggestions that
-	/// sound like the misspelt word are put first.</summary>
-	internal static class Soundex
+	/// <summary>The namespace of NetSpell's phonetic rules, which the word processor imports
+	/// (WordProcDoc.4.cs) and uses nothing of; a namespace is only seen from outside through a type in it.</summary>
+	internal static class Rules
 	{
-		private const string Codes = "01230120022455012623010202";
-
-		public static string Key(string word)
-		{
-			string w = new string((word ?? string.Empty).ToUpperInvariant().Where(c => c >= 'A' && c <= 'Z').ToArray());
-			if (w.Length == 0)
-				return string.Empty;
-			char[] key = { w[0], '0', '0', '0' };
-			int n = 1;
-			char last = Codes[w[0] - 'A'];
-			for (int i = 1; i < w.Length && n < 4; i++)
-			{
-				char code = Codes[w[i] - 'A'];
-				if (code != '0' && code != last)
-					key[n++] = code;
-				if (w[i] != 'H' && w[i] != 'W')
-					last = code;
-			}
-			return new string(key);
-		}
 	}
 }
