@@ -151,7 +151,11 @@ namespace Enterprise.Tests
 
 			// A background picture, copied to the templates and kept in the settings.
 			string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "paper" + tag + ".bmp");
-			new System.Drawing.Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+			using (System.Drawing.Bitmap gold = new System.Drawing.Bitmap(8, 8))
+			{
+				System.Drawing.Graphics.FromImage(gold).Clear(System.Drawing.Color.Gold);
+				gold.Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+			}
 			string config = System.IO.Path.Combine(Application.StartupPath, "Config.xml"), settings = System.IO.File.ReadAllText(config);
 			NotesHome notes = Open<NotesHome>(main, "View", "Class Notes");
 			oc.Activate();
@@ -160,8 +164,10 @@ namespace Enterprise.Tests
 				Answering(() => FlashCardTests.Choose(context("brItmBackGrdImage")), FileName(picture));
 				Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", "paper" + tag + ".bmp")));
 				Assert.Contains("value=\"paper" + tag + ".bmp\"", System.IO.File.ReadAllText(config));
-				// The Class Notes window takes it too.
+				// The Class Notes window takes it too; both editors show it behind the text.
 				Assert.EndsWith("paper" + tag + ".bmp", Field<string>(notes, "fileName"));
+				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(tern).ToArgb());
+				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(Field<SubSystems.TE.Tern>(notes, "tern1")).ToArgb());
 			}
 			finally
 			{
@@ -209,6 +215,18 @@ namespace Enterprise.Tests
 			list.CurrentCell.MoveTo(2, 2);
 			Assert.Equal(new[] { "Confirmation: Do you want to delete this Note ?" }, Answering(Field<Button>(notes, "btnDeleteNote").PerformClick, Press("Yes"), Dump));
 			Assert.Equal(new[] { "Lecture " + tag }, Titles(classId));
+		}
+
+		/// <summary>The colour on screen in the editor, below its text.</summary>
+		static System.Drawing.Color Shown(Control editor)
+		{
+			editor.FindForm().Activate();
+			editor.Refresh();
+			using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
+			{
+				System.Drawing.Graphics.FromImage(shot).CopyFromScreen(editor.PointToScreen(new System.Drawing.Point(editor.Width / 2, editor.Height - 25)), System.Drawing.Point.Empty, new System.Drawing.Size(1, 1));
+				return shot.GetPixel(0, 0);
+			}
 		}
 
 		static string[] Listed(Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list)

@@ -385,9 +385,8 @@ namespace Enterprise.Tests
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Panel>(f, "btnUp"), new object[] { EventArgs.Empty });
 			Assert.Equal("1. Cells\n2. Wall", Outline(f));
 
-			// A click on a web link in an entry's text hands the link to the system to open (Mono here has
-			// no program for web links, so Process.Start reports the file not found) instead of
-			// reporting a missing file.
+			// A click on a web link in an entry's text hands the link to the system to open (xdg-open)
+			// instead of reporting a missing file.
 			SubSystems.TE.Tern tern = Text(f);
 			tern.InsertTerText("See ", true);
 			Answering(() => Item(f.MainMenuStrip.Items, "Insert", "Hyperlink...").PerformClick(), On<CalvaZo.HyperLinkPopUp>(d => d.BeginInvoke(new Action(() =>
@@ -397,22 +396,7 @@ namespace Enterprise.Tests
 				Find<Button>(d, "btnOK").PerformClick();
 			}))));
 			System.Drawing.Point at = tern.GetPositionFromCharIndex(Plain(f).IndexOf("herbarium") + 2);
-			Exception started = null;
-			Assert.Empty(Answering(() =>
-			{
-				try
-				{
-					typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-						.Invoke(tern, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 1, at.Y + 2, 0) });
-				}
-				catch (TargetInvocationException x)
-				{
-					started = x.InnerException;
-				}
-			}));
-			Assert.IsType<System.ComponentModel.Win32Exception>(started);
-			Assert.Contains("System.Diagnostics.Process.Start", started.StackTrace);
-			Assert.Contains("tern1_Hypertext", started.StackTrace);
+			Assert.Equal(new[] { "http://plants.example/herbarium" }, Opened(() => Assert.Empty(Answering(() => MouseUp(tern, at.X + 1, at.Y + 2)))));
 		}
 
 		[Fact]

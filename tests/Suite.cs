@@ -31,7 +31,7 @@ namespace Enterprise.Tests
 		/// until it holds last (a minute at most); the PDFs are deleted. The text is given back
 		/// without its spaces.
 		/// </summary>
-		internal static string Printed(Action print, string last)
+		internal static string Printed(Action print, string last, List<string> pageSizes = null)
 		{
 			string[] folders = { Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
 			Func<string[]> pdfs = () => folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
@@ -44,8 +44,41 @@ namespace Enterprise.Tests
 				printed = string.Concat(pdfs().Except(before).Select(TextOf));
 			}
 			foreach (string pdf in pdfs().Except(before))
+			{
+				if (pageSizes != null && Unspaced(TextOf(pdf)).Contains(Unspaced(last)))
+					pageSizes.AddRange(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(pdf), @"/MediaBox \[[^\]]*\]").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value));
 				File.Delete(pdf);
+			}
 			return Unspaced(printed);
+		}
+
+		/// <summary>Runs click with a script as xdg-open's browser ($BROWSER) that notes each address
+		/// it is handed, and gives back the addresses noted.</summary>
+		internal static string[] Opened(Action click)
+		{
+			string log = Path.GetTempFileName(), script = log + ".sh";
+			File.WriteAllText(script, "echo \"$1\" >> " + log + "\n");
+			Environment.SetEnvironmentVariable("BROWSER", "sh " + script);
+			try
+			{
+				click();
+				for (int i = 0; i < 40 && new FileInfo(log).Length == 0; i++)
+					System.Threading.Thread.Sleep(250);
+				System.Threading.Thread.Sleep(500);   // time for a second one to be noted
+				return File.ReadAllLines(log);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("BROWSER", null);
+				File.Delete(log);
+				File.Delete(script);
+			}
+		}
+
+		/// <summary>A mouse button let go at x, y in c, as the message loop hands it on.</summary>
+		internal static void MouseUp(Control c, int x, int y)
+		{
+			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 		}
 
 		/// <summary>Text without its spaces: the PDF's text comes back with spaces where the

@@ -103,6 +103,75 @@ namespace Enterprise.Tests
 			Assert.True(fromText.IsDisposed);
 		}
 
+		[Fact]
+		public void AnOpenedTextFileStaysPlainTextSavedWithCtrlSAfterAUnicodeSaveAs()
+		{
+			string txt = Path.Combine(dir, "notes.txt");
+			System.IO.File.WriteAllText(txt, "Plain words");
+			WordProcDoc doc = Doc();
+			Tern tern = Editor(doc);
+			tern.InsertTerText("Wide", true);
+			Menu(doc, P("File", "Save As..."), FileName(Path.Combine(dir, "wide.txt"), 3));
+			Menu(doc, P("File", "Open..."), FileName(txt));
+			tern.InsertTerText("More ", true);
+			Message key = Message.Create(tern.Handle, 0x100, (IntPtr)Keys.S, IntPtr.Zero);
+			Assert.Empty(Answering(() => typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tern, new object[] { key, Keys.Control | Keys.S })));
+			Assert.Equal(Encoding.ASCII.GetBytes("More Plain words"), System.IO.File.ReadAllBytes(txt));
+		}
+
+		[Fact]
+		public void AClickOnALinkHandsItOnAndOneBelowTheLastLineFollowsNothing()
+		{
+			WordProcDoc doc = Doc();
+			Tern tern = Editor(doc);
+			tern.InsertTerText("See ", true);
+			Menu(doc, P("Insert", "Hyperlink..."), On<CalvaZo.HyperLinkPopUp>(f => f.BeginInvoke(new Action(() =>
+			{
+				Find<TextBox>(f, "txtText").Text = "the herbarium";
+				Find<TextBox>(f, "txtTarget").Text = "http://plants.example/herbarium";
+				Find<Button>(f, "btnOK").PerformClick();
+			}))));
+			System.Drawing.Point at = tern.GetPositionFromCharIndex(Plain(doc).IndexOf("herbarium") + 2);
+			Assert.Equal(new[] { "http://plants.example/herbarium" }, Opened(() =>
+			{
+				Assert.Empty(Answering(() => MouseUp(tern, at.X + 1, tern.Height - 10)));
+				Assert.Empty(Answering(() => MouseUp(tern, at.X + 1, at.Y + 2)));
+			}));
+			Assert.True(doc.Visible);
+		}
+
+		[Fact]
+		public void TypedParagraphSpacingAndALandscapePageThatPreviewsAndPrintsLandscape()
+		{
+			WordProcDoc doc = Doc();
+			Tern tern = Editor(doc);
+			string words = "Wide page " + new Random().Next(100000, 999999);
+			tern.InsertTerText(words, true);
+			Menu(doc, P("Format", "Paragraph", "Paragraph Spacing..."), Dialog("Paragraph Spacing", P("12", "6"), "OK"));
+			int l, r, f, before, after, ls, tabs, list, level, shading, flags, align;
+			tern.TerGetParaInfo(0, out l, out r, out f, out before, out after, out ls, out tabs, out list, out level, out shading, out flags, out align);
+			Assert.Equal(new[] { 240, 120 }, new[] { before, after });
+
+			Menu(doc, P("File", "Page Setup..."), On<Form>(d => d.BeginInvoke(new Action(() =>
+			{
+				Find<CheckBox>(d, "Field6").Checked = true;
+				Find<Button>(d, "OK").PerformClick();
+			}))));
+			System.Drawing.Size page = System.Drawing.Size.Empty;
+			Assert.Single(Menu(doc, P("File", "Print Preview"), On<PrintPreviewDialog>(d => d.BeginInvoke(new Action(() =>
+			{
+				System.Drawing.Printing.PreviewPrintController preview = new System.Drawing.Printing.PreviewPrintController();
+				d.Document.PrintController = preview;
+				d.Document.Print();
+				page = preview.GetPreviewPageInfo()[0].Image.Size;
+				d.Close();
+			})))));
+			Assert.True(page.Width > page.Height, page.ToString());
+			List<string> sizes = new List<string>();
+			Assert.Contains(Unspaced(words), Printed(() => Assert.Empty(Menu(doc, P("File", "Print..."))), words, sizes));
+			Assert.Equal(new[] { "/MediaBox [0 0 792 612]" }, sizes);
+		}
+
 		/// <summary>Answers one of the editor's own dialogs: fills its fields (Field0, Field1, …)
 		/// and presses the buttons named.</summary>
 		static Func<Form, bool> Dialog(string title, string[] fields, params string[] buttons)

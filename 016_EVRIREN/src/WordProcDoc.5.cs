@@ -1005,7 +1005,8 @@ namespace EVRIREN
 		private void tern1_Hypertext(object Sender, ref StrHyperlink link)
 		{
 			System.Diagnostics.Process m_process = new System.Diagnostics.Process();
-			m_process.StartInfo.FileName = link.code;
+			// Mono's shell execute stops short of xdg-open (mono/mono#19836): there xdg-open is given the link.
+			m_process.StartInfo = Type.GetType("Mono.Runtime") == null ? new System.Diagnostics.ProcessStartInfo(link.code) : new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
 			if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://"))
 			{
 				m_process.Start();

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SubSystems.TE
@@ -755,7 +756,15 @@ namespace SubSystems.TE
 		private DialogResult Ask(string title, string[] labels, params Control[] fields)
 		{
 			using (Form d = Dialog(title, labels, fields))
-				return d.ShowDialog(FindForm());
+			{
+				DialogResult answer = d.ShowDialog(FindForm());
+				// Mono's NumericUpDown takes a typed number only on Enter in its box: the text is read.
+				decimal typed;
+				foreach (NumericUpDown n in fields.OfType<NumericUpDown>())
+					if (decimal.TryParse(n.Text, out typed))
+						n.Value = Math.Max(n.Minimum, Math.Min(n.Maximum, typed));
+				return answer;
+			}
 		}
 
 		private static ComboBox Choice(string[] items, int selected)

@@ -225,16 +225,6 @@ namespace SubSystems.TE
 			return d;
 		}
 
-		/// <summary>Takes over another document's content and settings.</summary>
-		public void Assign(TerDoc d)
-		{
-			TerDoc c = d.Copy();
-			Text = c.Text; Fonts = c.Fonts; Paras = c.Paras;
-			Header = c.Header; Footer = c.Footer; Background = c.Background;
-			PaperWidth = c.PaperWidth; PaperHeight = c.PaperHeight; Landscape = c.Landscape;
-			MarginLeft = c.MarginLeft; MarginRight = c.MarginRight; MarginTop = c.MarginTop; MarginBottom = c.MarginBottom;
-		}
-
 		public static TerDoc FromText(string text, int font, TerPara para)
 		{
 			TerDoc d = new TerDoc();

@@ -53,8 +53,9 @@ namespace SubSystems.TE
 			TerDoc d = doc.Copy();
 			PrintDocument document = new PrintDocument { DocumentName = fileName.Length > 0 ? fileName : "Document" };
 			int w = d.PaperWidth * 100 / 1440, h = d.PaperHeight * 100 / 1440;
-			document.DefaultPageSettings.PaperSize = new PaperSize("Custom", Math.Min(w, h), Math.Max(w, h));
-			document.DefaultPageSettings.Landscape = d.Landscape || w > h;
+			// Mono's print preview turns no page for Landscape: the paper is given as it lies.
+			bool wide = d.Landscape || w > h;
+			document.DefaultPageSettings.PaperSize = new PaperSize("Custom", wide ? Math.Max(w, h) : Math.Min(w, h), wide ? Math.Min(w, h) : Math.Max(w, h));
 			document.DefaultPageSettings.Margins = new Margins(d.MarginLeft * 100 / 1440, d.MarginRight * 100 / 1440, d.MarginTop * 100 / 1440, d.MarginBottom * 100 / 1440);
 			Pages layout = null;
 			int next = 0;

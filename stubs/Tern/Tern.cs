@@ -57,6 +57,7 @@ namespace SubSystems.TE
 			AcceptsTab = true;
 			HideSelection = false;
 			DetectUrls = false;
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 			Render();
 		}
 
@@ -237,8 +238,9 @@ namespace SubSystems.TE
 			return true;
 		}
 
-		/// <summary>Reads an RTF or text file. A file that does not exist yet gives an empty
-		/// document (false is returned), which SaveTerFile then writes under that name.</summary>
+		/// <summary>Reads an RTF or text file, whose format (RTF, Unicode or plain text) becomes
+		/// the output format. A file that does not exist yet gives an empty document (false is
+		/// returned), which SaveTerFile then writes under that name.</summary>
 		public bool ReadTerFile(string path)
 		{
 			fileName = path ?? string.Empty;
@@ -248,7 +250,10 @@ namespace SubSystems.TE
 				Load(new TerDoc());
 				return false;
 			}
-			Load(Parse(ReadText(local), 0, new TerPara()));
+			string text = ReadText(local);
+			byte[] start = File.ReadAllBytes(local);
+			outputFormat = RtfCodec.IsDocument(text) ? 2 : start.Length >= 2 && (start[0] == 0xff && start[1] == 0xfe || start[0] == 0xfe && start[1] == 0xff) ? 5 : 0;
+			Load(Parse(text, 0, new TerPara()));
 			return true;
 		}
 
@@ -976,6 +981,9 @@ namespace SubSystems.TE
 				base.Select(start, Math.Max(0, Math.Min(length, doc.Length - start)));
 				TerPicture bg;
 				BackgroundImage = doc.Background > 0 && store.Pictures.TryGetValue(doc.Background, out bg) ? bg.Image : null;
+				// Mono's RichTextBox fills its back colour over the background image: see-through, it shows it.
+				if (BackgroundImage != null || BackColor == Color.Transparent)
+					BackColor = BackgroundImage != null ? Color.Transparent : SystemColors.Window;
 				if (zoom != 100)
 				{
 					try { ZoomFactor = zoom / 100f; }
@@ -1030,8 +1038,7 @@ namespace SubSystems.TE
 				int at = GetCharIndexFromPosition(e.Location);
 				string target = null;
 				foreach (int i in new[] { at, at - 1 })
-					if (i >= 0 && i < doc.Length && store.Font(doc.Fonts[i]).Link != null
-						&& GetPositionFromCharIndex(i).X <= e.X + 1)
+					if (i >= 0 && i < doc.Length && store.Font(doc.Fonts[i]).Link != null && Over(i, e.Location))
 					{
 						target = store.Font(doc.Fonts[i]).Link;
 						break;
@@ -1043,6 +1050,15 @@ namespace SubSystems.TE
 				}
 			}
 			RaiseAction(1, e.Button == MouseButtons.Right ? 604 : 602);
+		}
+
+		/// <summary>Whether point lies on character i: right of its start, within its height.</summary>
+		private bool Over(int i, Point point)
+		{
+			Point p = GetPositionFromCharIndex(i);
+			TerFont f = store.Font(doc.Fonts[i]);
+			using (Font shown = new Font(f.Face, f.Twips / 20f * zoom / 100, f.FontStyle))
+				return p.X <= point.X + 1 && point.Y >= p.Y && point.Y < p.Y + shown.Height;
 		}
 
 		protected override void OnDoubleClick(EventArgs e)
