@@ -166,8 +166,12 @@ namespace Enterprise.Tests
 				Assert.Contains("value=\"paper" + tag + ".bmp\"", System.IO.File.ReadAllText(config));
 				// The Class Notes window takes it too; both editors show it behind the text.
 				Assert.EndsWith("paper" + tag + ".bmp", Field<string>(notes, "fileName"));
-				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(tern).ToArgb());
 				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(Field<SubSystems.TE.Tern>(notes, "tern1")).ToArgb());
+				// It stays behind the next note.
+				oc.Activate();
+				Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+				Title(list, "Meiosis " + tag);
+				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(tern).ToArgb());
 			}
 			finally
 			{

@@ -136,7 +136,8 @@ namespace SubSystems.TE
 
 		/// <summary>
 		/// The document: RTF or plain text out (see RTFOutput); in, RTF ("{\rtf1 ...}"), an RTF
-		/// fragment or plain text, which replaces the document and leaves it unmodified.
+		/// fragment or plain text, which replaces the document and leaves it unmodified; the
+		/// background picture stays unless the new document has one.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Data
@@ -148,7 +149,9 @@ namespace SubSystems.TE
 			}
 			set
 			{
-				Load(Parse(value ?? string.Empty, 0, new TerPara()));
+				TerDoc d = Parse(value ?? string.Empty, 0, new TerPara());
+				if (d.Background <= 0) d.Background = doc.Background;
+				Load(d);
 			}
 		}
 
