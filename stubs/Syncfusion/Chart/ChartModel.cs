@@ -276,11 +276,6 @@ namespace Syncfusion.Windows.Forms.Chart
 			return series_.Count - 1;
 		}
 
-		internal int IndexOf(ChartSeries series)
-		{
-			return series_.IndexOf(series);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return series_.GetEnumerator();
@@ -300,7 +295,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
 		private readonly ChartModel model_;
 		private ChartColorPalette palette_ = ChartColorPalette.Default;
-		private Color[] customColors_ = new Color[0];
 
 		internal ChartColorModel(ChartModel model)
 		{
@@ -313,18 +307,9 @@ namespace Syncfusion.Windows.Forms.Chart
 			set { palette_ = value; model_.OnChanged(); }
 		}
 
-		/// <summary>The colours of the Custom palette; the default colours when none are
-		/// given.</summary>
-		public Color[] CustomColors
-		{
-			get { return customColors_; }
-			set { customColors_ = value ?? new Color[0]; model_.OnChanged(); }
-		}
-
 		internal Color GetColor(int index)
 		{
-			Color[] colors = palette_ == ChartColorPalette.Custom && customColors_.Length > 0 ? customColors_ : defaultColors_;
-			return colors[Math.Abs(index) % colors.Length];
+			return defaultColors_[Math.Abs(index) % defaultColors_.Length];
 		}
 	}
 

@@ -6,21 +6,12 @@ namespace Syncfusion.ComponentModel
 {
 	public delegate void SyncfusionPropertyChangedEventHandler(object sender, SyncfusionPropertyChangedEventArgs e);
 
-	/// <summary>Names the property that changed, with its old and new values.</summary>
+	/// <summary>Names the property that changed.</summary>
 	public class SyncfusionPropertyChangedEventArgs : PropertyChangedEventArgs
 	{
-		private readonly object oldValue_;
-		private readonly object newValue_;
-
-		public SyncfusionPropertyChangedEventArgs(string propertyName, object oldValue, object newValue)
+		public SyncfusionPropertyChangedEventArgs(string propertyName)
 			: base(propertyName)
 		{
-			oldValue_ = oldValue;
-			newValue_ = newValue;
 		}
-
-		internal object OldValue { get { return oldValue_; } }
-
-		internal object NewValue { get { return newValue_; } }
 	}
 }

@@ -317,7 +317,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		private readonly GridControlBase grid_;
 		private readonly GridCellModelBase model_;
 		internal int editRow_ = -1;
-		internal int editCol_ = -1;
 		internal GridStyleInfo editStyle_;
 
 		protected GridCellRendererBase(GridControlBase control, GridCellModelBase cellModel)
@@ -372,7 +371,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		internal virtual void StartEdit(int row, int col, GridStyleInfo style, Rectangle bounds, string initialText)
 		{
 			editRow_ = row;
-			editCol_ = col;
 			editStyle_ = style;
 		}
 
@@ -388,7 +386,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		internal virtual void HideEditor()
 		{
 			editRow_ = -1;
-			editCol_ = -1;
 			editStyle_ = null;
 		}
 
@@ -799,7 +796,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			combo_.DropDownClosed += delegate
 			{
 				if (editRow_ >= 0)
-					Grid.RaiseCurrentCellCloseDropDown(new PopupClosedEventArgs(PopupCloseType.Done));
+					Grid.RaiseCurrentCellCloseDropDown(new PopupClosedEventArgs());
 			};
 			HookEditor(combo_);
 			Grid.Controls.Add(combo_);

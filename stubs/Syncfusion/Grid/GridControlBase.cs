@@ -191,8 +191,6 @@ namespace Syncfusion.Windows.Forms.Grid
 
 		public GridModelCutPaste CutPaste { get { return model_.CutPaste; } }
 
-		public GridModelRowColSizeIndexer RowHeights { get { return model_.RowHeights; } }
-
 		/// <summary>The column widths; assigning an indexer copies its sizes (a designer's saved
 		/// widths; nothing when it is null).</summary>
 		public GridModelRowColSizeIndexer ColWidths
@@ -1084,7 +1082,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		private void PaintCell(Graphics g, Span rs, Span cs, GridStyleInfo style)
 		{
 			Rectangle bounds = new Rectangle(cs.Start, rs.Start, cs.Size, rs.Size);
-			GridDrawCellEventArgs de = new GridDrawCellEventArgs(g, bounds, rs.Index, cs.Index, style);
+			GridDrawCellEventArgs de = new GridDrawCellEventArgs(g, bounds, rs.Index, cs.Index);
 			if (DrawCell != null)
 				DrawCell(this, de);
 			if (!de.Cancel)
@@ -1097,7 +1095,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			}
 			PaintCellLines(g, bounds, rs.Index, cs.Index, style);
 			if (CellDrawn != null)
-				CellDrawn(this, new GridDrawCellEventArgs(g, bounds, rs.Index, cs.Index, style));
+				CellDrawn(this, new GridDrawCellEventArgs(g, bounds, rs.Index, cs.Index));
 		}
 
 		private void PaintCellLines(Graphics g, Rectangle b, int row, int col, GridStyleInfo style)

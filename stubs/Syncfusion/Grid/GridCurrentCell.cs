@@ -17,7 +17,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		private int row_ = -1;
 		private int col_ = -1;
 		private int moveFromRow_ = -1;
-		private int moveFromCol_ = -1;
 		private bool editing_;
 		private bool modified_;
 		private bool active_ = true;
@@ -36,15 +35,10 @@ namespace Syncfusion.Windows.Forms.Grid
 		/// <summary>The row the current cell was on before its last move.</summary>
 		public int MoveFromRowIndex { get { return moveFromRow_; } }
 
-		public int MoveFromColIndex { get { return moveFromCol_; } }
-
 		public bool HasCurrentCell { get { return row_ >= 0 && col_ >= 0; } }
 
 		/// <summary>Whether the cell's editor is open.</summary>
 		public bool IsEditing { get { return editing_; } }
-
-		/// <summary>Whether the open editor holds a change not yet stored.</summary>
-		public bool IsModified { get { return modified_; } }
 
 		internal bool IsActive { get { return active_; } }
 
@@ -119,7 +113,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			}
 			int oldRow = row_, oldCol = col_;
 			moveFromRow_ = row_;
-			moveFromCol_ = col_;
 			row_ = rowIndex;
 			col_ = colIndex;
 			active_ = true;
@@ -131,7 +124,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			grid_.InvalidateRow(oldRow);
 			grid_.InvalidateRow(row_);
 			Finish(options);
-			grid_.RaiseCurrentCellMoved(new GridCurrentCellMovedEventArgs(options));
+			grid_.RaiseCurrentCellMoved(new GridCurrentCellMovedEventArgs());
 			return true;
 		}
 
@@ -152,10 +145,7 @@ namespace Syncfusion.Windows.Forms.Grid
 			if (editing_ && rowIndex != row_)
 				CancelEdit();
 			if (rowIndex != row_)
-			{
 				moveFromRow_ = row_;
-				moveFromCol_ = col_;
-			}
 			int old = row_;
 			row_ = rowIndex;
 			col_ = colIndex;
@@ -168,23 +158,13 @@ namespace Syncfusion.Windows.Forms.Grid
 		{
 			if (editing_)
 				CancelEdit();
-			row_ = col_ = moveFromRow_ = moveFromCol_ = -1;
+			row_ = col_ = moveFromRow_ = -1;
 			editRenderer_ = null;
-		}
-
-		public bool MoveUp()
-		{
-			return MoveBy(-1, 0);
 		}
 
 		public bool MoveDown()
 		{
 			return MoveBy(1, 0);
-		}
-
-		public bool MoveLeft()
-		{
-			return MoveBy(0, -1);
 		}
 
 		public bool MoveRight()

@@ -114,12 +114,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			grid_.OnColumnsChanged();
 		}
 
-		public void Remove(GridBoundColumn column)
-		{
-			base.Remove(column);
-			grid_.OnColumnsChanged();
-		}
-
 		/// <summary>Whether a column shows that field.</summary>
 		public bool Contains(string mappingName)
 		{
@@ -140,7 +134,6 @@ namespace Syncfusion.Windows.Forms.Grid
 	{
 		internal sealed class Column
 		{
-			internal string MappingName;
 			internal string HeaderText;
 			internal bool ReadOnly;
 			internal GridBoundColumn Bound;
@@ -152,7 +145,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		private BindingContext ownContext_;
 		private List<Column> columns_ = new List<Column>();
 		private int suspended_;
-		private bool pendingRefresh_;
 		private bool syncingPosition_;
 
 		internal GridModelDataBinder(GridDataBoundGrid grid)
@@ -174,8 +166,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		}
 
 		internal List<Column> Columns { get { return columns_; } }
-
-		internal bool IsSuspended { get { return suspended_ > 0; } }
 
 		/// <summary>Whether the last grid row adds an entry.</summary>
 		internal bool HasAddNewRow
@@ -240,7 +230,6 @@ namespace Syncfusion.Windows.Forms.Grid
 				foreach (GridBoundColumn b in grid_.GridBoundColumns)
 				{
 					Column c = new Column();
-					c.MappingName = b.MappingName;
 					c.HeaderText = b.HeaderText.Length > 0 ? b.HeaderText : b.MappingName;
 					c.ReadOnly = b.ReadOnly;
 					c.Bound = b;
@@ -255,7 +244,6 @@ namespace Syncfusion.Windows.Forms.Grid
 					if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(string))
 						continue;
 					Column c = new Column();
-					c.MappingName = pd.Name;
 					c.HeaderText = pd.DisplayName;
 					c.ReadOnly = pd.IsReadOnly;
 					c.Property = pd;
@@ -356,11 +344,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		internal void Refresh()
 		{
 			if (suspended_ > 0)
-			{
-				pendingRefresh_ = true;
 				return;
-			}
-			pendingRefresh_ = false;
 			grid_.OnDataChanged();
 		}
 

@@ -55,7 +55,6 @@ namespace Syncfusion.Windows.Forms.Grid
 	[Flags]
 	public enum GridResizeCellsBehavior
 	{
-		None = 0,
 		ResizeSingle = 1,
 		ResizeAll = 2,
 		OutlineBounds = 4,

@@ -139,14 +139,6 @@ namespace Syncfusion.Windows.Forms.Grid
 	/// <summary>The current cell moved; the grid's CurrentCell tells where from and to.</summary>
 	public class GridCurrentCellMovedEventArgs : EventArgs
 	{
-		private readonly GridSetCurrentCellOptions options_;
-
-		public GridCurrentCellMovedEventArgs(GridSetCurrentCellOptions options)
-		{
-			options_ = options;
-		}
-
-		public GridSetCurrentCellOptions Options { get { return options_; } }
 	}
 
 	/// <summary>Asks for the text a cell shows for its value; a handler that sets Text and
@@ -213,15 +205,13 @@ namespace Syncfusion.Windows.Forms.Grid
 		private readonly Rectangle bounds_;
 		private readonly int rowIndex_;
 		private readonly int colIndex_;
-		private readonly GridStyleInfo style_;
 
-		public GridDrawCellEventArgs(Graphics graphics, Rectangle bounds, int rowIndex, int colIndex, GridStyleInfo style)
+		public GridDrawCellEventArgs(Graphics graphics, Rectangle bounds, int rowIndex, int colIndex)
 		{
 			graphics_ = graphics;
 			bounds_ = bounds;
 			rowIndex_ = rowIndex;
 			colIndex_ = colIndex;
-			style_ = style;
 		}
 
 		public Graphics Graphics { get { return graphics_; } }
@@ -231,8 +221,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int RowIndex { get { return rowIndex_; } }
 
 		public int ColIndex { get { return colIndex_; } }
-
-		public GridStyleInfo Style { get { return style_; } }
 	}
 
 	/// <summary>A cell's style just before it is drawn; changes to Style change only how the
@@ -264,7 +252,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		private readonly int rowIndex_;
 		private readonly int colIndex_;
 		private readonly GridStyleInfo style_;
-		private bool handled_;
 
 		public GridQueryCellInfoEventArgs(int rowIndex, int colIndex, GridStyleInfo style)
 		{
@@ -278,8 +265,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int ColIndex { get { return colIndex_; } }
 
 		public GridStyleInfo Style { get { return style_; } }
-
-		public bool Handled { get { return handled_; } set { handled_ = value; } }
 	}
 
 	/// <summary>The model is about to store a change to a cell (Style holds the change); a

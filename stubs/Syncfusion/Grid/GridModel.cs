@@ -50,8 +50,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			rows_ = rows;
 		}
 
-		internal GridModel Model { get { return model_; } set { model_ = value; } }
-
 		internal Dictionary<int, int> Sizes { get { return sizes_; } set { sizes_ = value ?? new Dictionary<int, int>(); } }
 
 		public int this[int index]
@@ -181,12 +179,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public void InsertRange(int index, int count, object moveOptions)
 		{
 			model_.InsertRange(rows_, index, count);
-		}
-
-		/// <summary>Removes the rows (or columns) from one index to another, both included.</summary>
-		public void RemoveRange(int from, int to)
-		{
-			model_.RemoveRange(rows_, from, to);
 		}
 	}
 

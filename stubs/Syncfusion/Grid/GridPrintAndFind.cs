@@ -221,8 +221,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			grid_ = grid;
 		}
 
-		internal GridControlBase Grid { get { return grid_; } }
-
 		private static bool Matches(string cellText, string what, bool matchCase, bool wholeCell)
 		{
 			if (string.IsNullOrEmpty(what) || cellText == null)

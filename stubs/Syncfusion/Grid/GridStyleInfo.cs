@@ -212,8 +212,6 @@ namespace Syncfusion.Windows.Forms.Grid
 
 		public Color Color { get { return color_; } }
 
-		public GridBorderWeight Weight { get { return weight_; } }
-
 		internal int Width { get { return weight_ == GridBorderWeight.Thick ? 2 : 1; } }
 
 		public override bool Equals(object obj)
@@ -427,11 +425,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		internal bool HasValue(string key)
 		{
 			return values_.ContainsKey(key);
-		}
-
-		internal object GetValue(string key)
-		{
-			return values_[key];
 		}
 
 		internal void SetValue(string key, object value)
@@ -869,7 +862,7 @@ namespace Syncfusion.Windows.Forms.Grid
 	/// "Column Header" and "Row Header" (both based on "Header"); asking for a name the map does not
 	/// hold adds an empty base style of that name.
 	/// </summary>
-	public class GridBaseStylesMap : IEnumerable
+	public class GridBaseStylesMap
 	{
 		private readonly ArrayList styles_ = new ArrayList();
 
@@ -938,11 +931,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		internal GridBaseStyle[] ToArray()
 		{
 			return (GridBaseStyle[])styles_.ToArray(typeof(GridBaseStyle));
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return styles_.GetEnumerator();
 		}
 	}
 }

@@ -239,7 +239,7 @@ namespace Syncfusion.Windows.Forms.Tools
 	/// A month calendar with a Today and a None button under it: the drop-down of a
 	/// DateTimePickerAdv. DateSelected is raised when the user picks a day.
 	/// </summary>
-	public class MonthCalendarAdv : UserControl, ISupportInitialize
+	public class MonthCalendarAdv : UserControl
 	{
 		private readonly MonthGrid grid_;
 		private readonly Panel buttonPanel_;
@@ -376,16 +376,6 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (value > max)
 				return max;
 			return value;
-		}
-
-		public void BeginInit()
-		{
-			SuspendLayout();
-		}
-
-		public void EndInit()
-		{
-			ResumeLayout(true);
 		}
 	}
 
@@ -1028,7 +1018,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void dropButton_Click(object sender, EventArgs e)
 		{
 			if (popup_ != null && popup_.Visible)
-				ClosePopup(PopupCloseType.Canceled);
+				ClosePopup();
 			else if ((DateTime.Now - lastClosed_).TotalMilliseconds > 300)
 				ShowDropDown();
 			// else: the click that closed the drop-down (by taking the focus from it) was this one.
@@ -1071,7 +1061,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			calendar_.FocusGrid();
 		}
 
-		private void ClosePopup(PopupCloseType how)
+		private void ClosePopup()
 		{
 			if (popup_ == null || !popup_.Visible)
 				return;
@@ -1079,19 +1069,19 @@ namespace Syncfusion.Windows.Forms.Tools
 			lastClosed_ = DateTime.Now;
 			text_.Focus();
 			if (PopupClosed != null)
-				PopupClosed(this, new PopupClosedEventArgs(how));
+				PopupClosed(this, new PopupClosedEventArgs());
 		}
 
 		private void popup_Deactivate(object sender, EventArgs e)
 		{
-			ClosePopup(PopupCloseType.Deactivated);
+			ClosePopup();
 		}
 
 		private void popup_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)
 			{
-				ClosePopup(PopupCloseType.Canceled);
+				ClosePopup();
 				e.Handled = true;
 			}
 		}
@@ -1104,7 +1094,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void PickDate(DateTime day)
 		{
 			SetValue(day.Date + value_.TimeOfDay, true);
-			ClosePopup(PopupCloseType.Done);
+			ClosePopup();
 		}
 
 		private void todayButton_Click(object sender, EventArgs e)
@@ -1115,7 +1105,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void noneButton_Click(object sender, EventArgs e)
 		{
 			IsNullDate = true;
-			ClosePopup(PopupCloseType.Done);
+			ClosePopup();
 		}
 
 		protected override Size DefaultSize

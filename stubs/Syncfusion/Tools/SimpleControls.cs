@@ -196,12 +196,7 @@ namespace Syncfusion.Windows.Forms.Tools
 	/// <summary>Where a splash panel appears on the desktop.</summary>
 	public enum SplashAlignment
 	{
-		Center,
-		TopLeft,
-		TopRight,
-		BottomLeft,
-		BottomRight,
-		Custom
+		Center
 	}
 
 	/// <summary>The panel of a splash window: a BrushInfo background inside a 3D border.</summary>

@@ -67,10 +67,6 @@ namespace Syncfusion.Windows.Forms.Tools
 				throw new ArgumentException("The renderer needs a TabControlAdv.", "tabControl");
 		}
 
-		public ITabControl TabControl { get { return tabControl_; } }
-
-		internal TabControlAdv Owner { get { return tabControl_; } }
-
 		/// <summary>The tab strip's rectangle in the control's client area.</summary>
 		public Rectangle Bounds
 		{
@@ -285,8 +281,6 @@ namespace Syncfusion.Windows.Forms.Tools
 			foreach (TabPageAdv p in new ArrayList(pages_))
 				Remove(p);
 		}
-
-		internal bool Contains(TabPageAdv page) { return pages_.Contains(page); }
 
 		internal int IndexOf(TabPageAdv page) { return pages_.IndexOf(page); }
 

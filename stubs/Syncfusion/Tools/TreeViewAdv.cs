@@ -51,23 +51,13 @@ namespace Syncfusion.Windows.Forms.Tools
 	/// <summary>A named style a tree keeps for its nodes.</summary>
 	public class StyleNamePair
 	{
-		private readonly string name_;
-		private readonly TreeNodeAdvStyleInfo style_;
-
 		public StyleNamePair(string name, TreeNodeAdvStyleInfo style)
 		{
-			name_ = name;
-			style_ = style;
 		}
-
-		internal string Name { get { return name_; } }
-		internal TreeNodeAdvStyleInfo Style { get { return style_; } }
 	}
 
 	public class StyleNamePairCollection : CollectionBase
 	{
-		public int Add(StyleNamePair pair) { return List.Add(pair); }
-
 		public void AddRange(StyleNamePair[] pairs)
 		{
 			if (pairs != null)

@@ -15,22 +15,12 @@ namespace Syncfusion.Windows.Forms
 	/// <summary>How a popup was closed.</summary>
 	public enum PopupCloseType
 	{
-		Done,
-		Canceled,
-		Deactivated
+		Canceled
 	}
 
 	public delegate void PopupClosedEventHandler(object sender, PopupClosedEventArgs e);
 
 	public class PopupClosedEventArgs : EventArgs
 	{
-		private readonly PopupCloseType popupCloseType_;
-
-		public PopupClosedEventArgs(PopupCloseType popupCloseType)
-		{
-			popupCloseType_ = popupCloseType;
-		}
-
-		public PopupCloseType PopupCloseType { get { return popupCloseType_; } }
 	}
 }

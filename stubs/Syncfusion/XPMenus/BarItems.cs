@@ -162,12 +162,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			base.AddRange(items);
 		}
-
-		public new BarItem this[int index]
-		{
-			get { return (BarItem)base[index]; }
-			set { base[index] = value; }
-		}
 	}
 
 	/// <summary>Indices of the items a separator line comes before.</summary>
@@ -187,12 +181,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			base.AddRange(indices);
 		}
-
-		public new int this[int index]
-		{
-			get { return (int)base[index]; }
-			set { base[index] = value; }
-		}
 	}
 
 	/// <summary>The entries a combo box item offers.</summary>
@@ -211,12 +199,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		public void AddRange(string[] choices)
 		{
 			base.AddRange(choices);
-		}
-
-		public new string this[int index]
-		{
-			get { return (string)base[index]; }
-			set { base[index] = value; }
 		}
 	}
 
@@ -349,9 +331,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			if (EqualityComparer<T>.Default.Equals(field, value))
 				return;
-			T old = field;
 			field = value;
-			OnItemPropertyChanged(new SyncfusionPropertyChangedEventArgs(name, old, value));
+			OnItemPropertyChanged(new SyncfusionPropertyChangedEventArgs(name));
 		}
 
 		/// <summary>Shows the change on every entry, then raises PropertyChanged.</summary>
@@ -494,9 +475,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				value = value ?? string.Empty;
 				if (textBoxValue_ == value)
 					return;
-				string old = textBoxValue_;
 				textBoxValue_ = value;
-				OnItemPropertyChanged(new SyncfusionPropertyChangedEventArgs("TextBoxValue", old, value));
+				OnItemPropertyChanged(new SyncfusionPropertyChangedEventArgs("TextBoxValue"));
 			}
 		}
 

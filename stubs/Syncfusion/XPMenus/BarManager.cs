@@ -21,7 +21,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 	[Flags]
 	public enum BarStyle
 	{
-		None = 0,
 		AllowQuickCustomizing = 1,
 		IsMainMenu = 2,
 		DrawDragBorder = 4,
@@ -47,12 +46,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			if (!(value is Bar))
 				throw new ArgumentException("Only Bar objects can be added.", "value");
-		}
-
-		public new Bar this[int index]
-		{
-			get { return (Bar)base[index]; }
-			set { base[index] = value; }
 		}
 	}
 
@@ -397,11 +390,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			if (host.Parent != null)
 				host.Parent.Controls.Remove(host);
 			host.Dispose();
-		}
-
-		internal BarHost Host
-		{
-			get { return host_; }
 		}
 
 		internal virtual void Hook(Form form)
