@@ -2,5 +2,5 @@
 // styles of an editor or tree list.
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+	public enum BorderStyles { NoBorder }
 }

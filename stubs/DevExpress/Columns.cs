@@ -1,7 +1,6 @@
 // Stand-in for DevExpress.XtraTreeList.Columns (an outside library no registry serves): the
 // columns of a tree list (caption, field name, place and width, options).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace DevExpress.XtraTreeList.Columns
@@ -9,8 +8,7 @@ namespace DevExpress.XtraTreeList.Columns
 	[Flags]
 	public enum ColumnOptions
 	{
-		None = 0, CanFocus = 1, CanMoved = 2, CanResized = 4, CanSorted = 8, ReadOnly = 16,
-		ShowInCustomizationForm = 32, FixedWidth = 64, CanMovedToCustomizationForm = 128
+		CanFocus = 1, CanMoved = 2, CanResized = 4, CanSorted = 8, ShowInCustomizationForm = 32
 	}
 
 	/// <summary>A column: the field its cells read from the nodes; VisibleIndex -1 hides it.</summary>
@@ -47,7 +45,7 @@ namespace DevExpress.XtraTreeList.Columns
 		}
 	}
 
-	public class TreeListColumnCollection : IEnumerable
+	public class TreeListColumnCollection
 	{
 		readonly List<TreeListColumn> list = new List<TreeListColumn>();
 		readonly TreeList tree;
@@ -62,8 +60,6 @@ namespace DevExpress.XtraTreeList.Columns
 		{
 			get { return list.Find(c => c.FieldName == fieldName); }
 		}
-
-		public int IndexOf(TreeListColumn column) { return list.IndexOf(column); }
 
 		public void Add(TreeListColumn column)
 		{
@@ -90,7 +86,5 @@ namespace DevExpress.XtraTreeList.Columns
 			v.Sort((a, b) => a.VisibleIndex.CompareTo(b.VisibleIndex));
 			return v;
 		}
-
-		public IEnumerator GetEnumerator() { return list.ToArray().GetEnumerator(); }
 	}
 }

@@ -13,23 +13,21 @@ namespace DevExpress.XtraTreeList
 	[Flags]
 	public enum BehaviorOptionsFlags
 	{
-		None = 0, AllowFocusBackground = 1, AllowFocusHotTrackedNodeIndicator = 2, AllowQuickIncrementalColumnSearch = 4,
+		AllowFocusBackground = 1, AllowFocusHotTrackedNodeIndicator = 2, AllowQuickIncrementalColumnSearch = 4,
 		AllowTabStop = 8, AutoDragDrop = 16, AutoExpandAllNodes = 32, AutoNodeHeight = 64, AutoSelectNode = 128,
-		AutoSelectNodeWhenEditing = 256, AutoSelectNodeWhenPressingCharacter = 512, Editable = 1024, MultiSelect = 2048,
-		CheckBoxes = 4096, AutoSelectAllInEditor = 8192, DragNodes = 16384, AcceptDroppedNodes = 32768
+		AutoSelectNodeWhenEditing = 256, AutoSelectNodeWhenPressingCharacter = 512, CheckBoxes = 4096, AutoSelectAllInEditor = 8192, DragNodes = 16384, AcceptDroppedNodes = 32768
 	}
 
 	[Flags]
 	public enum ViewOptionsFlags
 	{
-		None = 0, HideVertLines = 1, HideHorzLines = 2, DontDrawHeaderOverTree = 4, DontMarkHotItems = 8,
-		DontHighlightPreviewRow = 16, ShowColumns = 32, ShowButtons = 64, ShowIndicator = 128,
-		ShowImageForSelectedNodes = 256
+		HideVertLines = 1, DontDrawHeaderOverTree = 4, DontMarkHotItems = 8,
+		DontHighlightPreviewRow = 16, ShowImageForSelectedNodes = 256
 	}
 
-	public enum ScrollVisibility { Never, Always, Auto }
+	public enum ScrollVisibility { Never, Always }
 
-	public enum HitInfoType { None, Empty, Cell, Button, SelectImage, StateImage, Column, Row, RowIndent }
+	public enum HitInfoType { Empty, Cell, Button, SelectImage, Row, RowIndent }
 
 	/// <summary>What lies at a point of the tree list.</summary>
 	public class TreeListHitInfo
@@ -55,8 +53,7 @@ namespace DevExpress.XtraTreeList
 
 	public class BeforeFocusNodeEventArgs : NodeEventArgs
 	{
-		public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node) : base(node) { OldNode = oldNode; CanFocus = true; }
-		public TreeListNode OldNode { get; private set; }
+		public BeforeFocusNodeEventArgs(TreeListNode node) : base(node) { CanFocus = true; }
 		public bool CanFocus { get; set; }
 	}
 
@@ -77,14 +74,13 @@ namespace DevExpress.XtraTreeList
 	public class CustomDrawNodeCellEventArgs : CustomDrawEventArgs
 	{
 		public CustomDrawNodeCellEventArgs(Graphics g, Rectangle bounds, ViewStyle style, TreeListNode node, TreeListColumn column,
-			string cellText, bool focused) : base(g, bounds, style)
+			string cellText) : base(g, bounds, style)
 		{
-			Node = node; Column = column; CellText = cellText; Focused = focused;
+			Node = node; Column = column; CellText = cellText;
 		}
 		public TreeListNode Node { get; private set; }
 		public TreeListColumn Column { get; private set; }
 		public string CellText { get; set; }
-		public bool Focused { get; private set; }
 	}
 
 	public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
@@ -104,8 +100,7 @@ namespace DevExpress.XtraTreeList
 
 	public class GetCustomNodeCellEditEventArgs : EventArgs
 	{
-		public GetCustomNodeCellEditEventArgs(TreeListNode node, TreeListColumn column) { Node = node; Column = column; }
-		public TreeListNode Node { get; private set; }
+		public GetCustomNodeCellEditEventArgs(TreeListColumn column) { Column = column; }
 		public TreeListColumn Column { get; private set; }
 		public RepositoryItem RepositoryItem { get; set; }
 	}
@@ -120,17 +115,10 @@ namespace DevExpress.XtraTreeList
 
 	public delegate void CalcNodeHeightEventHandler(object sender, CalcNodeHeightEventArgs e);
 
-	public class GetNodeDisplayValueEventArgs : NodeEventArgs
+	/// <summary>Kept for a handler's signature: the tree list raises no such event.</summary>
+	public class GetNodeDisplayValueEventArgs : EventArgs
 	{
-		public GetNodeDisplayValueEventArgs(TreeListNode node, TreeListColumn column, object value) : base(node)
-		{
-			Column = column; Value = value;
-		}
-		public TreeListColumn Column { get; private set; }
-		public object Value { get; set; }
 	}
-
-	public delegate void GetNodeDisplayValueEventHandler(object sender, GetNodeDisplayValueEventArgs e);
 
 	/// <summary>The tree list's named view styles (AddReplace puts one under its name).</summary>
 	public class TreeListStyles

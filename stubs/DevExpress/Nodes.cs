@@ -135,7 +135,7 @@ namespace DevExpress.XtraTreeList.Nodes
 	}
 
 	/// <summary>The selected nodes (the tree list selects its focused node).</summary>
-	public class TreeListMultiSelection : ICollection, IEnumerable
+	public class TreeListMultiSelection : IEnumerable
 	{
 		readonly TreeList tree;
 
@@ -147,17 +147,13 @@ namespace DevExpress.XtraTreeList.Nodes
 		}
 
 		public int Count { get { return Items.Length; } }
-		public TreeListNode this[int index] { get { return Items[index]; } }
 		public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
-		public void CopyTo(Array array, int index) { Items.CopyTo(array, index); }
-		public bool IsSynchronized { get { return false; } }
-		public object SyncRoot { get { return this; } }
 	}
 }
 
 namespace DevExpress.XtraTreeList.Nodes.Operations
 {
-	/// <summary>Work done on each node visited by TreeList.NodesIterator.DoOperation.</summary>
+	/// <summary>Work done on each node (kept for the callers' operations: the tree list runs none).</summary>
 	public abstract class TreeListOperation
 	{
 		public abstract void Execute(TreeListNode node);

@@ -19,7 +19,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace DevExpress.XtraTreeList
 {
@@ -60,7 +59,6 @@ namespace DevExpress.XtraTreeList
 		public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
 		public event GetCustomNodeCellEditEventHandler GetCustomNodeCellEdit;
 		public event CalcNodeHeightEventHandler CalcNodeHeight;
-		public event GetNodeDisplayValueEventHandler GetNodeDisplayValue;
 		public event BeforeExpandEventHandler BeforeExpand;
 		public event BeforeCollapseEventHandler BeforeCollapse;
 		public event NodeEventHandler AfterFocusNode;
@@ -132,7 +130,7 @@ namespace DevExpress.XtraTreeList
 				CloseEditor();
 				if (focusedNode != null && BeforeFocusNode != null)
 				{
-					BeforeFocusNodeEventArgs b = new BeforeFocusNodeEventArgs(focusedNode, value);
+					BeforeFocusNodeEventArgs b = new BeforeFocusNodeEventArgs(value);
 					BeforeFocusNode(this, b);
 					if (!b.CanFocus) return;
 				}
@@ -528,7 +526,7 @@ namespace DevExpress.XtraTreeList
 			TreeListColumn column = FocusedColumn;
 			if (focusedNode == null || column == null) return;
 			if (activeEditor != null) CloseEditor();
-			GetCustomNodeCellEditEventArgs ge = new GetCustomNodeCellEditEventArgs(focusedNode, column);
+			GetCustomNodeCellEditEventArgs ge = new GetCustomNodeCellEditEventArgs(column);
 			if (GetCustomNodeCellEdit != null) GetCustomNodeCellEdit(this, ge);
 			RepositoryItem item = ge.RepositoryItem ?? new RepositoryItemTextEdit();
 			CancelEventArgs ce = new CancelEventArgs();
@@ -730,9 +728,8 @@ namespace DevExpress.XtraTreeList
 		#region Painting
 		string DisplayText(TreeListNode node, TreeListColumn column)
 		{
-			GetNodeDisplayValueEventArgs e = new GetNodeDisplayValueEventArgs(node, column, node[column.FieldName]);
-			if (GetNodeDisplayValue != null) GetNodeDisplayValue(this, e);
-			return e.Value == null ? "" : e.Value.ToString();
+			object value = node[column.FieldName];
+			return value == null ? "" : value.ToString();
 		}
 
 		protected override void OnPaint(PaintEventArgs pe)
@@ -774,8 +771,8 @@ namespace DevExpress.XtraTreeList
 					Rectangle cb = CellBounds(n, c);
 					if (cb.IsEmpty) continue;
 					// Each cell's repository item is asked for as the cell is laid out, as for editing.
-					if (GetCustomNodeCellEdit != null) GetCustomNodeCellEdit(this, new GetCustomNodeCellEditEventArgs(n, c));
-					CustomDrawNodeCellEventArgs ce = new CustomDrawNodeCellEventArgs(g, cb, style, n, c, DisplayText(n, c), focused);
+					if (GetCustomNodeCellEdit != null) GetCustomNodeCellEdit(this, new GetCustomNodeCellEditEventArgs(c));
+					CustomDrawNodeCellEventArgs ce = new CustomDrawNodeCellEventArgs(g, cb, style, n, c, DisplayText(n, c));
 					if (CustomDrawNodeCell != null) CustomDrawNodeCell(this, ce);
 					if (!ce.Handled)
 					{
@@ -868,23 +865,9 @@ namespace DevExpress.XtraTreeList
 
 		internal TreeListNodesIterator(TreeList tree) { this.tree = tree; }
 
-		public void DoOperation(TreeListOperation operation)
-		{
-			Visit(tree.Nodes, operation);
-		}
-
 		internal void DoOperation(Action<TreeListNode> action)
 		{
 			Visit(tree.Nodes, action);
-		}
-
-		static void Visit(TreeListNodes nodes, TreeListOperation op)
-		{
-			foreach (TreeListNode n in nodes)
-			{
-				op.Execute(n);
-				if (op.NeedsVisitChildren(n)) Visit(n.Nodes, op);
-			}
 		}
 
 		static void Visit(TreeListNodes nodes, Action<TreeListNode> action)

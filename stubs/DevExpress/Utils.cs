@@ -8,13 +8,13 @@ namespace DevExpress.Utils
 	[Flags]
 	public enum StyleOptions
 	{
-		None = 0, StyleEnabled = 1, UseBackColor = 2, UseDrawFocusRect = 4, UseFont = 8,
-		UseForeColor = 16, UseImage = 32, UseHorzAlignment = 64, UseVertAlignment = 128, UseWordWrap = 256
+		StyleEnabled = 1, UseBackColor = 2, UseDrawFocusRect = 4, UseFont = 8,
+		UseForeColor = 16, UseImage = 32
 	}
 
-	public enum HorzAlignment { Default, Near, Center, Far }
+	public enum HorzAlignment { Default, Near }
 
-	public enum VertAlignment { Default, Top, Center, Bottom }
+	public enum VertAlignment { Center }
 
 	/// <summary>Colours, font and alignment of a painted part (a cell, the focused cell).</summary>
 	public class ViewStyle
@@ -26,20 +26,10 @@ namespace DevExpress.Utils
 			bool wordWrap, bool drawFocusRect, bool gradient, HorzAlignment hAlignment, VertAlignment vAlignment,
 			Image image, Color backColor, Color foreColor)
 		{
-			Name = name; ParentName = parentName; Font = font; Options = options; WordWrap = wordWrap;
-			DrawFocusRect = drawFocusRect; HAlignment = hAlignment; VAlignment = vAlignment; Image = image;
-			BackColor = backColor; ForeColor = foreColor;
+			Font = font; BackColor = backColor; ForeColor = foreColor;
 		}
 
-		public string Name { get; set; }
-		public string ParentName { get; set; }
 		public Font Font { get; set; }
-		public StyleOptions Options { get; set; }
-		public bool WordWrap { get; set; }
-		public bool DrawFocusRect { get; set; }
-		public HorzAlignment HAlignment { get; set; }
-		public VertAlignment VAlignment { get; set; }
-		public Image Image { get; set; }
 		public Color BackColor { get; set; }
 		public Color ForeColor { get; set; }
 

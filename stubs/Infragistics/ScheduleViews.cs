@@ -13,9 +13,9 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public enum TimeSlotInterval { FifteenMinutes, ThirtyMinutes, SixtyMinutes }
+	public enum TimeSlotInterval { ThirtyMinutes = 1 }
 
-	public enum WeekendDisplayStyleEnum { Full, Compressed }
+	public enum WeekendDisplayStyleEnum { Compressed = 1 }
 
 	public class CancelableAppointmentEventArgs : CancelEventArgs
 	{

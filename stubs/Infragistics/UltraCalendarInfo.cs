@@ -240,13 +240,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			return new AppointmentsSubsetCollection(found);
 		}
 
-		/// <summary>Edits the appointment in the appointment dialog.</summary>
-		public void DisplayAppointmentDialog(Appointment appointment)
-		{
-			using (AppointmentDialog dialog = new AppointmentDialog(this, appointment, true))
-				dialog.ShowDialog();
-		}
-
 		/// <summary>A new appointment from start to end in the appointment dialog, added on OK.</summary>
 		public void DisplayAppointmentDialog(DateTime start, DateTime end, bool allDay)
 		{

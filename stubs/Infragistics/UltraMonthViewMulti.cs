@@ -11,11 +11,11 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-	public enum DefaultableBoolean { Default, True, False }
+	public enum DefaultableBoolean { True = 1, False }
 
-	public enum UIElementBorderStyle { Default, Solid, InsetSoft }
+	public enum UIElementBorderStyle { Solid = 1, InsetSoft }
 
-	public enum TextTrimming { None, EllipsisCharacter }
+	public enum TextTrimming { EllipsisCharacter = 1 }
 
 	public class FontData
 	{
@@ -48,12 +48,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		public DateTime FirstDay { get { return new DateTime(Year, MonthNumber, 1); } }
 	}
 
-	public enum ViewStyle { Standard, Office2003 }
+	public enum ViewStyle { Office2003 = 1 }
 
 	public class DayOfWeekLook
 	{
-		public DayOfWeekLook(DayOfWeek day) { DayOfWeek = day; }
-		public DayOfWeek DayOfWeek { get; private set; }
+		public DayOfWeekLook(DayOfWeek day) { }
 		public Appearance Appearance { get; set; }
 	}
 

@@ -6,7 +6,6 @@
 // none of them: the control keeps those itself, per paragraph and per link, takes them out of the
 // RTF it loads before Mono reads it, and writes its RTF itself.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -673,7 +672,7 @@ namespace TXTextControl
 	}
 
 	/// <summary>The control's links; Add puts a link's text in place of the selection.</summary>
-	public class HypertextLinkCollection : IEnumerable<HypertextLink>
+	public class HypertextLinkCollection
 	{
 		private readonly TextControl owner;
 
@@ -682,24 +681,9 @@ namespace TXTextControl
 			this.owner = owner;
 		}
 
-		public int Count
-		{
-			get { return owner.links.Count; }
-		}
-
 		public void Add(HypertextLink link)
 		{
 			owner.InsertLink(link);
-		}
-
-		public IEnumerator<HypertextLink> GetEnumerator()
-		{
-			return owner.links.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return GetEnumerator();
 		}
 	}
 }

@@ -5,13 +5,13 @@ using System;
 namespace TXTextControl
 {
 	public enum StringStreamType { RichTextFormat, PlainText }
-	public enum BorderStyle { None, FixedSingle, Fixed3D }
-	public enum EditMode { Edit, ReadOnly }
+	public enum BorderStyle { FixedSingle = 1 }
+	public enum EditMode { ReadOnly = 1 }
 	public enum ViewMode { Page, PageView }
 	public enum ListType { None, Bullets, Decimal }
 	public enum NumberFormat { ArabicNumbers, UpperAlpha, LowerAlpha, UpperRoman, LowerRoman }
-	public enum ButtonBarBorderStyle { None, Hairline3D }
-	public enum ButtonStyle { Standard, WhiteColors }
+	public enum ButtonBarBorderStyle { Hairline3D = 1 }
+	public enum ButtonStyle { WhiteColors = 1 }
 	/// <summary>A ButtonBar's buttons; 0 (the default) is an empty place.</summary>
 	public enum Button { None, Cut, Copy, Find, Bold, Italic, Underlined, Left, Center, Right, DecreaseIndent, IncreaseIndent }
 
