@@ -150,17 +150,8 @@ namespace AlroNor {
         }
         
         public class biblioRowChangeEvent : global::System.EventArgs {
-            private biblioRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            
             public biblioRowChangeEvent(biblioRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
             }
-            
-            public biblioRow Row { get { return this.eventRow; } }
-            
-            public global::System.Data.DataRowAction Action { get { return this.eventAction; } }
         }
         
         public partial class datesDataTable : global::System.Data.DataTable {
@@ -232,17 +223,11 @@ namespace AlroNor {
             public global::System.Data.DataColumn CenturyColumn { get { return this.columnCentury; } }
             public global::System.Data.DataColumn Day_of_MonthColumn { get { return this.columnDay_of_Month; } }
             public global::System.Data.DataColumn Day_of_WeekColumn { get { return this.columnDay_of_Week; } }
-            public global::System.Data.DataColumn Day_Of_YearColumn { get { return this.columnDay_Of_Year; } }
-            public global::System.Data.DataColumn HourColumn { get { return this.columnHour; } }
             public global::System.Data.DataColumn Is_ADColumn { get { return this.columnIs_AD; } }
             public global::System.Data.DataColumn Is_ApproxColumn { get { return this.columnIs_Approx; } }
             public global::System.Data.DataColumn Is_BCColumn { get { return this.columnIs_BC; } }
             public global::System.Data.DataColumn Is_GregorianColumn { get { return this.columnIs_Gregorian; } }
-            public global::System.Data.DataColumn MinuteColumn { get { return this.columnMinute; } }
             public global::System.Data.DataColumn MonthColumn { get { return this.columnMonth; } }
-            public global::System.Data.DataColumn QuarterColumn { get { return this.columnQuarter; } }
-            public global::System.Data.DataColumn SecondColumn { get { return this.columnSecond; } }
-            public global::System.Data.DataColumn Week_Of_YearColumn { get { return this.columnWeek_Of_Year; } }
             public global::System.Data.DataColumn YearColumn { get { return this.columnYear; } }
             
             public datesRow NewdatesRow() {
@@ -336,34 +321,6 @@ namespace AlroNor {
                 }
             }
             
-            public int Day_Of_Year {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.Day_Of_YearColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.Day_Of_YearColumn] = value;
-                }
-            }
-            
-            public int Hour {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.HourColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.HourColumn] = value;
-                }
-            }
-            
             public bool Is_AD {
                 get {
                     try {
@@ -420,20 +377,6 @@ namespace AlroNor {
                 }
             }
             
-            public int Minute {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.MinuteColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.MinuteColumn] = value;
-                }
-            }
-            
             public int Month {
                 get {
                     try {
@@ -445,48 +388,6 @@ namespace AlroNor {
                 }
                 set {
                     this[this.tabledates.MonthColumn] = value;
-                }
-            }
-            
-            public int Quarter {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.QuarterColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.QuarterColumn] = value;
-                }
-            }
-            
-            public int Second {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.SecondColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.SecondColumn] = value;
-                }
-            }
-            
-            public int Week_Of_Year {
-                get {
-                    try {
-                        return ((int)(this[this.tabledates.Week_Of_YearColumn]));
-                    }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("Cannot get value because it is DBNull.", e);
-                    }
-                }
-                set {
-                    this[this.tabledates.Week_Of_YearColumn] = value;
                 }
             }
             
@@ -502,10 +403,6 @@ namespace AlroNor {
                 set {
                     this[this.tabledates.YearColumn] = value;
                 }
-            }
-            
-            public bool IsBC_StringNull() {
-                return this.IsNull(this.tabledates.BC_StringColumn);
             }
             
             public void SetBC_StringNull() {
@@ -536,92 +433,12 @@ namespace AlroNor {
                 this[this.tabledates.Day_of_WeekColumn] = global::System.Convert.DBNull;
             }
             
-            public bool IsDay_Of_YearNull() {
-                return this.IsNull(this.tabledates.Day_Of_YearColumn);
-            }
-            
-            public void SetDay_Of_YearNull() {
-                this[this.tabledates.Day_Of_YearColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsHourNull() {
-                return this.IsNull(this.tabledates.HourColumn);
-            }
-            
-            public void SetHourNull() {
-                this[this.tabledates.HourColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsIs_ADNull() {
-                return this.IsNull(this.tabledates.Is_ADColumn);
-            }
-            
-            public void SetIs_ADNull() {
-                this[this.tabledates.Is_ADColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsIs_ApproxNull() {
-                return this.IsNull(this.tabledates.Is_ApproxColumn);
-            }
-            
-            public void SetIs_ApproxNull() {
-                this[this.tabledates.Is_ApproxColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsIs_BCNull() {
-                return this.IsNull(this.tabledates.Is_BCColumn);
-            }
-            
-            public void SetIs_BCNull() {
-                this[this.tabledates.Is_BCColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsIs_GregorianNull() {
-                return this.IsNull(this.tabledates.Is_GregorianColumn);
-            }
-            
-            public void SetIs_GregorianNull() {
-                this[this.tabledates.Is_GregorianColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsMinuteNull() {
-                return this.IsNull(this.tabledates.MinuteColumn);
-            }
-            
-            public void SetMinuteNull() {
-                this[this.tabledates.MinuteColumn] = global::System.Convert.DBNull;
-            }
-            
             public bool IsMonthNull() {
                 return this.IsNull(this.tabledates.MonthColumn);
             }
             
             public void SetMonthNull() {
                 this[this.tabledates.MonthColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsQuarterNull() {
-                return this.IsNull(this.tabledates.QuarterColumn);
-            }
-            
-            public void SetQuarterNull() {
-                this[this.tabledates.QuarterColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsSecondNull() {
-                return this.IsNull(this.tabledates.SecondColumn);
-            }
-            
-            public void SetSecondNull() {
-                this[this.tabledates.SecondColumn] = global::System.Convert.DBNull;
-            }
-            
-            public bool IsWeek_Of_YearNull() {
-                return this.IsNull(this.tabledates.Week_Of_YearColumn);
-            }
-            
-            public void SetWeek_Of_YearNull() {
-                this[this.tabledates.Week_Of_YearColumn] = global::System.Convert.DBNull;
             }
             
             public bool IsYearNull() {
@@ -726,7 +543,6 @@ namespace AlroNor {
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("citation_columnsPK", new global::System.Data.DataColumn[] {this.columnCitation_Column_Name}, true));
             }
             
-            public global::System.Data.DataColumn Citation_Column_NameColumn { get { return this.columnCitation_Column_Name; } }
             public global::System.Data.DataColumn Citation_DataType_KeyColumn { get { return this.columnCitation_DataType_Key; } }
             
             public citation_columnsRow FindByCitation_Column_Name(string Citation_Column_Name) {
@@ -749,15 +565,6 @@ namespace AlroNor {
             internal citation_columnsRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
                 this.tablecitation_columns = ((citation_columnsDataTable)(this.Table));
-            }
-            
-            public string Citation_Column_Name {
-                get {
-                    return ((string)(this[this.tablecitation_columns.Citation_Column_NameColumn]));
-                }
-                set {
-                    this[this.tablecitation_columns.Citation_Column_NameColumn] = value;
-                }
             }
             
             public int Citation_DataType_Key {
@@ -808,11 +615,8 @@ namespace AlroNor {
         
         public partial class factsRow : global::System.Data.DataRow {
             
-            private factsDataTable tablefacts;
-            
             internal factsRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tablefacts = ((factsDataTable)(this.Table));
             }
         }
     }
