@@ -48,7 +48,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 	}
 
-	/// <summary>A named style a tree keeps for its nodes.</summary>
+	/// <summary>A named style for a tree's nodes; the tree keeps the pairs and draws its nodes
+	/// without them.</summary>
 	public class StyleNamePair
 	{
 		public StyleNamePair(string name, TreeNodeAdvStyleInfo style)
