@@ -239,7 +239,7 @@ namespace Syncfusion.Windows.Forms.Tools
 	/// A month calendar with a Today and a None button under it: the drop-down of a
 	/// DateTimePickerAdv. DateSelected is raised when the user picks a day.
 	/// </summary>
-	public class MonthCalendarAdv : UserControl
+	public class MonthCalendarAdv : UserControl, ISupportInitialize
 	{
 		private readonly MonthGrid grid_;
 		private readonly Panel buttonPanel_;
@@ -376,6 +376,16 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (value > max)
 				return max;
 			return value;
+		}
+
+		public void BeginInit()
+		{
+			SuspendLayout();
+		}
+
+		public void EndInit()
+		{
+			ResumeLayout(true);
 		}
 	}
 
