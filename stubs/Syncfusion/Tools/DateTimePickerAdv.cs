@@ -1028,7 +1028,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void dropButton_Click(object sender, EventArgs e)
 		{
 			if (popup_ != null && popup_.Visible)
-				ClosePopup(PopupCloseType.Canceled);
+				ClosePopup();
 			else if ((DateTime.Now - lastClosed_).TotalMilliseconds > 300)
 				ShowDropDown();
 			// else: the click that closed the drop-down (by taking the focus from it) was this one.
@@ -1071,7 +1071,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			calendar_.FocusGrid();
 		}
 
-		private void ClosePopup(PopupCloseType how)
+		private void ClosePopup()
 		{
 			if (popup_ == null || !popup_.Visible)
 				return;
@@ -1079,19 +1079,19 @@ namespace Syncfusion.Windows.Forms.Tools
 			lastClosed_ = DateTime.Now;
 			text_.Focus();
 			if (PopupClosed != null)
-				PopupClosed(this, new PopupClosedEventArgs(how));
+				PopupClosed(this, new PopupClosedEventArgs());
 		}
 
 		private void popup_Deactivate(object sender, EventArgs e)
 		{
-			ClosePopup(PopupCloseType.Deactivated);
+			ClosePopup();
 		}
 
 		private void popup_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)
 			{
-				ClosePopup(PopupCloseType.Canceled);
+				ClosePopup();
 				e.Handled = true;
 			}
 		}
@@ -1104,7 +1104,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void PickDate(DateTime day)
 		{
 			SetValue(day.Date + value_.TimeOfDay, true);
-			ClosePopup(PopupCloseType.Done);
+			ClosePopup();
 		}
 
 		private void todayButton_Click(object sender, EventArgs e)
@@ -1115,7 +1115,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void noneButton_Click(object sender, EventArgs e)
 		{
 			IsNullDate = true;
-			ClosePopup(PopupCloseType.Done);
+			ClosePopup();
 		}
 
 		protected override Size DefaultSize
