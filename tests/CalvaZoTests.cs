@@ -154,7 +154,7 @@ namespace Enterprise.Tests
 			book.Ref_type = "Book";
 			book.Ref_type_ID = 3;
 			book.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(book);
+			ds.biblio.Rows.Add(book);
 			new BiblioDB(ds).StoreCitations();
 			DataAccess.InsUpdRefAssignment(book.Ref_key, assignment);
 			try

@@ -251,7 +251,7 @@ namespace Enterprise.Tests
 			book["Publisher"] = "Ivison";
 			book["Date_pub"] = "1858";
 			book.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(book);
+			ds.biblio.Rows.Add(book);
 			new AlroNor.BiblioDB(ds).StoreCitations();
 
 			// In the text, in the style chosen first, as a citation field of the assignment's references.
@@ -314,7 +314,7 @@ namespace Enterprise.Tests
 			book.Title = "Ferns " + tag;
 			book.Authors = "Hooker, William";
 			book.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(book);
+			ds.biblio.Rows.Add(book);
 			new AlroNor.BiblioDB(ds).StoreCitations();
 			AlroNor.DataAccess.InsUpdRefAssignment(book.Ref_key, assignment);
 			AlroNor.DataAccess.InsUpdFactAssignment(AlroNor.DataAccess.CreateNewFact("Spores " + tag, "Ferns spread by spores", "", -1), assignment);

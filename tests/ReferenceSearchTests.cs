@@ -43,7 +43,7 @@ namespace Enterprise.Tests
 			row["Publisher"] = (object)publisher ?? DBNull.Value;
 			row["Date_pub"] = (object)year ?? DBNull.Value;
 			row.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(row);
+			ds.biblio.Rows.Add(row);
 			new BiblioDB(ds).StoreCitations();
 			return row;
 		}

@@ -141,7 +141,7 @@ namespace Enterprise.Tests
 			book.Title = "The C Programming Language " + unique;
 			book.Authors = "Kernighan" + unique + ", Brian W.";
 			book.Date_input = book.Date_modified = DateTime.Now;
-			references.biblio.AddbiblioRow(book);
+			references.biblio.Rows.Add(book);
 			new BiblioDB(references).StoreCitations();
 			DataAccess.InsUpdRefAssignment(book.Ref_key, assignKey);
 

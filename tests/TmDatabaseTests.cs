@@ -405,7 +405,7 @@ namespace Enterprise.Tests
 			row.Ref_type_ID = 3;
 			row.Isbn = "9780140447934";
 			row.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(row);
+			ds.biblio.Rows.Add(row);
 			return row;
 		}
 

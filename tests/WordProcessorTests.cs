@@ -358,7 +358,7 @@ namespace Enterprise.Tests
 			book["Publisher"] = "Addison-Wesley";
 			book["Date_pub"] = "1986";
 			book.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(book);
+			ds.biblio.Rows.Add(book);
 			new AlroNor.BiblioDB(ds).StoreCitations();
 
 			// A footnote, in the style chosen first: the note keeps the title, with no "none" left.
@@ -434,7 +434,7 @@ namespace Enterprise.Tests
 			book.Ref_type_ID = 3;
 			book.Title = "Dragon Book " + tag;
 			book.Date_input = DateTime.Now;
-			ds.biblio.AddbiblioRow(book);
+			ds.biblio.Rows.Add(book);
 			new AlroNor.BiblioDB(ds).StoreCitations();
 			AlroNor.DataAccess.InsUpdRefAssignment(book.Ref_key, assignment);
 

@@ -136,10 +136,6 @@ namespace AlroNor {
             public global::System.Data.DataColumn TranslatorColumn { get { return this.columnTranslator; } }
             public global::System.Data.DataColumn EditorColumn { get { return this.columnEditor; } }
             
-            public void AddbiblioRow(biblioRow row) {
-                this.Rows.Add(row);
-            }
-            
             public biblioRow FindByRef_key(int Ref_key) {
                 return ((biblioRow)(this.Rows.Find(new object[] {Ref_key})));
             }
