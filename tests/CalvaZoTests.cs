@@ -15,6 +15,7 @@ using CalvaZo.Validation;
 using Syncfusion.Windows.Forms.Tools;
 using Xunit;
 
+using static Enterprise.Tests.SpreadsheetTests;
 using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
@@ -41,7 +42,7 @@ namespace Enterprise.Tests
 			DataAccess.InsUpdFactAssignment(maldon, assignment);
 			try
 			{
-				List<string> errors = Answering(null, () =>
+				List<string> errors = Answering(() =>
 				{
 					using (Form host = new Form())
 					{
@@ -95,14 +96,15 @@ namespace Enterprise.Tests
 				List<string> menuItems = new List<string>();
 				string offered = null;
 				int renamedEvents = 0;
-				List<string> shown = Answering(form =>
+				Action<NamePopUpForm> rename = form =>
 				{
 					// The name box: the old name is offered, a new one is typed, OK.
 					TextBox box = form.Controls.OfType<TextBox>().Single();
 					offered = box.Text;
 					box.Text = renamed;
 					form.AcceptButton.PerformClick();
-				}, () =>
+				};
+				List<string> shown = Answering(() =>
 				{
 					using (Form host = new Form())
 					{
@@ -127,7 +129,7 @@ namespace Enterprise.Tests
 						Click(tree, node, MouseButtons.Right);
 						Assert.Same(node, tree.SelectedTreeNode);
 					}
-				});
+				}, On(rename));
 				Assert.Equal(new[] { "Rename Collection" }, shown);
 				Assert.Equal(name, offered);
 				Assert.Equal(new[] { "Rename Collection..." }, menuItems);
@@ -159,7 +161,7 @@ namespace Enterprise.Tests
 			DataAccess.InsUpdRefAssignment(book.Ref_key, assignment);
 			try
 			{
-				List<string> errors = Answering(null, () =>
+				List<string> errors = Answering(() =>
 				{
 					using (Form host = new Form())
 					{
@@ -231,7 +233,7 @@ namespace Enterprise.Tests
 			code.Text = "CS";
 			Assert.Equal("'Course code' is too short", v.GetErrors()[0]);
 			bool valid = true;
-			Assert.Equal(new[] { "Incomplete or invalid form" }, Answering(null, () => valid = v.Validate()));
+			Assert.StartsWith("Incomplete or invalid form", Assert.Single(Answering(() => valid = v.Validate())));
 			Assert.False(valid);
 
 			code.Text = "CS101";
@@ -239,7 +241,7 @@ namespace Enterprise.Tests
 			friday.Checked = true;
 			scheduleClashes = false;
 			Assert.Empty(v.GetErrors());
-			Assert.Empty(Answering(null, () => valid = v.Validate()));
+			Assert.Empty(Answering(() => valid = v.Validate()));
 			Assert.True(valid);
 		}
 
@@ -357,33 +359,6 @@ namespace Enterprise.Tests
 		}
 
 		// ---------------------------------------------------------------------------------------
-
-		/// <summary>
-		/// Runs action while a timer answers the dialogs it opens: a NamePopUpForm by answer, a
-		/// message box or an error report by closing it. Returns the titles of the dialogs shown.
-		/// </summary>
-		private static List<string> Answering(Action<Form> answer, Action action)
-		{
-			List<string> shown = new List<string>();
-			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
-			{
-				timer.Interval = 200;
-				timer.Tick += delegate
-				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
-					{
-						shown.Add(form is ErrorReportForm ? "Error: " + form.Controls[0].Text + form.Controls[1].Text : form.Text);
-						if (form is NamePopUpForm && answer != null)
-							answer(form);
-						else
-							form.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return shown;
-		}
 
 		/// <summary>
 		/// A mouse button pressed on the node, as the tree hears it from the screen.
