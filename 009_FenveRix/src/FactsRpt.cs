@@ -466,7 +466,7 @@ namespace FenveRix
 			// FactsRpt
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(560, 150);
+			this.ClientSize = new System.Drawing.Size(824, 614);
 			this.Controls.Add(this.mainPnl);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "FactsRpt";
