@@ -308,5 +308,18 @@ namespace Enterprise.Tests
 			Assert.Contains(Unspaced("Brightest <star>"), printed);
 		}
 
+		[Fact]
+		public void TheFactsReportShowsItsFiltersButtonsAndReportWithoutResizing()
+		{
+			main.Show();
+			Menu("Reports", "Facts...");
+			FactsRpt report = main.OwnedForms.OfType<FactsRpt>().Single();
+			Preview(report, ParentType.All, -1, DateTime.Today, DateTime.Today);
+			foreach (string name in new[] { "typeCombo", "fromDtPicker", "toDtPicker", "previewBtn", "prntBtn", "clsBtn" })
+				Reachable(Find<Control>(report, name));
+			TextBox shown = Nested(Field<RenleDor.WebControl>(report, "rptCtrl")).OfType<TextBox>().Single();
+			Reachable(shown);
+			Assert.True(shown.Height >= 400, "the report is " + shown.Height + " pixels tall");
+		}
 	}
 }
