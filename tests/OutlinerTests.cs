@@ -532,5 +532,32 @@ namespace Enterprise.Tests
 			Assert.Equal(shipped, System.IO.File.ReadAllText(template));
 		}
 
+		[Fact]
+		public void TheReferencesTabShowsTheTypeOfABookAndAnArticleOfTheAssignment()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+			int assignment;
+			Linked(tag, out assignment).Close();
+			AlroNor.AlroNorSetTM ds = new AlroNor.AlroNorSetTM();
+			foreach (int type in new[] { 3, 1 })
+			{
+				AlroNor.AlroNorSetTM.biblioRow reference = ds.biblio.NewbiblioRow();
+				reference.Ref_type_ID = type;
+				reference.Title = (type == 3 ? "Flora " : "Leaves ") + tag;
+				reference.Date_input = DateTime.Now;
+				ds.biblio.Rows.Add(reference);
+			}
+			new AlroNor.BiblioDB(ds).StoreCitations();
+			foreach (AlroNor.AlroNorSetTM.biblioRow reference in ds.biblio)
+				AlroNor.DataAccess.InsUpdRefAssignment(reference.Ref_key, assignment);
+
+			OutlinerForm f = (OutlinerForm)CalvaZo.OutlinerFormFactory.Create();
+			f.OpenOutline(Path.Combine(dir, "essay.seo"));
+			f.Show();
+			Application.DoEvents();
+			Syncfusion.Windows.Forms.Grid.GridDataBoundGrid refs = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(f, "gridRefs");
+			int column = refs.GridBoundColumns.IndexOf(Field<Syncfusion.Windows.Forms.Grid.GridBoundColumn>(f, "gbcRefType")) + 1;
+			Assert.Equal(new[] { "Book", "Journal Article" }, Enumerable.Range(1, refs.Model.RowCount).Select(r => refs.Model[r, column].Text));
+		}
 	}
 }
