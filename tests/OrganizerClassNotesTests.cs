@@ -91,6 +91,22 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
+		public void TheClassNotesOfTwoClassesThenAssignmentsShowOneFormattingToolbarAtMost()
+		{
+			int first = NewClass(Unique());
+			DataRow row = DataAccess.GetClassDetails(first).Rows[0];
+			row["Class_id"] = Unique();
+			int second = DataAccess.CreateClass(row);
+			OrgCenterForm oc = OpenNotes(first);
+			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(second), Dump));
+			Func<int> formatting = () => All(main).OfType<ToolStrip>().Count(s => s.Text == "Formatting");
+			Assert.Equal(1, formatting());
+			DevExpress.XtraTreeList.TreeList tree = Field<DevExpress.XtraTreeList.TreeList>(oc.Tree, "treeList1");
+			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => n[0].ToString() == "Assignments"), Dump));
+			Assert.Equal(0, formatting());
+		}
+
+		[Fact]
 		public void TheNoteEditorFormatsSpellChecksLinksSetsItsBackgroundAndMakesFacts()
 		{
 			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);

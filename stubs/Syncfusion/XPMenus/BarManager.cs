@@ -35,11 +35,17 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		UseWholeRow = 2048
 	}
 
-	/// <summary>The bars of a manager (an ArrayList callers may cast to).</summary>
+	/// <summary>The bars of a manager (an ArrayList callers may cast to); a bar is in it once.</summary>
 	public class BarCollection : NotifyingArrayList
 	{
 		internal BarCollection()
 		{
+		}
+
+		public override int Add(object value)
+		{
+			int index = IndexOf(value);
+			return index >= 0 ? index : base.Add(value);
 		}
 
 		internal override void Check(object value)
