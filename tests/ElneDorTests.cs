@@ -176,6 +176,32 @@ namespace Enterprise.Tests
 			}
 		}
 
+		[Fact]
+		public void ACascadedModuleWindowClickedBringsItsMenusToolbarAndSidePanel()
+		{
+			using (MainForm main = new MainForm())
+			{
+				RenvaBex.NotesHome notes = Suite.Open<RenvaBex.NotesHome>(main, "View", "Class Notes");
+				PeltaZo.CalendarForm calendar = Suite.Open<PeltaZo.CalendarForm>(main, "View", "Calendar");
+				Suite.Item(main.MainMenuStrip.Items, "Window", "Cascade").PerformClick();
+				// The calendar's menu, toolbar and months shown in the main window, or none of them.
+				Func<string> calendarShown = () => string.Join(" ", main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Any(i => i.Text == "Ca&lendar"),
+					Nested(main).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Any(i => i.Text == "Go to today"),
+					main.SidePanel.Controls[0] == calendar.GetSideBarCalendar());
+				Assert.Equal("True True True", calendarShown());
+				// A click on the notes' title bar, behind the calendar; then one on the calendar's content.
+				System.Drawing.Point title = notes.Parent.PointToScreen(new System.Drawing.Point(notes.Left + notes.Width / 2, notes.Top + 8));
+				Send(notes, 0xA1, 2, title.X | title.Y << 16);
+				Send(notes, 0x202, 0);
+				Assert.Same(notes, main.ActiveMdiChild);
+				Assert.Equal("False False False", calendarShown());
+				Assert.Same(notes.SidePanel, main.SidePanel.Controls[0]);
+				Send(calendar, 0x210, 0x201);
+				Assert.Same(calendar, main.ActiveMdiChild);
+				Assert.Equal("True True True", calendarShown());
+			}
+		}
+
 		/// <summary>Typing, then Edit > Undo, Select All, Cut, Paste and Copy in the window shown.</summary>
 		static void Edits(MainForm main, SubSystems.TE.Tern tern)
 		{

@@ -142,6 +142,19 @@ namespace ElneDor
 				this.startPage.Show();
 			};
 			this.MdiChildActivate += new EventHandler(OnMdiChildActivate);
+			// Mono raises MdiChildActivate for a child brought forward from code only, not by a click
+			// on its title bar or content; the MDI area is laid out either way, and raises it then.
+			foreach (Control c in this.Controls)
+				if (c is MdiClient)
+					c.Layout += delegate
+					{
+						if (this.IsHandleCreated)
+							this.BeginInvoke(new MethodInvoker(delegate
+							{
+								if (this.ActiveMdiChild != this.lastModule)
+									OnMdiChildActivate(EventArgs.Empty);
+							}));
+					};
 			// The start page lists what was saved or made meanwhile each time it comes forward.
 			EventHandler refresh = delegate
 			{
