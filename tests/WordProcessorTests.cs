@@ -342,13 +342,9 @@ namespace Enterprise.Tests
 			})));
 		}
 
-		[Fact]
-		public void ReferencesAsFootnoteAndInTextAndTheBibliography()
+		/// <summary>A book by Aho stored among the references.</summary>
+		static AlroNor.AlroNorSetTM.biblioRow Book(string title)
 		{
-			string tag = Guid.NewGuid().ToString("N").Substring(0, 6), title = "Compilers " + tag;
-			int assignment;
-			WordProcDoc doc = Linked(tag, out assignment);
-			Tern tern = Editor(doc);
 			AlroNor.AlroNorSetTM ds = new AlroNor.AlroNorSetTM();
 			AlroNor.AlroNorSetTM.biblioRow book = ds.biblio.NewbiblioRow();
 			book.Ref_type_ID = 3;
@@ -360,6 +356,17 @@ namespace Enterprise.Tests
 			book.Date_input = DateTime.Now;
 			ds.biblio.Rows.Add(book);
 			new AlroNor.BiblioDB(ds).StoreCitations();
+			return book;
+		}
+
+		[Fact]
+		public void ReferencesAsFootnoteAndInTextAndTheBibliography()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 6), title = "Compilers " + tag;
+			int assignment;
+			WordProcDoc doc = Linked(tag, out assignment);
+			Tern tern = Editor(doc);
+			AlroNor.AlroNorSetTM.biblioRow book = Book(title);
 
 			// A footnote, in the style chosen first: the note keeps the title, with no "none" left.
 			tern.TerPosBodyText(-1, 1, true);
@@ -387,6 +394,40 @@ namespace Enterprise.Tests
 			Assert.Contains("Works Cited", text);
 			Assert.Contains("1. Aho, A. V. (1986). " + title + ". Reading, Mass.: Addison-Wesley.", text);
 			Assert.DoesNotContain("\n2. ", text);
+			// The bibliography starts one page after the text: two pages in print preview.
+			int pages = 0;
+			Menu(doc, P("File", "Print Preview"), On<PrintPreviewDialog>(d => d.BeginInvoke(new Action(() =>
+			{
+				System.Drawing.Printing.PreviewPrintController preview = new System.Drawing.Printing.PreviewPrintController();
+				d.Document.PrintController = preview;
+				d.Document.Print();
+				pages = preview.GetPreviewPageInfo().Length;
+				d.Close();
+			}))));
+			Assert.Equal(2, pages);
+		}
+
+		[Fact]
+		public void TheSentenceTypedOnAfterAFootnoteMarkIsPlainAndTheMarkStaysSuperscript()
+		{
+			string title = "Kinetics " + Unique();
+			Book(title);
+			WordProcDoc doc = Doc();
+			Tern tern = Editor(doc);
+			tern.InsertTerText("Sulfate levels rose", true);
+			Menu(doc, P("Insert", "Insert Reference..."), On<BelreLix.frmChooseRefFormatStyles>(f => f.BeginInvoke(new Action(() =>
+			{
+				ComboBox styles = Find<ComboBox>(f, "cbStyles");
+				styles.SelectedIndex = styles.FindStringExact("APA");
+				Find<Button>(f, "btnOK").PerformClick();
+			}))), Pick(title), Note(true));
+			tern.TerPosBodyText(-1, 1, true);
+			((RichTextBox)tern).SelectedText = " in May.";
+			string rtf = Path.Combine(dir, "levels.rtf");
+			Menu(doc, P("File", "Save As..."), FileName(rtf, 1));
+			string saved = System.IO.File.ReadAllText(rtf);
+			Assert.Matches(@"\\super 1\}\{\\footnote", saved);
+			Assert.Matches(@"\{\\f\d+\\fs24  in May\.\}", saved);
 		}
 
 		[Fact]

@@ -241,6 +241,7 @@ namespace SubSystems.TE
 		private static TerPara Clean(TerPara p)
 		{
 			p.Row = null;
+			p.PageBreakBefore = false;
 			return p;
 		}
 
@@ -339,6 +340,9 @@ namespace SubSystems.TE
 				// A fragment of plain text keeps the split paragraph's settings throughout.
 				if (f.Paras[0].Row == null && here.Row != null)
 					Paras[line] = here.Copy();
+				// The split paragraph's page break stays before its first part.
+				Paras[line].PageBreakBefore |= here.PageBreakBefore;
+				here.PageBreakBefore = false;
 				Paras.InsertRange(line + 1, add);
 			}
 			for (int l = line; l < line + n; l++)

@@ -151,6 +151,7 @@ namespace SubSystems.TE
 				baseFont = font == null ? new TerFont() : font.Plain();
 				this.para = para == null ? new TerPara() : para.Copy();
 				this.para.Row = null;
+				this.para.PageBreakBefore = false;
 				st = new State { Dest = Dest.Text, Font = baseFont.Copy() };
 				doc.Paras[0] = this.para.Copy();
 			}

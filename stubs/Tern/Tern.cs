@@ -820,14 +820,18 @@ namespace SubSystems.TE
 		}
 
 		/// <summary>The font the next character typed at position at takes: the pending one set
-		/// by a format command there, else that of the character before it on its line (the one
-		/// after it at a line's start), without field, note, link or picture.</summary>
+		/// by a format command there, else that of the character before it on its line (before a
+		/// field, note marker, link or picture, the one before that; the one after it at a line's
+		/// start), without field, note, link or picture.</summary>
 		private int TypingFont(int at)
 		{
 			if (typing >= 0 && typingAt == at)
 				return typing;
 			int start = doc.LineStart(doc.LineOf(at));
-			int id = at > start ? doc.Fonts[at - 1] : at < doc.Length ? doc.Fonts[at] : doc.Length > 0 ? doc.Fonts[doc.Length - 1] : 0;
+			int before = at - 1;
+			while (before > start && store.Font(doc.Fonts[before]).Special)
+				before--;
+			int id = at > start ? doc.Fonts[before] : at < doc.Length ? doc.Fonts[at] : doc.Length > 0 ? doc.Fonts[doc.Length - 1] : 0;
 			TerFont f = store.Font(id);
 			return f.Special ? store.Id(f.Plain()) : id;
 		}
