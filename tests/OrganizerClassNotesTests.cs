@@ -160,6 +160,11 @@ namespace Enterprise.Tests
 				Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
 				Title(list, "Meiosis " + tag);
 				Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Shown(tern).ToArgb());
+				// Saved with it, the note is found by its words.
+				tern.InsertTerText("Chromosomes pair " + tag, true);
+				Field<TextBox>(oc, "txtFind").Text = "Chromosomes";
+				Assert.Empty(Answering(Field<Button>(oc, "btnSearch").PerformClick, Dump));
+				Assert.Equal(new[] { "Meiosis " + tag }, Listed(list));
 			}
 			finally
 			{

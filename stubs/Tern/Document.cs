@@ -205,6 +205,7 @@ namespace SubSystems.TE
 		public List<TerPara> Paras = new List<TerPara> { new TerPara() };
 		public string Header = string.Empty, Footer = string.Empty;
 		public int Background = -1;
+		public bool BackgroundShownOnly;   // a picture id's (the notes editors'): shown and printed, not written
 		public int PaperWidth = 12240, PaperHeight = 15840;
 		public int MarginLeft = 1440, MarginRight = 1440, MarginTop = 1440, MarginBottom = 1440;
 		public bool Landscape;

@@ -754,7 +754,7 @@ namespace SubSystems.TE
 					if (doc.Header.Length > 0) o.Append("{\\header\\pard\\plain\\qc ").Append(Lines(doc.Header)).Append("\\par}\r\n");
 					if (doc.Footer.Length > 0) o.Append("{\\footer\\pard\\plain\\qc ").Append(Lines(doc.Footer)).Append("\\par}\r\n");
 					TerPicture bg;
-					if (doc.Background > 0 && store.Pictures.TryGetValue(doc.Background, out bg))
+					if (doc.Background > 0 && !doc.BackgroundShownOnly && store.Pictures.TryGetValue(doc.Background, out bg))
 					{
 						o.Append("{\\*\\background{\\shp{\\*\\shpinst{\\sp{\\sn fillType}{\\sv 3}}{\\sp{\\sn fillBlip}{\\sv ");
 						Picture(bg);

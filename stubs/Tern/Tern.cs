@@ -150,7 +150,7 @@ namespace SubSystems.TE
 			set
 			{
 				TerDoc d = Parse(value ?? string.Empty, 0, new TerPara());
-				if (d.Background <= 0) d.Background = doc.Background;
+				if (d.Background <= 0) { d.Background = doc.Background; d.BackgroundShownOnly = doc.BackgroundShownOnly; }
 				Load(d);
 			}
 		}
@@ -571,10 +571,13 @@ namespace SubSystems.TE
 
 		/// <summary>
 		/// Makes picture id (one TerInsertPictureFile put in the text, which then leaves the text)
-		/// the page background; 0 removes the background; -1 asks for a picture file.
+		/// the page background, shown behind the documents given after but not written in their
+		/// RTF (Mono's RichTextBox, through which the notes are read, makes words of a picture);
+		/// 0 removes the background; -1 asks for a picture file, which becomes the document's own.
 		/// </summary>
 		public bool TerSetBkPictId(int id, int flags, bool repaint)
 		{
+			bool shownOnly = id >= 0;
 			if (id < 0)
 			{
 				using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Pictures (*.bmp;*.jpg;*.gif;*.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.png|All files (*.*)|*.*" })
@@ -595,6 +598,7 @@ namespace SubSystems.TE
 					if (doc.Text[i] == TerDoc.ObjectMark && store.Font(doc.Fonts[i]).Picture == id)
 						doc.Delete(i, 1);
 				doc.Background = id;
+				doc.BackgroundShownOnly = shownOnly;
 				int start, length;
 				Selection(out start, out length);
 				Collapse(Math.Min(start, doc.Length));
