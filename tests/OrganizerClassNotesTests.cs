@@ -176,6 +176,33 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
+		public void ADoubleClickedWordOfANoteIsTheOneMadeBold()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			OrgCenterForm oc = OpenNotes(NewClass(tag));
+			SubSystems.TE.Tern tern = Field<SubSystems.TE.Tern>(Field<ClassHome>(oc, "classHome1").notesEditor1, "tern1");
+			Assert.Empty(Answering(() => Tool("New Class Note").PerformClick(), Dump));
+			Title(Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(oc, "gridNoteList"), "Kinetics " + tag);
+			tern.InsertTerText("Rate laws are very stable", true);
+			tern.SelectTerText(0, 0, 0, 4, true);
+			Assert.Empty(Answering(() => Tool("Bold").PerformClick(), Dump));
+
+			// A double click at the start of "laws" as the window system hands it on, then Ctrl+B.
+			tern.Focus();
+			System.Drawing.Point at = tern.GetPositionFromCharIndex(5);
+			foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 })
+				OrganizerAssignmentsTests.Send(tern, msg, msg == 0x202 ? 0 : 1, (at.Y + 3) << 16 | (at.X + 1));
+			Assert.Equal("laws", tern.TerGetTextSel());
+			Message key = Message.Create(tern.Handle, 0x100, (IntPtr)Keys.B, IntPtr.Zero);
+			typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tern, new object[] { key, Keys.Control | Keys.B });
+			string line, face;
+			int[] fonts;
+			tern.TerGetLine(0, out line, out fonts);
+			string bold = new string(line.Select((c, i) => { int size, style; tern.GetFontInfo(fonts[i], out face, out size, out style); return (style & 2) != 0 ? c : ' '; }).ToArray());
+			Assert.Equal(new[] { "Rate", "laws" }, bold.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+
+		[Fact]
 		public void TheClassNotesWindowShowsTheNotesOfTheClassChosenAndAddsSearchesAndDeletesThem()
 		{
 			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -1072,6 +1072,21 @@ namespace SubSystems.TE
 				return p.X <= point.X + 1 && point.Y >= p.Y && point.Y < p.Y + shown.Height;
 		}
 
+		/// <summary>A double click selects the word under the pointer (Mono's RichTextBox takes in
+		/// the word before as well when the pointer is at the start of a word).</summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			if (e.Button != MouseButtons.Left || e.Clicks != 2)
+				return;
+			Pull();
+			int start = Math.Max(0, Math.Min(GetCharIndexFromPosition(e.Location), doc.Length - 1)), end = start;
+			while (start > 0 && char.IsLetterOrDigit(doc.Text[start - 1])) start--;
+			while (end < doc.Length && char.IsLetterOrDigit(doc.Text[end])) end++;
+			if (end > start)
+				SetSelection(start, end - start);
+		}
+
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			base.OnDoubleClick(e);
