@@ -820,7 +820,8 @@ namespace SubSystems.TE
 					while (j < end && doc.Fonts[j] == id) j++;
 					TerFont f = store.Font(id);
 					int twips = (f.Style & (TerFont.Superscript | TerFont.Subscript)) != 0 ? f.Twips * 2 / 3 : f.Twips;
-					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(Math.Max(2, twips / 10));
+					// Mono's RichTextBox lays out a half-point size narrower than it draws it: whole points.
+					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(Math.Max(2, (twips + 10) / 20 * 2));
 					if ((f.Style & TerFont.Bold) != 0) o.Append("\\b");
 					if ((f.Style & TerFont.Italic) != 0) o.Append("\\i");
 					if ((f.Style & TerFont.Underline) != 0 || f.Link != null) o.Append("\\ul");

@@ -802,7 +802,8 @@ namespace SubSystems.TE
 			int font = TypingFont(p);
 			TerPara para = doc.Paras[doc.LineOf(p)];
 			bool breaks = added.IndexOf('\n') >= 0 || shown.Substring(p, removed).IndexOf('\n') >= 0;
-			bool styled = typing >= 0 && typingAt == p;
+			// The RichTextBox shows typed text in the font before it, which a field or note mark does not pass on.
+			bool styled = typing >= 0 && typingAt == p || p > 0 && added.Length > 0 && font != doc.Fonts[p - 1];
 			doc.Delete(p, removed);
 			doc.Insert(p, TerDoc.FromText(added, font, para));
 			shown = now;
