@@ -205,6 +205,7 @@ namespace SubSystems.TE
 		public List<TerPara> Paras = new List<TerPara> { new TerPara() };
 		public string Header = string.Empty, Footer = string.Empty;
 		public int Background = -1;
+		public bool BackgroundShownOnly;   // a picture id's (the notes editors'): shown and printed, not written
 		public int PaperWidth = 12240, PaperHeight = 15840;
 		public int MarginLeft = 1440, MarginRight = 1440, MarginTop = 1440, MarginBottom = 1440;
 		public bool Landscape;
@@ -241,6 +242,7 @@ namespace SubSystems.TE
 		private static TerPara Clean(TerPara p)
 		{
 			p.Row = null;
+			p.PageBreakBefore = false;
 			return p;
 		}
 
@@ -339,6 +341,9 @@ namespace SubSystems.TE
 				// A fragment of plain text keeps the split paragraph's settings throughout.
 				if (f.Paras[0].Row == null && here.Row != null)
 					Paras[line] = here.Copy();
+				// The split paragraph's page break stays before its first part.
+				Paras[line].PageBreakBefore |= here.PageBreakBefore;
+				here.PageBreakBefore = false;
 				Paras.InsertRange(line + 1, add);
 			}
 			for (int l = line; l < line + n; l++)

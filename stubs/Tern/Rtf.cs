@@ -151,6 +151,7 @@ namespace SubSystems.TE
 				baseFont = font == null ? new TerFont() : font.Plain();
 				this.para = para == null ? new TerPara() : para.Copy();
 				this.para.Row = null;
+				this.para.PageBreakBefore = false;
 				st = new State { Dest = Dest.Text, Font = baseFont.Copy() };
 				doc.Paras[0] = this.para.Copy();
 			}
@@ -753,7 +754,7 @@ namespace SubSystems.TE
 					if (doc.Header.Length > 0) o.Append("{\\header\\pard\\plain\\qc ").Append(Lines(doc.Header)).Append("\\par}\r\n");
 					if (doc.Footer.Length > 0) o.Append("{\\footer\\pard\\plain\\qc ").Append(Lines(doc.Footer)).Append("\\par}\r\n");
 					TerPicture bg;
-					if (doc.Background > 0 && store.Pictures.TryGetValue(doc.Background, out bg))
+					if (doc.Background > 0 && !doc.BackgroundShownOnly && store.Pictures.TryGetValue(doc.Background, out bg))
 					{
 						o.Append("{\\*\\background{\\shp{\\*\\shpinst{\\sp{\\sn fillType}{\\sv 3}}{\\sp{\\sn fillBlip}{\\sv ");
 						Picture(bg);
@@ -819,7 +820,8 @@ namespace SubSystems.TE
 					while (j < end && doc.Fonts[j] == id) j++;
 					TerFont f = store.Font(id);
 					int twips = (f.Style & (TerFont.Superscript | TerFont.Subscript)) != 0 ? f.Twips * 2 / 3 : f.Twips;
-					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(Math.Max(2, twips / 10));
+					// Mono's RichTextBox lays out a half-point size narrower than it draws it: whole points.
+					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(Math.Max(2, (twips + 10) / 20 * 2));
 					if ((f.Style & TerFont.Bold) != 0) o.Append("\\b");
 					if ((f.Style & TerFont.Italic) != 0) o.Append("\\i");
 					if ((f.Style & TerFont.Underline) != 0 || f.Link != null) o.Append("\\ul");

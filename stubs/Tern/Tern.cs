@@ -150,7 +150,7 @@ namespace SubSystems.TE
 			set
 			{
 				TerDoc d = Parse(value ?? string.Empty, 0, new TerPara());
-				if (d.Background <= 0) d.Background = doc.Background;
+				if (d.Background <= 0) { d.Background = doc.Background; d.BackgroundShownOnly = doc.BackgroundShownOnly; }
 				Load(d);
 			}
 		}
@@ -571,10 +571,13 @@ namespace SubSystems.TE
 
 		/// <summary>
 		/// Makes picture id (one TerInsertPictureFile put in the text, which then leaves the text)
-		/// the page background; 0 removes the background; -1 asks for a picture file.
+		/// the page background, shown behind the documents given after but not written in their
+		/// RTF (Mono's RichTextBox, through which the notes are read, makes words of a picture);
+		/// 0 removes the background; -1 asks for a picture file, which becomes the document's own.
 		/// </summary>
 		public bool TerSetBkPictId(int id, int flags, bool repaint)
 		{
+			bool shownOnly = id >= 0;
 			if (id < 0)
 			{
 				using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Pictures (*.bmp;*.jpg;*.gif;*.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.png|All files (*.*)|*.*" })
@@ -595,6 +598,7 @@ namespace SubSystems.TE
 					if (doc.Text[i] == TerDoc.ObjectMark && store.Font(doc.Fonts[i]).Picture == id)
 						doc.Delete(i, 1);
 				doc.Background = id;
+				doc.BackgroundShownOnly = shownOnly;
 				int start, length;
 				Selection(out start, out length);
 				Collapse(Math.Min(start, doc.Length));
@@ -798,7 +802,8 @@ namespace SubSystems.TE
 			int font = TypingFont(p);
 			TerPara para = doc.Paras[doc.LineOf(p)];
 			bool breaks = added.IndexOf('\n') >= 0 || shown.Substring(p, removed).IndexOf('\n') >= 0;
-			bool styled = typing >= 0 && typingAt == p;
+			// The RichTextBox shows typed text in the font before it, which a field or note mark does not pass on.
+			bool styled = typing >= 0 && typingAt == p || p > 0 && added.Length > 0 && font != doc.Fonts[p - 1];
 			doc.Delete(p, removed);
 			doc.Insert(p, TerDoc.FromText(added, font, para));
 			shown = now;
@@ -820,14 +825,18 @@ namespace SubSystems.TE
 		}
 
 		/// <summary>The font the next character typed at position at takes: the pending one set
-		/// by a format command there, else that of the character before it on its line (the one
-		/// after it at a line's start), without field, note, link or picture.</summary>
+		/// by a format command there, else that of the character before it on its line (before a
+		/// field, note marker, link or picture, the one before that; the one after it at a line's
+		/// start), without field, note, link or picture.</summary>
 		private int TypingFont(int at)
 		{
 			if (typing >= 0 && typingAt == at)
 				return typing;
 			int start = doc.LineStart(doc.LineOf(at));
-			int id = at > start ? doc.Fonts[at - 1] : at < doc.Length ? doc.Fonts[at] : doc.Length > 0 ? doc.Fonts[doc.Length - 1] : 0;
+			int before = at - 1;
+			while (before > start && store.Font(doc.Fonts[before]).Special)
+				before--;
+			int id = at > start ? doc.Fonts[before] : at < doc.Length ? doc.Fonts[at] : doc.Length > 0 ? doc.Fonts[doc.Length - 1] : 0;
 			TerFont f = store.Font(id);
 			return f.Special ? store.Id(f.Plain()) : id;
 		}
@@ -1062,6 +1071,21 @@ namespace SubSystems.TE
 			TerFont f = store.Font(doc.Fonts[i]);
 			using (Font shown = new Font(f.Face, f.Twips / 20f * zoom / 100, f.FontStyle))
 				return p.X <= point.X + 1 && point.Y >= p.Y && point.Y < p.Y + shown.Height;
+		}
+
+		/// <summary>A double click selects the word under the pointer (Mono's RichTextBox takes in
+		/// the word before as well when the pointer is at the start of a word).</summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			if (e.Button != MouseButtons.Left || e.Clicks != 2)
+				return;
+			Pull();
+			int start = Math.Max(0, Math.Min(GetCharIndexFromPosition(e.Location), doc.Length - 1)), end = start;
+			while (start > 0 && char.IsLetterOrDigit(doc.Text[start - 1])) start--;
+			while (end < doc.Length && char.IsLetterOrDigit(doc.Text[end])) end++;
+			if (end > start)
+				SetSelection(start, end - start);
 		}
 
 		protected override void OnDoubleClick(EventArgs e)
