@@ -123,6 +123,36 @@ namespace Enterprise.Tests
 			DataAccess.DeleteTerm(Convert.ToInt32(first["Term_Key"]));
 		}
 
+		[Fact]
+		public void NewClassPerDayEditorsFitTheirPanel()
+		{
+			OrgCenterForm center = Open();
+			string termName = "Summer " + Unique();
+			EmptyOrgCenter card = Field<EmptyOrgCenter>(center, "emptyOrgCenter1");
+			if (center.SelectedTab == OrgCenterTabs.InitialSetup)
+				FillTerm(Field<QuarterSemesterSetup>(card, "setup"), Field<Button>(card, "btnSave"), termName, new DateTime(2033, 1, 3), new DateTime(2033, 5, 13));
+			else
+			{
+				Item(main.MainMenuStrip.Items, "Organization Center", "New Term").PerformClick();
+				SaveTerm(termName, new DateTime(2033, 1, 3), new DateTime(2033, 5, 13));
+			}
+			// The first New Class: Tuesday and Friday left ticked, then the per-day schedule chosen.
+			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Organization Center", "New Class").PerformClick()));
+			ClassEditor editor = Field<ClassEditor>(Field<ClassHome>(center, "classHome1"), "classEditor1");
+			foreach (int day in new[] { 1, 3, 4 })
+				Field<CheckBox[]>(editor, "dayOfWeekCheckboxes_")[day].Checked = false;
+			Field<RadioButton>(editor, "cbComplexDailyScheduling").Checked = true;
+			Panel panel = Field<Panel>(editor, "pnlComplexSchedulingSetup");
+			Assert.Equal(2, panel.Controls.Count);
+			// Each day's "to" time box lies inside the panel.
+			foreach (ClassDaySchedule day in panel.Controls)
+			{
+				Control end = Field<Control>(day.TimeRangeSelector, "dtpEndTime");
+				Assert.InRange(end.RectangleToScreen(end.ClientRectangle).Right, 0, panel.RectangleToScreen(panel.ClientRectangle).Right);
+			}
+			DataAccess.DeleteTerm(Convert.ToInt32(Term(termName)["Term_Key"]));
+		}
+
 		/// <summary>The calendar's appointments for the class (lecture and lab keys).</summary>
 		static Infragistics.Win.UltraWinSchedule.Appointment[] Meetings(int classKey)
 		{

@@ -116,6 +116,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (container_ == null || initCount_ > 0 || inLayout_ || container_.IsDisposed)
 				return;
 			inLayout_ = true;
+			int width = container_.Width;
 			try
 			{
 				container_.SuspendLayout();
@@ -136,6 +137,9 @@ namespace Syncfusion.Windows.Forms.Tools
 			{
 				inLayout_ = false;
 			}
+			// A parent that laid out again for the height taken here may have changed the width.
+			if (container_.Width != width)
+				LayoutContainer();
 		}
 
 		protected abstract void Arrange();
