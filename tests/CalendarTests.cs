@@ -186,6 +186,23 @@ namespace Enterprise.Tests
 		}
 
 		[Fact]
+		public void TheGlanceHeadingsAreReadableInATiledWindow()
+		{
+			DateTime day = DateTime.Today.AddDays(1);
+			CalendarDataStore.CalendarInfo.Appointments.Add(new Appointment(day.AddHours(10), day.AddHours(11)) { Subject = "Dentist " + tag });
+			// The calendar and the class notes, tiled.
+			PeltaZo.CalendarForm f = Open();
+			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "View", "Class Notes").PerformClick()));
+			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Window", "Tile").PerformClick()));
+			Application.DoEvents();
+			Panel glance = Field<Panel>(f, "pnlCalendarAtAGlance");
+			LinkLabel heading = glance.Controls.OfType<LinkLabel>().Single(l => l.Text == day.ToLongDateString());
+			// The day's heading on one line, as wide as its text.
+			Reachable(heading);
+			Assert.InRange(TextRenderer.MeasureText(heading.Text, heading.Font).Width, 1, heading.Width);
+		}
+
+		[Fact]
 		public void AppointmentsAreMadeEditedAndDeletedWhileClassesAreKept()
 		{
 			PeltaZo.CalendarForm f = Open();

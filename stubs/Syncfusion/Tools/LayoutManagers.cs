@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Syncfusion.Windows.Forms.Tools
@@ -26,6 +27,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		private int topMargin_, bottomMargin_, horzNearMargin_, horzFarMargin_;
 		// The manager arranging each container, so that a layout can ask a child's own layout.
 		private static readonly Hashtable managers_ = new Hashtable();
+		// The size each child had of its own before a layout sized it, and the size it was given.
+		private static readonly ConditionalWeakTable<Control, Size[]> ownSizes_ = new ConditionalWeakTable<Control, Size[]>();
 
 		protected LayoutManager(IContainer container)
 		{
@@ -83,13 +86,29 @@ namespace Syncfusion.Windows.Forms.Tools
 			LayoutContainer();
 		}
 
-		/// <summary>The registered preferred size, or the control's current size.</summary>
+		/// <summary>The registered preferred size, or the control's own size: the one it had before
+		/// a layout sized it, while it keeps the size given (an area narrow for a moment does not stick).</summary>
 		internal Size GetPreferredSize(Control control)
 		{
 			object o = preferredSizes_[control];
-			Size size = o == null ? control.Size : (Size)o;
+			Size size = o == null ? OwnSize(control) : (Size)o;
 			Size min = GetMinimumSize(control);
 			return new Size(Math.Max(size.Width, min.Width), Math.Max(size.Height, min.Height));
+		}
+
+		private static Size OwnSize(Control control)
+		{
+			Size[] sizes;
+			return ownSizes_.TryGetValue(control, out sizes) && control.Size == sizes[1] ? sizes[0] : control.Size;
+		}
+
+		/// <summary>Gives a child its bounds, keeping the size it had of its own.</summary>
+		internal static void Place(Control control, Rectangle bounds)
+		{
+			Size own = OwnSize(control);
+			control.Bounds = bounds;
+			ownSizes_.Remove(control);
+			ownSizes_.Add(control, new Size[] { own, control.Size });
 		}
 
 		/// <summary>The manager arranging the children of control, or null.</summary>
@@ -578,7 +597,7 @@ namespace Syncfusion.Windows.Forms.Tools
 					}
 					Rectangle bounds = new Rectangle(x, top, w, h);
 					if (cell.Control.Bounds != bounds)
-						cell.Control.Bounds = bounds;
+						Place(cell.Control, bounds);
 					x += w + hGap_ + gapExtra;
 				}
 				y += height + vGap_;
