@@ -194,7 +194,6 @@ namespace Enterprise.Tests
 			PeltaZo.CalendarForm f = Open();
 			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "View", "Class Notes").PerformClick()));
 			Assert.Empty(Answering(() => Item(main.MainMenuStrip.Items, "Window", "Tile").PerformClick()));
-			Application.DoEvents();
 			Panel glance = Field<Panel>(f, "pnlCalendarAtAGlance");
 			LinkLabel heading = glance.Controls.OfType<LinkLabel>().Single(l => l.Text == day.ToLongDateString());
 			// The day's heading on one line, as wide as its text.
