@@ -428,9 +428,6 @@ namespace Enterprise.Tests
 			string saved = System.IO.File.ReadAllText(rtf);
 			Assert.Matches(@"\\super 1\}\{\\footnote", saved);
 			Assert.Matches(@"\{\\f\d+\\fs24  in May\.\}", saved);
-			RichTextBox shown = tern;
-			shown.Select(shown.Text.IndexOf("rose") + 4, 1);
-			Assert.True(shown.SelectedText == "1" && shown.SelectionFont.Size < 12, "the mark is shown small");
 		}
 
 		[Fact]

@@ -989,17 +989,6 @@ namespace SubSystems.TE
 				if (base.Text != want)
 					base.Text = want;   // the text must match the document character for character
 				shown = base.Text;
-				// Mono's RichTextBox gives a run of one character (a note mark) the format before it: set again.
-				for (int i = 0; i < doc.Length; i++)
-					if ((i == 0 || doc.Fonts[i - 1] != doc.Fonts[i]) && (i + 1 == doc.Length || doc.Fonts[i + 1] != doc.Fonts[i]))
-					{
-						TerFont f = store.Font(doc.Fonts[i]);
-						int twips = (f.Style & (TerFont.Superscript | TerFont.Subscript)) != 0 ? f.Twips * 2 / 3 : f.Twips;
-						base.Select(i, 1);
-						base.SelectionFont = new Font(f.Face, Math.Max(1, (twips + 10) / 20), f.FontStyle | (f.Link != null ? FontStyle.Underline : FontStyle.Regular));
-						if (!f.Color.IsEmpty || f.Link != null)
-							base.SelectionColor = f.Color.IsEmpty ? Color.Blue : f.Color;
-					}
 				start = Math.Max(0, Math.Min(start, doc.Length));
 				base.Select(start, Math.Max(0, Math.Min(length, doc.Length - start)));
 				TerPicture bg;
