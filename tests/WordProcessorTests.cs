@@ -158,15 +158,19 @@ namespace Enterprise.Tests
 				Find<Button>(d, "OK").PerformClick();
 			}))));
 			System.Drawing.Size page = System.Drawing.Size.Empty;
+			int left = 0;
 			Assert.Single(Menu(doc, P("File", "Print Preview"), On<PrintPreviewDialog>(d => d.BeginInvoke(new Action(() =>
 			{
 				System.Drawing.Printing.PreviewPrintController preview = new System.Drawing.Printing.PreviewPrintController();
-				d.Document.PrintController = preview;
+				d.Document.PrintController = new PrintControllerWithStatusDialog(preview);   // as the dialog's preview does
 				d.Document.Print();
-				page = preview.GetPreviewPageInfo()[0].Image.Size;
+				System.Drawing.Bitmap image = (System.Drawing.Bitmap)preview.GetPreviewPageInfo()[0].Image;
+				page = image.Size;
+				left = Enumerable.Range(0, page.Width).First(x => Enumerable.Range(0, page.Height).Any(y => image.GetPixel(x, y).GetBrightness() < 0.5f));
 				d.Close();
 			})))));
 			Assert.True(page.Width > page.Height, page.ToString());
+			Assert.True(left >= 95, "the text starts at the one-inch margin, not at " + left);
 			List<string> sizes = new List<string>();
 			Assert.Contains(Unspaced(words), Printed(() => Assert.Empty(Menu(doc, P("File", "Print..."))), words, sizes));
 			Assert.Equal(new[] { "/MediaBox [0 0 792 612]" }, sizes);

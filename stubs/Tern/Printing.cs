@@ -64,7 +64,7 @@ namespace SubSystems.TE
 			{
 				// Mono's printing draws text in points where the page is laid out in hundredths of
 				// an inch (lines and pictures are right): text is measured and drawn at this scale.
-				bool mono = Type.GetType("Mono.Runtime") != null && !(((PrintDocument)sender).PrintController is PreviewPrintController);
+				bool mono = Type.GetType("Mono.Runtime") != null && !((PrintDocument)sender).PrintController.IsPreview;
 				if (layout == null)
 				{
 					if (mono) e.Graphics.ScaleTransform(0.72f, 0.72f);
