@@ -389,6 +389,11 @@ namespace Enterprise.Tests
 			// In the text, as a citation field of the assignment's references; then the bibliography.
 			Assert.Equal(new[] { "Choose the references to insert into your paper...", "Insert Note" }, Menu(doc, P("Insert", "Insert Reference..."), Pick(title), Note(false)));
 			Assert.Contains(book.Ref_key, AlroNor.DataAccess.GetRefsForAssignment(assignment).Select().Select(r => (int)r["ReferenceId"]));
+			// Typed on after the field (the toolbar showing the font there), in the text's font and
+			// size, not the field's (Times New Roman 12.5).
+			MouseUp(tern, 1, 1);
+			((RichTextBox)tern).SelectedText = " went on";
+			Assert.Matches(@"\{\\f0\\fs24  went on\}", tern.Data);
 			Menu(doc, P("View", "Build Bibliography"), On<CalvaZo.BiblioNamePopUp>(f => f.BeginInvoke(new Action(() =>
 			{
 				Find<TextBox>(f, "txtTitle").Text = "Works Cited";

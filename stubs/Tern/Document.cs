@@ -35,11 +35,12 @@ namespace SubSystems.TE
 			return (TerFont)MemberwiseClone();
 		}
 
-		/// <summary>The same formatting with no field, note, link or picture attached.</summary>
+		/// <summary>The same formatting with no field, note (nor its mark's superscript), link or
+		/// picture attached.</summary>
 		public TerFont Plain()
 		{
 			TerFont f = Copy();
-			f.Style &= ~(Protect | Reference);
+			f.Style &= ~(Protect | Reference | (Note != null ? Superscript : 0));
 			f.FieldName = f.FieldCode = f.Note = f.Link = null;
 			f.Picture = -1;
 			return f;

@@ -394,13 +394,7 @@ namespace SubSystems.TE
 		public int TerGetCurFont(int line, int col)
 		{
 			Pull();
-			int at = doc.Position(line, col);
-			if (typing >= 0 && at == typingAt)
-				return typing;
-			int start = doc.LineStart(doc.LineOf(at));
-			if (at > start) return doc.Fonts[at - 1];
-			if (at < doc.Length) return doc.Fonts[at];
-			return doc.Length > 0 ? doc.Fonts[doc.Length - 1] : 0;
+			return TypingFont(doc.Position(line, col));
 		}
 
 		/// <summary>
