@@ -179,6 +179,9 @@ namespace Enterprise.Tests
 		[Fact]
 		public void ACascadedModuleWindowClickedBringsItsMenusToolbarAndSidePanel()
 		{
+			// The calendar as at the suite's first start: none of other tests' appointments.
+			File.Delete(Path.Combine(Application.StartupPath, "calendar.uws"));
+			AlroNor.Calendar.CalendarDataStore.CalendarInfo = null;
 			using (MainForm main = new MainForm())
 			{
 				RenvaBex.NotesHome notes = Suite.Open<RenvaBex.NotesHome>(main, "View", "Class Notes");

@@ -392,8 +392,14 @@ namespace Enterprise.Tests
 			// Typed on after the field (the toolbar showing the font there), in the text's font and
 			// size, not the field's (Times New Roman 12.5).
 			MouseUp(tern, 1, 1);
-			((RichTextBox)tern).SelectedText = " went on";
+			RichTextBox shown = tern;
+			shown.SelectedText = " ";
+			shown.SelectedText = "went on";
 			Assert.Matches(@"\{\\f0\\fs24  went on\}", tern.Data);
+			shown.Select(0, 1);
+			string face = shown.SelectionFont.Name;   // shown in the text's face, too
+			shown.Select(shown.Text.IndexOf("went"), 4);
+			Assert.Equal(face, shown.SelectionFont.Name);
 			Menu(doc, P("View", "Build Bibliography"), On<CalvaZo.BiblioNamePopUp>(f => f.BeginInvoke(new Action(() =>
 			{
 				Find<TextBox>(f, "txtTitle").Text = "Works Cited";

@@ -151,7 +151,7 @@ namespace ElneDor
 						if (this.IsHandleCreated)
 							this.BeginInvoke(new MethodInvoker(delegate
 							{
-								if (this.ActiveMdiChild != this.lastModule)
+								if (!this.IsDisposed && this.ActiveMdiChild != this.lastModule)
 									OnMdiChildActivate(EventArgs.Empty);
 							}));
 					};

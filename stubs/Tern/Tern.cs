@@ -796,8 +796,9 @@ namespace SubSystems.TE
 			int font = TypingFont(p);
 			TerPara para = doc.Paras[doc.LineOf(p)];
 			bool breaks = added.IndexOf('\n') >= 0 || shown.Substring(p, removed).IndexOf('\n') >= 0;
-			// The RichTextBox shows typed text in the font before it, which a field or note mark does not pass on.
-			bool styled = typing >= 0 && typingAt == p || p > 0 && added.Length > 0 && font != doc.Fonts[p - 1];
+			// The RichTextBox shows typed text in the font before it, which a field or note mark does not
+			// pass on, and a run of one character in the format of the run before it.
+			bool styled = typing >= 0 && typingAt == p || p > 0 && added.Length > 0 && (font != doc.Fonts[p - 1] || p > 1 && doc.Fonts[p - 1] != doc.Fonts[p - 2]);
 			doc.Delete(p, removed);
 			doc.Insert(p, TerDoc.FromText(added, font, para));
 			shown = now;
