@@ -380,6 +380,13 @@ namespace Enterprise.Tests
 				Assert.Equal(new[] { "Class Assignment" }, Answering(() => StartPageTests.DoubleClick(grid, 1, 2),
 					On<RenvaBex.AssignmentEditorForm>(e => { name = Find<TextBox>(e, "txtAssignmentName").Text; e.Close(); })));
 				Assert.Equal("Late " + tag, name);
+
+				// Closed and opened again: the task list shows the tasks.
+				f.Close();
+				f = Open();
+				grid = Field<GridDataBoundGrid>(f, "gridAssignments");
+				Assert.Contains("Late " + tag, listed());
+				Assert.Equal(((DataTable)grid.DataSource).Rows.Count, grid.Model.RowCount);
 			}
 			finally
 			{
