@@ -12,6 +12,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Mono's file dialogs fall back to the Desktop folder when the folder they last showed is gone.
+mkdir -p "$HOME/Desktop"
 case "${1:-}" in
   elnedor) exe=005_ElneDor/bin/Debug/ElneDor.exe ;;
   restoredb) exe=003_RestoreDB/bin/Debug/RestoreDB.exe ;;
