@@ -192,6 +192,16 @@ namespace Enterprise.Tests
 					Nested(main).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Any(i => i.Text == "Go to today"),
 					main.SidePanel.Controls[0] == calendar.GetSideBarCalendar());
 				Assert.Equal("True True True", calendarShown());
+				// The calendar's menu opened by a click and closed with Escape: the menu bar stays in
+				// keyboard mode.
+				ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Ca&lendar");
+				int at = menu.Bounds.X + 5 | menu.Bounds.Y + 5 << 16;
+				Send(main.MainMenuStrip, 0x200, 0, at);
+				Send(main.MainMenuStrip, 0x201, 1, at);
+				Send(main.MainMenuStrip, 0x202, 0, at);
+				Assert.True(menu.DropDown.Visible);
+				Send(menu.DropDown, 0x100, (int)Keys.Escape);
+				Assert.False(menu.DropDown.Visible);
 				// A click on the notes' title bar, behind the calendar; then one on the calendar's content.
 				System.Drawing.Point title = notes.Parent.PointToScreen(new System.Drawing.Point(notes.Left + notes.Width / 2, notes.Top + 8));
 				Send(notes, 0xA1, 2, title.X | title.Y << 16);
@@ -199,9 +209,23 @@ namespace Enterprise.Tests
 				Assert.Same(notes, main.ActiveMdiChild);
 				Assert.Equal("False False False", calendarShown());
 				Assert.Same(notes.SidePanel, main.SidePanel.Controls[0]);
+				// A key typed then, taken by a message loop as the suite's own: it goes to the window
+				// in front, not to the disposed menu bar left behind (Mono's loop failed on it).
+				System.Reflection.MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+					.First(m => m.Name == "PostMessage" && m.GetParameters()[0].ParameterType == typeof(IntPtr));
+				Answering(() =>
+				{
+					post.Invoke(null, new object[] { notes.ActiveControl.Handle, Enum.ToObject(post.GetParameters()[1].ParameterType, 0x100), (IntPtr)(int)Keys.X, IntPtr.Zero });
+					MessageBox.Show(main, "Next");
+				});
 				Send(calendar, 0x210, 0x201);
 				Assert.Same(calendar, main.ActiveMdiChild);
 				Assert.Equal("True True True", calendarShown());
+				// The start page has no side panel of its own: none is left in view.
+				Form page = main.MdiChildren.OfType<RenleDor.StartPage>().Single();
+				Send(page, 0x210, 0x201);
+				Assert.Same(page, main.ActiveMdiChild);
+				Assert.Empty(main.SidePanel.Controls);
 			}
 		}
 

@@ -390,10 +390,11 @@ namespace ElneDor
 				((RenvaBex.NotesHome)this.lastModule).OnSaveValidate();
 			this.lastModule = this.ActiveMdiChild;
 			Control tree = this.ActiveMdiChild == null ? null : (Control)this.sideTrees[this.ActiveMdiChild];
-			if (tree != null && !this.SidePanel.Controls.Contains(tree))
+			if (tree == null || !this.SidePanel.Controls.Contains(tree))
 			{
 				this.SidePanel.Controls.Clear();
-				this.SidePanel.Controls.Add(tree);
+				if (tree != null)
+					this.SidePanel.Controls.Add(tree);
 			}
 		}
 

@@ -293,6 +293,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 	{
 		private ViewScope scope_;
 		private readonly List<ToolStrip> strips_ = new List<ToolStrip>();
+		private static readonly System.Reflection.MethodInfo dismiss_ = typeof(ToolStrip).GetMethod("Dismiss",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 
 		public BarHost()
 		{
@@ -310,6 +312,10 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				bool hadMenu = form != null && form.MainMenuStrip != null && strips_.Contains(form.MainMenuStrip);
 				foreach (ToolStrip s in strips_)
 				{
+					// Mono sends the keys to a bar left in keyboard mode (a menu closed with Escape)
+					// until the bar is dismissed, even once it is disposed.
+					if (dismiss_ != null)
+						dismiss_.Invoke(s, null);
 					Controls.Remove(s);
 					s.Dispose();
 				}
