@@ -229,6 +229,44 @@ namespace Enterprise.Tests
 			}
 		}
 
+		[Fact]
+		public void TwoLinesTypedInADocumentAndANoteAreShownAtOneSizeTheSizeTheyHaveOpenedAgain()
+		{
+			using (MainForm main = new MainForm())
+			{
+				RenvaBex.NotesHome notes = Suite.Open<RenvaBex.NotesHome>(main, "View", "Class Notes");
+				Assert.Empty(Answering(Suite.Field<Button>(notes, "btnNewNote").PerformClick));
+				Type("Osmosis");
+				Key(Keys.Enter, '\r');
+				Assert.Equal("12", TypedAndOpenedAgain(Suite.Field<SubSystems.TE.Tern>(notes, "tern1")));
+				Suite.Item(main.MainMenuStrip.Items, "File", "New", "Word Processor Document").PerformClick();
+				using (EVRIREN.WordProcDoc document = Application.OpenForms.OfType<EVRIREN.WordProcDoc>().Single())
+					// Shown at the document's zoom, 75%.
+					Assert.Equal("9", TypedAndOpenedAgain(Find<SubSystems.TE.Tern>(document, "tern1")));
+			}
+		}
+
+		/// <summary>A line typed, Return, a second line typed: the sizes the lines are shown at, the
+		/// same once the document is opened again.</summary>
+		static string TypedAndOpenedAgain(SubSystems.TE.Tern tern)
+		{
+			Assert.Empty(Answering(() =>
+			{
+				tern.Focus();
+				Type("First line");
+				Key(Keys.Enter, '\r');
+				Type("Second line");
+			}));
+			RichTextBox box = tern;
+			Func<string> shown = () => string.Join(" ", Enumerable.Range(0, box.TextLength).Where(i => box.Text[i] != '\n')
+				.Select(i => { box.Select(i, 1); return box.SelectionFont.SizeInPoints; }).Distinct());
+			string typed = shown();
+			Assert.Equal("First line\nSecond line", box.Text);
+			tern.Data = tern.Data;
+			Assert.Equal(typed, shown());
+			return typed;
+		}
+
 		/// <summary>Typing, then Edit > Undo, Select All, Cut, Paste and Copy in the window shown.</summary>
 		static void Edits(MainForm main, SubSystems.TE.Tern tern)
 		{

@@ -688,14 +688,24 @@ namespace SubSystems.TE
 		/// <summary>The whole document as RTF.</summary>
 		public static string Write(TerDoc doc, TerStore store)
 		{
-			return new Writer(doc, store, false).Run();
+			return new Writer(doc, store, false, 100).Run();
 		}
 
-		/// <summary>The document as Mono's RichTextBox can show it: fonts, sizes, bold, italic,
-		/// underline, colours and alignment, one character for each character of the model.</summary>
-		public static string WriteDisplay(TerDoc doc, TerStore store)
+		/// <summary>The document as Mono's RichTextBox can show it at zoom percent: fonts, sizes,
+		/// bold, italic, underline, colours and alignment, one character for each character of the
+		/// model.</summary>
+		public static string WriteDisplay(TerDoc doc, TerStore store, int zoom)
 		{
-			return new Writer(doc, store, true).Run();
+			return new Writer(doc, store, true, zoom).Run();
+		}
+
+		/// <summary>The size in half points the display shows f at, at zoom percent (Mono's
+		/// RichTextBox has no zoom of its own): whole points, as Mono's RichTextBox lays out a
+		/// half-point size narrower than it draws it.</summary>
+		public static int DisplaySize(TerFont f, int zoom)
+		{
+			int twips = (f.Style & (TerFont.Superscript | TerFont.Subscript)) != 0 ? f.Twips * 2 / 3 : f.Twips;
+			return Math.Max(2, (twips * zoom / 100 + 10) / 20 * 2);
 		}
 
 		/// <summary>The character the display shows for c.</summary>
@@ -709,15 +719,17 @@ namespace SubSystems.TE
 			private readonly TerDoc doc;
 			private readonly TerStore store;
 			private readonly bool display;
+			private readonly int zoom;
 			private readonly List<string> faces = new List<string>();
 			private readonly List<Color> colors = new List<Color>();
 			private readonly StringBuilder o = new StringBuilder();
 
-			public Writer(TerDoc doc, TerStore store, bool display)
+			public Writer(TerDoc doc, TerStore store, bool display, int zoom)
 			{
 				this.doc = doc;
 				this.store = store;
 				this.display = display;
+				this.zoom = zoom;
 			}
 
 			private int FaceIndex(string face)
@@ -819,9 +831,7 @@ namespace SubSystems.TE
 					int j = i;
 					while (j < end && doc.Fonts[j] == id) j++;
 					TerFont f = store.Font(id);
-					int twips = (f.Style & (TerFont.Superscript | TerFont.Subscript)) != 0 ? f.Twips * 2 / 3 : f.Twips;
-					// Mono's RichTextBox lays out a half-point size narrower than it draws it: whole points.
-					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(Math.Max(2, (twips + 10) / 20 * 2));
+					o.Append("{\\f").Append(FaceIndex(f.Face)).Append("\\fs").Append(DisplaySize(f, zoom));
 					if ((f.Style & TerFont.Bold) != 0) o.Append("\\b");
 					if ((f.Style & TerFont.Italic) != 0) o.Append("\\i");
 					if ((f.Style & TerFont.Underline) != 0 || f.Link != null) o.Append("\\ul");

@@ -770,8 +770,9 @@ namespace SubSystems.TE
 		public bool TerSetZoom(int percent)
 		{
 			zoom = Math.Max(10, Math.Min(500, percent));
-			try { ZoomFactor = zoom / 100f; }
-			catch (Exception) { }
+			int start, length;
+			Selection(out start, out length);
+			Render(start, length);
 			return true;
 		}
 
@@ -980,10 +981,19 @@ namespace SubSystems.TE
 				for (int i = 0; i < doc.Length; i++)
 					text.Append(RtfCodec.Shown(doc.Text[i]));
 				string want = text.ToString();
-				base.Rtf = RtfCodec.WriteDisplay(doc, store);
+				base.Rtf = RtfCodec.WriteDisplay(doc, store, zoom);
 				if (base.Text != want)
 					base.Text = want;   // the text must match the document character for character
 				shown = base.Text;
+				// Mono's RichTextBox types on an empty line in its own font: each takes the font typed
+				// there, as shown.
+				for (int at = 0; at <= doc.Length; at++)
+					if ((at == 0 || doc.Text[at - 1] == '\n') && (at == doc.Length || doc.Text[at] == '\n'))
+					{
+						TerFont f = store.Font(TypingFont(at));
+						base.Select(at, 0);
+						base.SelectionFont = new Font(f.Face, RtfCodec.DisplaySize(f, zoom) / 2f, f.FontStyle);
+					}
 				start = Math.Max(0, Math.Min(start, doc.Length));
 				base.Select(start, Math.Max(0, Math.Min(length, doc.Length - start)));
 				TerPicture bg;
@@ -991,11 +1001,6 @@ namespace SubSystems.TE
 				// Mono's RichTextBox fills its back colour over the background image: see-through, it shows it.
 				if (BackgroundImage != null || BackColor == Color.Transparent)
 					BackColor = BackgroundImage != null ? Color.Transparent : SystemColors.Window;
-				if (zoom != 100)
-				{
-					try { ZoomFactor = zoom / 100f; }
-					catch (Exception) { }
-				}
 			}
 			finally
 			{
