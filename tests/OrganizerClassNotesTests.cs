@@ -257,6 +257,44 @@ namespace Enterprise.Tests
 			Assert.Equal(new[] { "Lecture " + tag }, Titles(classId));
 		}
 
+		[Fact]
+		public void ANewNoteLeftWithoutATitleForAnotherModuleWarnsOnceAndTakesTheTitleTypedThen()
+		{
+			// The calendar as at the suite's first start: none of other tests' appointments.
+			System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "calendar.uws"));
+			AlroNor.Calendar.CalendarDataStore.CalendarInfo = null;
+			string tag = Unique();
+			int classId = NewClass(tag);
+			DataAccess.InsertClassNotes(classId, "Lecture", @"{\rtf1\ansi Cells\par}");
+			NotesHome notes = Open<NotesHome>(main, "View", "Class Notes");
+			Assert.Empty(Answering(() => Pick(Field<ComboBox>(notes, "cmbClass"), "Dept " + tag), Dump));
+			OrgCenterForm oc = OpenNotes(classId);
+			// In the Class Notes window and in the Organization Center: New Note, then View > Calendar
+			// with the title left empty, the messages taken as the suite's own loop takes them.
+			foreach (Tuple<Form, string> window in new[] { Tuple.Create<Form, string>(notes, "btnNewNote"), Tuple.Create<Form, string>(oc, "newNoteBtn") })
+			{
+				Form module = window.Item1;
+				Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list = Field<Syncfusion.Windows.Forms.Grid.GridDataBoundGrid>(module, "gridNoteList");
+				Assert.Empty(Answering(() => { module.Activate(); Field<Button>(module, window.Item2).PerformClick(); Application.DoEvents(); }, Dump));
+				Assert.Equal(new[] { "Validation: Please Enter Valid Note Title" }, Answering(() =>
+				{
+					Item(main.MainMenuStrip.Items, "View", "Calendar").PerformClick();
+					for (int i = 0; i < 40; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(25);
+					}
+				}, Dump));
+				// The notes stay in front, the keyboard in the title; the title typed is the note's.
+				Assert.Same(module, main.ActiveMdiChild);
+				Type("Anaphase " + module.GetType().Name);
+				Key(Keys.Enter, '\r');
+				Assert.Empty(Answering(() => list.CurrentCell.MoveTo(1, 2), Dump));
+				Assert.Contains("Anaphase " + module.GetType().Name, Titles(classId));
+			}
+			Assert.Single(main.MdiChildren.OfType<PeltaZo.CalendarForm>());
+		}
+
 		/// <summary>The colour on screen in the editor, below its text.</summary>
 		static System.Drawing.Color Shown(Control editor)
 		{

@@ -383,12 +383,27 @@ namespace ElneDor
 
 		private void OnMdiChildActivate(object sender, EventArgs e)
 		{
-			// The organizer's windows check their unsaved changes before another window comes forward.
-			if (this.lastModule is RenvaBex.OrgCenterForm && !this.lastModule.IsDisposed)
-				((RenvaBex.OrgCenterForm)this.lastModule).OnSaveValidate();
-			else if (this.lastModule is RenvaBex.NotesHome && !this.lastModule.IsDisposed)
-				((RenvaBex.NotesHome)this.lastModule).OnSaveValidate();
+			// The organizer's windows check their unsaved changes before another window comes forward;
+			// one whose note does not pass (a new note without a title) comes forward again, in the
+			// state of the one that came, and keeps the user on that note (brought to the front, not
+			// activated: Mono's activation would give the focus to the note's text, whose lost-focus
+			// save drops a note without a title).
+			Form last = this.lastModule;
+			bool saved = true;
+			if (last is RenvaBex.OrgCenterForm && !last.IsDisposed)
+				saved = ((RenvaBex.OrgCenterForm)last).OnSaveValidate();
+			else if (last is RenvaBex.NotesHome && !last.IsDisposed)
+				saved = ((RenvaBex.NotesHome)last).OnSaveValidate();
 			this.lastModule = this.ActiveMdiChild;
+			if (!saved && this.lastModule != null && this.lastModule != last)
+			{
+				FormWindowState state = this.lastModule.WindowState;
+				this.lastModule.WindowState = last.WindowState;
+				last.BringToFront();
+				last.WindowState = state;
+				OnMdiChildActivate(EventArgs.Empty);
+				return;
+			}
 			Control tree = this.ActiveMdiChild == null ? null : (Control)this.sideTrees[this.ActiveMdiChild];
 			if (tree == null || !this.SidePanel.Controls.Contains(tree))
 			{
