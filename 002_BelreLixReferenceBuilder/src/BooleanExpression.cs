@@ -141,10 +141,10 @@ namespace BelreLix.ReferenceBuilder
 					case BelreLix.ReferenceBuilder.ExpressionOperator.NotEquals :
 						return  (firstVal != secondVal);
 					case BelreLix.ReferenceBuilder.ExpressionOperator.Contains :
-						// A null CompareTo value makes IndexOf throw here.
-						return (firstVal.IndexOf( secondVal ) != -1);
+						// A null CompareTo value is not contained in any value.
+						return (secondVal != null && firstVal.IndexOf( secondVal ) != -1);
 					case BelreLix.ReferenceBuilder.ExpressionOperator.DoesntContain :
-						return (firstVal.IndexOf( secondVal ) == -1);
+						return (secondVal == null || firstVal.IndexOf( secondVal ) == -1);
 					default :
 						throw new Exception( "Unrecognized expression operator of " + this.Operator );
 				}
