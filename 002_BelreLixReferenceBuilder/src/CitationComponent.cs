@@ -203,6 +203,9 @@ namespace BelreLix.ReferenceBuilder
 				case BelreLix.ReferenceBuilder.WrapCharacters.CurlyBrackets:
 					rtn = "{" + rtn + "}";
 					break;
+				case BelreLix.ReferenceBuilder.WrapCharacters.StraightDoubleQuotes:
+					rtn = "\"" + rtn + "\"";
+					break;
 				case BelreLix.ReferenceBuilder.WrapCharacters.Custom:
 					// The custom string is split in half. For example, "<<>>" gives "<<" before
 					// the text and ">>" after it; with an odd length, the extra character goes to
@@ -274,9 +277,8 @@ namespace BelreLix.ReferenceBuilder
 
 		public string ToRTFString( ReferenceFormats root, Style style, biblioRow citationRow, FormatterErrorLog errorLog, System.Collections.Hashtable parameters )
 		{
-			// Formatting is applied a second time here, on text that Evaluate has already
-			// formatted.
-			string rtn = ApplyFormattingAttributes( Evaluate( root, style, citationRow, errorLog, parameters ) );
+			// Evaluate has already applied the formatting attributes to this text.
+			string rtn = Evaluate( root, style, citationRow, errorLog, parameters );
 			if( rtn != null )
 			{
 				// Escape backslashes in RTF
