@@ -53,7 +53,7 @@ namespace BelreLix.ReferenceBuilder
 		{
 			// Reload replaces the cache with a new instance rather than clearing the old one, so
 			// callers that already hold the previous object keep a consistent set.
-			formats_ = new ReferenceFormats();
+			ReferenceFormats loaded = new ReferenceFormats();
 
 			// Style files are read from an XMLdefs folder next to the calling assembly; the folder
 			// is created if it does not exist, so an empty install loads no styles.
@@ -74,9 +74,10 @@ namespace BelreLix.ReferenceBuilder
 				ReferenceFormats format = ReferenceFormatsParser.ParseStyles(info.FullName);
 				foreach(Style style in format.Styles)
 				{
-					formats_.Styles.Add(style);
+					loaded.Styles.Add(style);
 				}
 			}
+			formats_ = loaded;
 		}
 
 		/// <summary>
