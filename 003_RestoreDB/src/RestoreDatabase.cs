@@ -97,11 +97,12 @@ namespace RestoreDB
 					if(services[i].ServiceName.Equals("MSSQL$ELNEDOR") && services[i].Status!=ServiceControllerStatus.Running)
 					{
 						services[i].Start();
+						services[i].WaitForStatus(ServiceControllerStatus.Running);
 						break;
 					}
 				}
 			}
-			catch(System.Data.SqlClient.SqlException p)
+			catch(System.Exception p)
 			{
 				MessageBox.Show(""+p);
 			}
