@@ -343,6 +343,16 @@ namespace Enterprise.Tests
 					Assert.True(File.Exists(copy));
 					Assert.Contains("value=\"sky" + tag + ".bmp\"", File.ReadAllText(config));
 					Assert.EndsWith("sky" + tag + ".bmp", Suite.Field<string>(notes, "fileName"));
+
+					// Opened again, Options shows the stored picture with no message, and OK keeps it.
+					string shown = null;
+					Assert.Equal(new[] { "Options" }, Answering(() => Suite.Item(main.MainMenuStrip.Items, "Tools", "Options...").PerformClick(), On<InformationPopUp>(o => o.BeginInvoke(new Action(() =>
+					{
+						shown = Find<TextBox>(o, "txtBkgrdFile").Text;
+						Find<Button>(o, "btnOk").PerformClick();
+					})))));
+					Assert.EndsWith("sky" + tag + ".bmp", shown);
+					Assert.Contains("value=\"sky" + tag + ".bmp\"", File.ReadAllText(config));
 				}
 			}
 			finally

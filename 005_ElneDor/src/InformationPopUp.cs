@@ -605,17 +605,21 @@ namespace ElneDor
 					txtComPortNo.Text	= node.Attributes[1].Value;
 				else if(node.Attributes[0].InnerXml == IMG_FILE)
 				{
-					// Loading stops at the image entry and never puts the stored name into
-					// txtBkgrdFile. The preview call below therefore starts with an empty box.
+					// Loading stops at the image entry and puts the stored picture, in the
+					// Templates\BackgroundTemplates folder, into txtBkgrdFile when it is there.
+					// Path.Combine gives the picture box a path that the native image loader reads.
+					string picture	= Path.Combine(Application.StartupPath, "Templates", "BackgroundTemplates", node.Attributes[1].Value.Trim());
+					if(File.Exists(picture))
+						txtBkgrdFile.Text	= picture;
 					break;
 				}
 			}
 			// Closed here so that OK can write the file again.
 			XmlReader.Close();
 
-			// This call reuses the preview handler and also shows its "enter valid file name"
-			// message when the box is empty.
-			OnBtnPicPreviewClick(this, EventArgs.Empty);
+			// This call reuses the preview handler, and is made only when the box holds a name.
+			if(!txtBkgrdFile.Text.Trim().Equals(string.Empty))
+				OnBtnPicPreviewClick(this, EventArgs.Empty);
 			PopulateData();
 		}
 
