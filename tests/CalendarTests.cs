@@ -199,6 +199,12 @@ namespace Enterprise.Tests
 			// The day's heading on one line, as wide as its text.
 			Reachable(heading);
 			Assert.InRange(TextRenderer.MeasureText(heading.Text, heading.Font).Width, 1, heading.Width);
+			// Clicked, the heading shows its day; the panel rebuilt by the click keeps working.
+			Pressed(heading, 0x201, new Point(2, 2));
+			Pressed(heading, 0x202, new Point(2, 2));
+			Application.DoEvents();
+			Assert.Same(Field<TabPageAdv>(f, "tabDayView"), Field<TabControlAdv>(f, "tabs").SelectedTab);
+			Assert.Contains(glance.Controls.OfType<LinkLabel>(), l => l.Text == day.ToLongDateString() && !l.IsDisposed);
 		}
 
 		[Fact]

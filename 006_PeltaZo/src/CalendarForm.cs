@@ -1202,7 +1202,7 @@ namespace PeltaZo
 			{
 				this.pnlCalendarAtAGlance.SuspendLayout();
 
-				this.pnlCalendarAtAGlance.Controls.Clear();
+				this.ClearAtAGlancePanel();
 				ArrayList controlList = new ArrayList();
 				int numAppointments = 50;
 				DateTime loopDate = DateTime.Now;
@@ -1331,7 +1331,7 @@ namespace PeltaZo
 				// This is a hidden counter that goes up by one on each rebuild. It needs the label
 				// text to parse as an integer, starting from "0".
 				this.lblCAAGCount.Text = "" + (int.Parse(this.lblCAAGCount.Text)+1);
-				// Controls.Clear above also removed pnlCommandLinks, so it is added back last and
+				// Clearing the panel above also removed pnlCommandLinks, so it is added back last and
 				// sits at the end of the flow.
 				this.pnlCalendarAtAGlance.Controls.AddRange((Control[])controlList.ToArray(typeof(Control)));
 				
@@ -1350,6 +1350,41 @@ namespace PeltaZo
 				this.pnlCalendarAtAGlance.ResumeLayout();
 				this.flowLayout1.LayoutContainer();
 			}
+		}
+
+		private void ClearAtAGlancePanel()
+		{
+			Font panelFont = this.pnlCalendarAtAGlance.Font;
+			ArrayList old = new ArrayList(this.pnlCalendarAtAGlance.Controls);
+			ArrayList fonts = new ArrayList();
+			foreach(Control c in old)
+			{
+				if(c != this.pnlCommandLinks && !object.ReferenceEquals(c.Font,panelFont))
+				{
+					fonts.Add(c.Font);
+				}
+			}
+			this.pnlCalendarAtAGlance.Controls.Clear();
+			// The old labels are disposed once the current message is done, since a click on one
+			// of them (a day's heading) can be what rebuilds the panel.
+			MethodInvoker dispose = delegate
+			{
+				foreach(Control c in old)
+				{
+					if(c != this.pnlCommandLinks)
+					{
+						c.Dispose();
+					}
+				}
+				foreach(Font f in fonts)
+				{
+					f.Dispose();
+				}
+			};
+			if(this.IsHandleCreated)
+				this.BeginInvoke(dispose);
+			else
+				dispose();
 		}
 
 		private void AddApt(Hashtable ht,DateTime dt,Appointment apt)
