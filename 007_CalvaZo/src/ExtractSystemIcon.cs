@@ -22,7 +22,7 @@ namespace CalvaZo
 		[DllImport("Shell32.dll", EntryPoint="ExtractIcon")]
 		public static extern IntPtr ExtractIcon (int hInst, string FileName, int nIconIndex);
 
-		[DllImport("Shell32.dll", EntryPoint="DestroyIcon")]
+		[DllImport("User32.dll", EntryPoint="DestroyIcon")]
 		public static extern int DestroyIcon (IntPtr hIcon);
 	
 		[DllImport("Shell32.dll", EntryPoint="ExtractIconEx")]
@@ -69,9 +69,9 @@ namespace CalvaZo
 			public IntPtr hIcon;
 			public int iIcon;
 			public uint dwAttributes;
-			[MarshalAs(UnmanagedType.LPStr)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=260)]
 			public string szDisplayName;
-			[MarshalAs(UnmanagedType.LPStr)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=80)]
 			public string szTypeName;
 		}	
 
@@ -128,7 +128,16 @@ namespace CalvaZo
 				SHGetFileInfo(strPath,256,out shinfo,	(uint)cbFileInfo,	flags);
 
 				// The bitmap is a copy, so the caller never holds the shell icon handle itself.
-				return System.Drawing.Icon.FromHandle(shinfo.hIcon).ToBitmap();
+				System.Drawing.Icon ico = System.Drawing.Icon.FromHandle(shinfo.hIcon);
+				try
+				{
+					return ico.ToBitmap();
+				}
+				finally
+				{
+					ico.Dispose();
+					DestroyIcon(shinfo.hIcon);
+				}
 			}
 			catch(System.Exception )
 			{
