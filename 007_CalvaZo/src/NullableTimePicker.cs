@@ -23,6 +23,8 @@ namespace CalvaZo
 
 		private TimeSpan defaultTime_ = new TimeSpan(12, 0, 0);
 
+		private bool timeSelected_ = true;
+
 		public TimeSpan DefaultTime
 		{
 			get
@@ -51,7 +53,7 @@ namespace CalvaZo
 		}
 
 		/// <summary>
-		/// The remove button's visibility is the stored state, so it must stay the opposite of the
+		/// The state is stored in a field; the remove button's visibility must stay the opposite of the
 		/// specify button and match the panel. Every set raises NullableTimeValueChanged, even when
 		/// the value is unchanged.
 		/// </summary>
@@ -59,10 +61,11 @@ namespace CalvaZo
 		{
 			get
 			{
-				return this.btnRemoveTime.Visible;
+				return this.timeSelected_;
 			}
 			set
 			{
+				this.timeSelected_ = value;
 				btnRemoveTime.Visible = value;
 				btnSpecifyTime.Visible = !value;
 				pnlTimePanel.Visible = value;
