@@ -290,13 +290,13 @@ namespace Enterprise.Tests
 				TextBox text = (TextBox)console.Controls.Find("txtStdOut", true).Single();
 				Console.Write("Loading ");
 				Console.WriteLine(42);
-				Assert.Equal("Loading 42\n", text.Text);
+				Assert.Equal("Loading 42\r\n", text.Text);
 
 				((Button)console.Controls.Find("btnClear", true).Single()).PerformClick();
 				Assert.Equal("", text.Text);
 				((CheckBox)console.Controls.Find("cbThrowExceptions", true).Single()).Checked = true;
 				Assert.Throws<Exception>(() => Console.WriteLine("boom"));
-				Assert.Equal("boom\n", text.Text);
+				Assert.Equal("boom\r\n", text.Text);
 			}
 			Assert.Same(before, Console.Out);
 		}

@@ -203,7 +203,7 @@ namespace CalvaZo
 
 			public override void WriteLine ( string s )
 			{
-				textBox_.AppendText ( s + "\n" );
+				textBox_.AppendText ( s + "\r\n" );
 
 				if ( cb_.Checked )
 				{
@@ -213,7 +213,7 @@ namespace CalvaZo
 
 			public override void WriteLine ( int i )
 			{
-				textBox_.AppendText ( i + "\n" );
+				textBox_.AppendText ( i + "\r\n" );
 
 				if ( cb_.Checked )
 				{
