@@ -88,6 +88,8 @@ namespace Enterprise.Tests
 			string[] authors = StringUtils.TokenizeStringIgnoringDelimetersAndWhiteSpace(tidied, ";");
 			for (int i = 0; i < authors.Length; i++) authors[i] = StringUtils.FormatName(authors[i]);
 			Assert.Equal("Smith, James; J. Jones", StringUtils.CreateDelimitedList(authors, "; "));
+			// A name typed in capitals is put in normal case; one in mixed case is kept.
+			Assert.Equal(new[] { "Smith, John", "McDonald, Ann" }, new[] { StringUtils.FormatName("SMITH, JOHN"), StringUtils.FormatName("McDonald, Ann") });
 			// AuthorListFormatter: one name into last and given names.
 			Assert.Equal(new string[] { "Kernighan", "Brian W." }, StringUtils.SplitCommaSeparatedList("Kernighan, Brian W."));
 			// FormsValidator, messages and term names.

@@ -261,9 +261,9 @@ namespace CalvaZo
 					}
 					else
 					{
-						// Only the first character is raised; the rest is left as given, so
-						// "SMITH" stays "SMITH".
-						retval.Add(Char.ToUpper(s[0]) + s.Substring(1));
+						// Only the first character is raised; the rest of a word in capitals is
+						// lowered, so "SMITH" becomes "Smith" while "McDonald" stays as given.
+						retval.Add(Char.ToUpper(s[0]) + (s == s.ToUpper() ? s.Substring(1).ToLower() : s.Substring(1)));
 					}
 				}
 			}
