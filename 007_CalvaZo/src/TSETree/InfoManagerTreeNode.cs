@@ -87,8 +87,8 @@ namespace CalvaZo.ALROLIOTree
 				ChildNodeHierarchy = childNodeHierarchy;
 				parentTree_        = parentTree;
 				// Every node subscribes to the tree-wide BeforeExpand and AfterSelect events, and
-				// each handler ignores events for other nodes. Handlers stay attached for the
-				// tree's lifetime.
+				// each handler ignores events for other nodes. Handlers stay attached until the
+				// node is discarded when its parent reloads its children.
 				parentTree_.BeforeExpand += new Syncfusion.Windows.Forms.Tools.TreeViewAdvCancelableNodeEventHandler(parentTree__BeforeExpand);
 				parentTree_.AfterSelect  += new System.EventHandler(parentTree__AfterSelect);
            
@@ -289,14 +289,14 @@ namespace CalvaZo.ALROLIOTree
             InfoManagerTreeNode currentNode = this;
 
             InfoManagerTreeNode[] treeNodes = currentNode.ParentNodes;
-            // Assumes the first ancestor below the root exists and is a Class. An empty
-            // ParentNodes array throws IndexOutOfRange here, not the message below.
-            if (treeNodes[0].NodeKey.NodeType == FactTreeNodeType.Class)
+            // Assumes the first ancestor below the root exists and is a Class. A ParentNodes
+            // array shorter than two throws IndexOutOfRange here, not the message below.
+            if (treeNodes[1].NodeKey.NodeType == FactTreeNodeType.Class)
             {
-                sbTitle.Append("for " + treeNodes[0].Text );
-                if (treeNodes.Length > 1 && treeNodes[1].NodeKey.NodeType == FactTreeNodeType.Assignment)
+                sbTitle.Append("for " + treeNodes[1].Text );
+                if (treeNodes.Length > 2 && treeNodes[2].NodeKey.NodeType == FactTreeNodeType.Assignment)
                 {
-                    sbTitle.Append(" (" + treeNodes[1].Text + ")");
+                    sbTitle.Append(" (" + treeNodes[2].Text + ")");
                 }
                 return sbTitle.ToString();
             }
@@ -432,6 +432,11 @@ namespace CalvaZo.ALROLIOTree
 
             // Removes the placeholder, or earlier children, so every expansion reloads from the
             // data source.
+            foreach (TreeNodeAdv child in expandingNode.Nodes)
+            {
+                InfoManagerTreeNode imChild = child as InfoManagerTreeNode;
+                if (imChild != null) imChild.DetachFromTree();
+            }
             expandingNode.Nodes.Clear();
 
             switch (ChildNode)
@@ -459,6 +464,16 @@ namespace CalvaZo.ALROLIOTree
 					break;
 				default:
 					throw new Exception("Unhandled FactTreeNodeType of " + ChildNode);
+			}
+		}
+		private void DetachFromTree()
+		{
+			parentTree_.BeforeExpand -= new Syncfusion.Windows.Forms.Tools.TreeViewAdvCancelableNodeEventHandler(parentTree__BeforeExpand);
+			parentTree_.AfterSelect  -= new System.EventHandler(parentTree__AfterSelect);
+			foreach (TreeNodeAdv child in Nodes)
+			{
+				InfoManagerTreeNode imChild = child as InfoManagerTreeNode;
+				if (imChild != null) imChild.DetachFromTree();
 			}
 		}
 		#endregion parentTree_TreeView_BeforeExpand
