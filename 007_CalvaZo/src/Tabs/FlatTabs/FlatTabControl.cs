@@ -10,11 +10,11 @@ namespace CalvaZo.Tabs.FlatTabs
 
 
 		/// <summary>
-		/// The offered renderer is never passed on: single-line tabs get the flat renderer and
-		/// multiline tabs get null.
+		/// Single-line tabs get the flat renderer and
+		/// multiline tabs keep the offered renderer.
 		/// </summary>
 		protected override void RendererChanged(TabPanelRenderer rendererNew) {
-			FlatTabPanelRenderer rendererCustom=null;
+			TabPanelRenderer rendererCustom=rendererNew;
 
 			if(!Multiline)
 				rendererCustom=new CalvaZo.Tabs.FlatTabs.FlatTabPanelRenderer(this);
