@@ -68,7 +68,7 @@ namespace CalvaZo.Validation
 			try {
 				foreach (IValidator control in validators_) {
 					// Each read of Errors rebuilds the messages. Null entries become "<other
-					// error>", and an exception keeps only the errors gathered before it.
+					// error>", and an exception keeps the errors gathered before it plus one "<other error>".
 					if (control.Errors!=null) {
 						foreach (string error in control.Errors) {
 							errorsCollected.Add(error==null?"<other error>":error);
@@ -77,6 +77,7 @@ namespace CalvaZo.Validation
 				}
 			} catch (Exception e) {
 				ErrorReportForm.ShowDialog(string.Empty, e);
+				errorsCollected.Add("<other error>");
 			}
 
 			return errorsCollected;
