@@ -35,7 +35,7 @@ namespace CalvaZo.Validation
 					// text: with MinLength 3, "ab " passes.
 					if(IsNull && !IsNullable)
 						errors.Add(FriendlyName + " must have a value");
-					else if (MinLength!=null && ((int) MinLength)>textBox_.Text.Length) {
+					else if (!IsNull && MinLength!=null && ((int) MinLength)>textBox_.Text.Length) {
 						// This message quotes the name in single quotes; the empty-value message
 						// does not.
 						errors.Add("'" + FriendlyName + "' is too short");
