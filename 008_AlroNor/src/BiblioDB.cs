@@ -26,6 +26,7 @@ namespace AlroNor
 
 		#region Constructors, etc
 		private AlroNorSetTM dataSet_;
+		private string biblioSelectText_;
 
 		/// <summary>
 		/// Constructor.
@@ -99,7 +100,9 @@ namespace AlroNor
 			// Always get the dates for the citation.
 			new DateDB(dataSet_).GetAllDates();
 			// Always return citations in type, title order
-			oleDbDataAdapter_LoadSaveBiblio.SelectCommand.CommandText += " " + citationWhereClause.Trim() + " ORDER BY Ref_Type_ID, Title";
+			if (biblioSelectText_ == null)
+				biblioSelectText_ = oleDbDataAdapter_LoadSaveBiblio.SelectCommand.CommandText;
+			oleDbDataAdapter_LoadSaveBiblio.SelectCommand.CommandText = biblioSelectText_ + " " + citationWhereClause.Trim() + " ORDER BY Ref_Type_ID, Title";
 			DataAccess.GetTMDataSet(dataSet_, oleDbDataAdapter_LoadSaveBiblio);
 			dataSet_.EnforceConstraints = true;
 
@@ -170,6 +173,7 @@ namespace AlroNor
 		{
 			StringBuilder selectCommand = new StringBuilder();
 			StringBuilder whereClause = new StringBuilder();
+			oleDbDataAdapter_LoadSaveBiblio.SelectCommand.Parameters.Clear();
 			// The title pattern is "War%" when the title must start with the text, or "%War%"
 			// otherwise.
 			if (searchCriteria.Title.Trim().Length > 0)
