@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
+using System.Globalization;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Configuration;
@@ -993,7 +994,7 @@ namespace AlroNor
 					else if(col.DataType.FullName.Equals("System.Boolean")) 
 						strVals = strVals + (Convert.ToBoolean(dynamicTbl.Rows[0][col]) ? 1 : 0);
 					else
-						strVals = strVals + dynamicTbl.Rows[0][col];
+						strVals = strVals + Convert.ToString(dynamicTbl.Rows[0][col], CultureInfo.InvariantCulture);
 					strVals += ",";
 				}
 			// Removes the trailing comma. If every column is null, both strings are empty and
@@ -1035,7 +1036,7 @@ namespace AlroNor
 					else if(col.DataType.FullName.Equals("System.Boolean")) 
 						cols = cols + (Convert.ToBoolean(dynamicTbl.Rows[0][col]) ? 1 : 0);
 					else
-						cols = cols + dynamicTbl.Rows[0][col];
+						cols = cols + Convert.ToString(dynamicTbl.Rows[0][col], CultureInfo.InvariantCulture);
 					cols += ",";
 				}
 				else
@@ -2030,7 +2031,7 @@ namespace AlroNor
 			cmd.Parameters.Add("@active", SqlDbType.Bit).Value = true;
 
 			cmd.Parameters.Add("@overrideTermDts", SqlDbType.Bit).Value = 
-				(classRow["OverrideTermDates"]!= null && Convert.ToBoolean(classRow["OverrideTermDates"]));
+				(classRow["OverrideTermDates"]!= DBNull.Value && Convert.ToBoolean(classRow["OverrideTermDates"]));
 
 			SqlParameter class_key = cmd.Parameters.Add("@classKey", SqlDbType.Int);
 			class_key.Direction = ParameterDirection.Output;
@@ -2066,8 +2067,7 @@ namespace AlroNor
 		/// </summary>
 		public static void UpdateClass(DataTable dtClass)
 		{
-			// Any failure, including a failed connection, is swallowed, so callers cannot tell
-			// whether the update worked.
+			// Any failure, including a failed connection, is passed on to the caller.
 			try
 			{
 				SqlCommand cmd = new SqlCommand();
@@ -2098,6 +2098,7 @@ namespace AlroNor
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
