@@ -182,16 +182,19 @@ namespace AlroNor
 					try 
 					{
 						e.Row["date_key"] = DataAccess.GetIdentityColumnTM();
+
+						// This marks the row unchanged, so the next store does not insert it again.
+						e.Row.AcceptChanges();
 					}
-					catch
-					{}
+					catch (Exception ex)
+					{
+						e.Errors = ex;
+						e.Status = UpdateStatus.ErrorsOccurred;
+					}
 				}
 				finally
 				{
 					e.Row.Table.Columns["date_key"].ReadOnly = true;
-
-					// This marks the row unchanged, so the next store does not insert it again.
-					e.Row.AcceptChanges();
 				}
 			}
 		}
