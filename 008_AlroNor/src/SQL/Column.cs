@@ -46,6 +46,7 @@ namespace AlroNor.SQL
 
 		public Column WithAlias( string alias )
 		{
+			if ( this.table_ == null ) return new Column( this.columnName_, alias );
 			return new Column( this.table_, this.columnName_, alias );
 		}
 
