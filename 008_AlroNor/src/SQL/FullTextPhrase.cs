@@ -74,7 +74,7 @@ namespace AlroNor.SQL
 			string phrase_ = phrase;
 			bool addQuotes = true;
 
-			if ( (this.options&FullTextPhraseOptions.SIMILAR ) > 0 )
+			if ( (this.options&FullTextPhraseOptions.SIMILARPHRASES ) > 0 )
 			{
 				throw new Exception( "Similar phrases not supported yet. Must be done manually" );
 			}

@@ -13,6 +13,5 @@ namespace AlroNor.SQL
 		NEAR = 0x1,
 		INFLECTIONAL = 0x2,
 		SIMILARPHRASES = 0x8,
-		SIMILAR = SIMILARPHRASES,
 	}
 }
