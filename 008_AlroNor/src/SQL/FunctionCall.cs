@@ -42,7 +42,7 @@ namespace AlroNor.SQL
 
 				if ( o is string || o is int )
 				{
-					parameters[i] = "'" + o + "'";
+					parameters[i] = "'" + o.ToString().Replace( "'", "''" ) + "'";
 				}
 			}
 		}
