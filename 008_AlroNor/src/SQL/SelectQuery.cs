@@ -181,9 +181,10 @@ namespace AlroNor.SQL
 			StringBuilder result = new StringBuilder();
 
 			Append( result, "SELECT" );
+			if ( countSQL == true && this.Distinct ) Append( result, "COUNT(*) AS Count FROM ( SELECT" );
 			if ( this.Distinct ) Append( result, "DISTINCT" );
 			
-			if ( countSQL == true )
+			if ( countSQL == true && this.Distinct == false )
 			{
 				Append( result, "COUNT(*) AS Count" );
 			}
@@ -325,6 +326,8 @@ namespace AlroNor.SQL
 			{
 				Append( result, "ORDER BY " + StringUtils.CreateCommaSeparatedList( this.orderby_ ) );
 			}
+
+			if ( countSQL == true && this.Distinct ) Append( result, ") AS DistinctRows" );
 
 			return result.ToString();
 		}
