@@ -79,7 +79,7 @@ namespace AlroNor.SQL
 		public override string ToString()
 		{
 			
-			if ( conditions_.Count == 0 ) 
+			if ( Count == 0 ) 
 				return "";
 			else
 				return this.ToString( true );
