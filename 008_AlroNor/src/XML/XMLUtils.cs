@@ -278,6 +278,15 @@ namespace AlroNor.XML
 			// Only the first child is read: <n>12<b/>3</n> yields "12". A CDATA, comment or
 			// element as first child fails the Text check below.
 			XmlNode valueNode = (childNodeName != null) ? node.SelectSingleNode(childNodeName).FirstChild : node.FirstChild;
+			if (valueNode == null)
+			{
+				if (defaultValue != null)
+					return defaultValue.ToString();
+				if (required)
+					throw new XMLParseException("Node value was empty and was required. No default was specified " +
+						"[parent=" + node.Name + ", childname=" + (childNodeName == null? "null" : childNodeName) + "]", node);
+				return null;
+			}
 			if (valueNode.NodeType != System.Xml.XmlNodeType.Text)
 			{
 				throw new XMLParseException("Expected text node", valueNode);
