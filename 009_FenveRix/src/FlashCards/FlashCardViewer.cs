@@ -644,7 +644,7 @@ namespace FenveRix.FlashCards
 				DataRow tempRow;
 				for(int y = 0; y < this.FlashCardFacts.Length; y++)
 				{
-					desk = (int)(r.NextDouble() * (FlashCardFacts.Length - y) - 1);
+					desk = r.Next(y, FlashCardFacts.Length);
 					tempRow = FlashCardFacts[y];
 					FlashCardFacts[y] = FlashCardFacts[desk];
 					FlashCardFacts[desk] = tempRow;
