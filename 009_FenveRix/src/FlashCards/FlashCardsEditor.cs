@@ -1066,10 +1066,10 @@ namespace FenveRix.FlashCards
 		{
 			try
 			{
-				// The card number to land on is taken from SortOrder (currentCard), not the list
-				// position, so GoToCard assumes SortOrder runs 1..N without gaps. After a deletion
-				// the same number now names the card that followed.
-				int cardNo = currentCard+1;
+				// The card number to land on is taken from the list position (rowNo), counted from
+				// 1 as GoToCard expects. After a deletion the same number now names the card that
+				// followed.
+				int cardNo = rowNo+2;
 				string frontCardText;
 				this.frontCardTxtCtrl.Save(out frontCardText,StringStreamType.RichTextFormat);
 				string backCardText;
@@ -1087,8 +1087,8 @@ namespace FenveRix.FlashCards
 					// Each call to BindingData subscribes cm_PositionChanged again, so after
 					// repeated reloads one position change can run the handler several times.
 					BindingData();
-					// After deleting, cardNo - 1 equals currentCard, which after the reload is the
-					// card that moved into the deleted card's place.
+					// After deleting, cardNo - 1 is the current card's number, which after the
+					// reload is the card that moved into the deleted card's place.
 					GoToCard(cardNo-1);
 				}
 				else if( frontCardTxtCtrl.Text == string.Empty && backCardTxtCtrl.Text == string.Empty)
@@ -1129,9 +1129,9 @@ namespace FenveRix.FlashCards
 		{
 			try
 			{
-				// cardNo is the SortOrder of the previous card. When it is 0 on the first card,
-				// GoToCard sets Position to -1.
-				int cardNo = currentCard - 1;
+				// cardNo is the list number of the previous card, counted from 1. When it is 0 on
+				// the first card, GoToCard sets Position to -1.
+				int cardNo = rowNo;
 
 				string frontCardText;
 				this.frontCardTxtCtrl.Save(out frontCardText,StringStreamType.RichTextFormat);
@@ -1236,9 +1236,9 @@ namespace FenveRix.FlashCards
 			// touches no database rows.
 			if(rowNo!=-1 && deckId!=-1)
 			{
-				// The same SortOrder number afterwards points at the card that follows the deleted
-				// one.
-				int cardNo = currentCard-1;
+				// The card number is taken from the list position (rowNo), so gaps in SortOrder do
+				// not move it.
+				int cardNo = rowNo;
 				DataAccess.DeleteCardSet(Convert.ToInt32(FlashCardFacts.Rows[rowNo][0]));
 				this.frontCardTxtCtrl.Text = string.Empty;
 				this.backCardTxtCtrl.Text = string.Empty;
