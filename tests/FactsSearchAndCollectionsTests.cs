@@ -235,6 +235,17 @@ namespace Enterprise.Tests
 			Assert.Contains(renamed, Collections(tree));
 			Assert.DoesNotContain(name, Collections(tree));
 
+			// Two fields removed together are both dropped.
+			Assert.Equal(new[] { "Edit Collection : " + renamed }, Answering(() => Menu("Facts", "Collections", "Edit Collection", renamed),
+				On<NewCollection>(f => f.BeginInvoke(new Action(() =>
+				{
+					GridDataBoundGrid grid = Find<GridDataBoundGrid>(f, "gridCollection");
+					grid.Selections.Add(GridRangeInfo.Rows(2, 3));
+					typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+					Find<Button>(f, "btnSave").PerformClick();
+				})))));
+			Assert.Equal(new[] { "Species", "FactId" }, Columns(renamed));
+
 			// Delete Collection is refused while a fact is in it; then asked and done.
 			AddFact(manager, "Robin " + tag, "Red breast", null, renamed);
 			Assert.Equal(new[] { "ElneDor: Can not Delete this Collection.This Collection is associated with Some Facts." },

@@ -414,8 +414,10 @@ namespace FenveRix
 				DataRow dataRow=this.dtCollection.NewRow();
 				this.dtCollection.Rows.Add(dataRow);
 			}
-			// deletedRows is reset because rejected deletions are visible again. The per-row
-			// caches are also cleared so they do not apply to the restored rows.
+			// deletedRows is reset and the loaded range restored because rejected deletions are
+			// visible again. The per-row caches are also cleared so they do not apply to the
+			// restored rows.
+			this.initRowsCount=this.initRowsCount + this.deletedRows;
 			this.deletedRows=0;
 			this.htDefaultValue.Clear();
 			this.htScale.Clear();
@@ -751,13 +753,13 @@ namespace FenveRix
 					}
 					else
 					{
-						// dtCollection.Rows[e.RowIndex - 1] does not add deletedRows, unlike the
-						// other row lookups.
-						if(this.dtCollection.Rows[e.RowIndex -1].RowState!=DataRowState.Deleted)
+						// dtCollection.Rows[e.RowIndex + deletedRows - 1] uses the same offset as
+						// the other row lookups.
+						if(this.dtCollection.Rows[e.RowIndex + this.deletedRows -1].RowState!=DataRowState.Deleted)
 						{
-							if(this.dtCollection.Rows[e.RowIndex - 1][SIZE]!=DBNull.Value)
+							if(this.dtCollection.Rows[e.RowIndex + this.deletedRows - 1][SIZE]!=DBNull.Value)
 							{
-								e.Style.CellValue=Convert.ToInt32(this.dtCollection.Rows[e.RowIndex -1][SIZE]);
+								e.Style.CellValue=Convert.ToInt32(this.dtCollection.Rows[e.RowIndex + this.deletedRows -1][SIZE]);
 							}
 							else
 							{
@@ -893,28 +895,34 @@ namespace FenveRix
 				{
 					e.Cancel=true;
 				}
-				else if(this.dtCollection.Rows[e.From -1].RowState!=DataRowState.Deleted )
+				else
 				{
-					// Only e.From is examined, so for a multi-row delete only the first row is
-					// recorded. tempDtCollection is the copy taken at load, and exactly one match
-					// there means the field exists in the database table.
-					DataRow[] filterRows=this.tempDtCollection.Select("FieldName = '"+ this.dtCollection.Rows[e.From -1][FIELD_NAME].ToString().Replace("'","''") +"'");
-					if(filterRows.Length==1)
+					for(int i=e.From; i <= e.To; i++)
 					{
-							// The names and ids are each kept as comma-terminated lists in the
-							// same order, for example "A,B," and "7,9,". ChangeStructure splits
-							// them back apart.
-							this.deletedFieldNames=deletedFieldNames + this.dtCollection.Rows[e.From -1][FIELD_NAME].ToString() + ",";
-							this.deletedFieldIds=deletedFieldIds + this.dtCollection.Rows[e.From -1][ID].ToString() + ",";
-							if(this.dtCollection.Rows[e.From -1][DEF_VALUE]!=null && this.dtCollection.Rows[e.From -1][DEF_VALUE] != DBNull.Value)
+						DataRow delRow=this.dtCollection.Rows[i + this.deletedRows -1];
+						if(delRow.RowState!=DataRowState.Deleted )
+						{
+							// Every row in the range is examined. tempDtCollection is the copy
+							// taken at load, and exactly one match there means the field exists
+							// in the database table.
+							DataRow[] filterRows=this.tempDtCollection.Select("FieldName = '"+ delRow[FIELD_NAME].ToString().Replace("'","''") +"'");
+							if(filterRows.Length==1)
 							{
-								// Fields with a stored default are noted so ChangeStructure drops
-								// the default constraint before dropping the column. SQL Server
-								// refuses to drop a column that still has a default constraint
-								// bound to it.
-								this.htDefaultValue.Add(this.dtCollection.Rows[e.From -1][FIELD_NAME].ToString(),this.dtCollection.Rows[e.From -1][DEF_VALUE].ToString());
+								// The names and ids are each kept as comma-terminated lists in the
+								// same order, for example "A,B," and "7,9,". ChangeStructure splits
+								// them back apart.
+								this.deletedFieldNames=deletedFieldNames + delRow[FIELD_NAME].ToString() + ",";
+								this.deletedFieldIds=deletedFieldIds + delRow[ID].ToString() + ",";
+								if(delRow[DEF_VALUE]!=null && delRow[DEF_VALUE] != DBNull.Value)
+								{
+									// Fields with a stored default are noted so ChangeStructure drops
+									// the default constraint before dropping the column. SQL Server
+									// refuses to drop a column that still has a default constraint
+									// bound to it.
+									this.htDefaultValue.Add(delRow[FIELD_NAME].ToString(),delRow[DEF_VALUE].ToString());
+								}
 							}
-									
+						}
 					}
 				}
 			}
