@@ -599,7 +599,7 @@ namespace RenvaBex
 					}
 					else if (SelectedAssignments.Length == 1)
 					{
-						if (Convert.ToBoolean(SelectedAssignment["Completed"]))
+						if (SelectedAssignment["Completed"] != DBNull.Value && Convert.ToBoolean(SelectedAssignment["Completed"]))
 							_menu.MenuItems.Add("Mark As Active", new EventHandler(MarkAsActiveClicked));
 						else
 							_menu.MenuItems.Add("Mark As Completed", new EventHandler(MarkAsCompletedClicked));
