@@ -80,6 +80,7 @@ namespace RenvaBex
 					assignmentList.AssignmentStatusChanged -= new RenvaBex.AssignmentList.AssignmentStatusHandler(this.OnAssignmentListAssignmentStatusChanged);
 
 				}
+				OrgCenterGlobalEvents.AssignmentDeleted -= new AssignmentChangedHandler(OrgCenterGlobalEvents_AssignmentDeleted);
 				if(assignments_ != null)
 				{
 					assignments_.Dispose();
@@ -218,10 +219,14 @@ namespace RenvaBex
                 this.isDeletedHere = true;
 				// Assumes the grandparent control is a ClassHome; any other nesting makes the cast
 				// throw, which is caught and reported with false returned.
-				return ((RenvaBex.ClassHome)(this.Parent.Parent)).ActionHandler.PerformAction(new RenvaBex.Actions.SimpleRecordAction(RenvaBex.Actions.OrgCenterRecordActionType.Delete,RenvaBex.Actions.OrgCenterRecordType.Assignment,Convert.ToInt32(assignmentList.SelectedAssignment["Assign_key"])));
+				bool result = ((RenvaBex.ClassHome)(this.Parent.Parent)).ActionHandler.PerformAction(new RenvaBex.Actions.SimpleRecordAction(RenvaBex.Actions.OrgCenterRecordActionType.Delete,RenvaBex.Actions.OrgCenterRecordType.Assignment,Convert.ToInt32(assignmentList.SelectedAssignment["Assign_key"])));
+				if(!result)
+					this.isDeletedHere = false;
+				return result;
 			}
 			catch(Exception ex)
 			{
+				this.isDeletedHere = false;
 				CalvaZo.ErrorReportForm.ShowDialog(ex.Message, ex);
 				
 				return false;
