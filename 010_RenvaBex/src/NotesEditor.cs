@@ -679,7 +679,7 @@ namespace RenvaBex
 			string linkText		=	link.code.Trim();
 
 			//Check for the URL
-			if( linkText.StartsWith("http://") || linkText.StartsWith("http:\\\\") )
+			if( linkText.StartsWith("http://") || linkText.StartsWith("http:\\\\") || linkText.StartsWith("https://") || linkText.StartsWith("https:\\\\") )
 			{
 				process.Start();
 			}
@@ -775,6 +775,7 @@ namespace RenvaBex
 		{
 			try
 			{
+				tern1.LostFocus -= new System.EventHandler(OnTern1_LostFocus);
 				tern1.LostFocus += new System.EventHandler(OnTern1_LostFocus);
 			}
 			catch(Exception exc)
