@@ -463,6 +463,8 @@ namespace RenvaBex
 				
 				this.Load -=new System.EventHandler(OrgCenterTree_Load);
 				this.Paint -=new System.Windows.Forms.PaintEventHandler(OrgCenterTree_Paint);
+				AlroNor.GlobalEvents.OrgCenterGlobalEvents.ClassChanged -=new AlroNor.GlobalEvents.ClassChangedHandler(OrgCenterGlobalEvents_ClassChanged);
+				AlroNor.GlobalEvents.OrgCenterGlobalEvents.ClassDeleted -=new AlroNor.GlobalEvents.ClassChangedHandler(OrgCenterGlobalEvents_ClassDeleted);
 				
                 if (allClassesTbl != null)
 				{
@@ -879,7 +881,12 @@ namespace RenvaBex
                     // the class belongs to another term, so switch to that term
                     DataRow classrow = AlroNor.DataAccess.GetClassDetails(classKey).Rows[0];
                     if (classrow != null)
+                    {
                         this.SelectTerm(Convert.ToInt32(classrow["Term"]));
+                        assignmentsFolder = treeData_.FindItem(typeof(OrgCenterTreeAssignmentsFolder),classKey);
+                        if (assignmentsFolder != null)
+                            treeList1.FocusedNode = this.treeList1.FindNodeByKeyID(((OrgCenterTreeAssignmentsFolder)assignmentsFolder).ID);
+                    }
                 }
 
 				suppressFocusedNodeEvent_ = false;
@@ -887,6 +894,7 @@ namespace RenvaBex
 			}
 			catch(Exception exc)
 			{
+				suppressFocusedNodeEvent_ = false;
 				CalvaZo.ErrorReportForm.ShowDialog(exc.Message,exc);
 			}
 
@@ -1228,11 +1236,10 @@ namespace RenvaBex
 								
 								OrgCenterTreeTermItem term = (OrgCenterTreeTermItem) treeItem; 
 							
-								menuTermItem.Show(treeList1,new Point(e.X,e.Y));
-								// Set after Show, which is modal; the menu handlers read
-								// LastMenuPrimaryKey, so on a Click the key may still belong to
-								// the node chosen on the previous right-click.
+								// Set before Show, which is modal; the menu handlers read
+								// LastMenuPrimaryKey.
 								LastMenuPrimaryKey = term.PrimaryKey;
+								menuTermItem.Show(treeList1,new Point(e.X,e.Y));
 							}
 						
 							if (treeItem is OrgCenterTreeClassItem)
@@ -1241,8 +1248,8 @@ namespace RenvaBex
 
 								OrgCenterTreeClassItem item = (OrgCenterTreeClassItem) treeItem; 
 							
-								menuClassItem.Show(treeList1,new Point(e.X,e.Y));
 								LastMenuPrimaryKey = item.PrimaryKey;
+								menuClassItem.Show(treeList1,new Point(e.X,e.Y));
 							}
 						}
 
