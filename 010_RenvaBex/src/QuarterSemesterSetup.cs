@@ -41,6 +41,7 @@ namespace RenvaBex
 		private System.Windows.Forms.Panel panel4;
 		private AlroNor.NullableTypes.NullableDateTime endsOn_;
 		private bool suppressCalculateEndDate_;
+		private bool commitFailed_;
 		private Infragistics.Win.UltraWinSchedule.UltraCalendarLook ultraCalendarLook2;
 		private System.DateTime termEndDate;
 		
@@ -368,6 +369,7 @@ namespace RenvaBex
 		{
 			try
 			{
+				commitFailed_ = false;
 				if(this.dataView_Terms!=null && this.dataView_Terms.Count>0)
 				{
 					// While set, this flag makes CalculateEndDate return at once. The handlers
@@ -382,6 +384,7 @@ namespace RenvaBex
 			}
 			catch(Exception ex)
 			{
+				commitFailed_ = true;
 				CalvaZo.ErrorReportForm.ShowDialog(ex.Message, ex);
 			}
 		}
@@ -390,7 +393,7 @@ namespace RenvaBex
 			try
 			{
 				// The checks run in order, and only the first failure is reported. An exception
-				// inside the checks is reported and then falls through to return true.
+				// inside the checks is reported and validation fails.
 				if(this.dtClassesStart.IsNullDate)
 				{
 					MessageBox.Show("You must select a start date for classes!", "Incomplete information for setup");
@@ -420,6 +423,7 @@ namespace RenvaBex
 			catch(Exception ex)
 			{
 				CalvaZo.ErrorReportForm.ShowDialog(ex.Message, ex);
+				return false;
 			}
 			return true;
 		} 
@@ -451,6 +455,8 @@ namespace RenvaBex
 					// Term_Key is read before this commit, and TermYear, StartsOn and EndsOn are
 					// read after it. The commit is what writes the control values into the row.
 					this.EndCurrentEdit();
+					if(commitFailed_)
+						return false;
 					if(termId < 0)
 					{
 						// A new term takes its end from termEndDate, which the end-picker handlers
