@@ -306,8 +306,8 @@ namespace ZalriVio
 				outlinerForm.Show();
 				outlinerForm.BringToFront();
 
-				// The new window is shown first, and then this form's table is cleared.
-				this.outlineDataTable.Clear();
+				// The new window is shown first, and then the new window's table is cleared.
+				outlinerForm.outlineDataTable.Clear();
 			}
 			catch(Exception ex)
 			{
