@@ -164,6 +164,10 @@ namespace Enterprise.Tests
 			string seo = Path.Combine(dir, "plants.seo");
 			Assert.Equal(new[] { "Save As" }, Answering(() => Item(f.MainMenuStrip.Items, "File", "Save ").PerformClick(), File(seo)));
 			Assert.Equal("plants - ElneDor Outliner Document", f.Text);
+			// Save As cancelled after that save writes nothing.
+			System.IO.File.SetLastWriteTime(seo, new DateTime(2000, 1, 1));
+			Assert.Equal(new[] { "Save As" }, Answering(() => Item(f.MainMenuStrip.Items, "File", "Save As").PerformClick(), Press("Cancel")));
+			Assert.Equal(new DateTime(2000, 1, 1), System.IO.File.GetLastWriteTime(seo));
 
 			Assert.Empty(Answering(() => Item(f.MainMenuStrip.Items, "File", "New ").PerformClick()));
 			OutlinerForm g = Application.OpenForms.OfType<OutlinerForm>().Single(o => o != f);

@@ -29,17 +29,17 @@ namespace ZalriVio
 			{
 				if (filename == null)
 				{
-					// Cancelling the dialog sets canClose to false, but the method still continues
+					// Cancelling the dialog sets canClose to false and ends the method, even
 					// if FileName already holds a name from an earlier save.
 					DialogResult result = saveFileDialog.ShowDialog(this.FindForm());
 					if (result == DialogResult.OK)
 					{
 						canClose = true;
-						outlineElementEditor.IsDirty = false;
 					}
 					else
 					{
 						canClose = false;
+						return;
 					}
 
 					if (saveFileDialog.FileName != "" && saveFileDialog.FileName != null)
@@ -59,6 +59,7 @@ namespace ZalriVio
 				treeOutline.HideEditor();
 				treeOutline.EndUpdate();
 			
+				SaveOutlineToFile(filename);
 				if (filename != "" && filename != null)
 				{
 					canClose = true;
@@ -69,7 +70,6 @@ namespace ZalriVio
 					}
 				}
 			
-				SaveOutlineToFile(filename);
 				CurrentFilename = filename;
 				AlroNor.DataAccess.InsUpdRecentDocument(filename, AlroNor.MRUDocumentType.Outline);
 
@@ -110,6 +110,7 @@ namespace ZalriVio
 			}
 			catch (Exception e)
 			{
+				canClose = false;
 				CalvaZo.ErrorReportForm.ShowDialog(e.Message, e);
 			}
 		}
@@ -736,12 +737,12 @@ namespace ZalriVio
 					if (result == DialogResult.Yes)
 					{
 						this.outlineElementEditor.EndEdit();						
-						// With a known file the form can always close after saving; with no file,
+						// With a known file the form can close unless saving fails; with no file,
 						// canClose comes from the save dialog's result.
 						if (CurrentFilename != null)
 						{														
-							SaveOutline(CurrentFilename);
 							canClose = true;
+							SaveOutline(CurrentFilename);
 						}
 						else
 						{														
