@@ -49,9 +49,9 @@ using DevExpress.XtraTreeList.Nodes.Operations;
 
 		private void OnOpenFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// The check is case-sensitive, so a file ending in ".SEO" is rejected and the dialog
-			// stays open.
-			if( !openFileDialog.FileName.EndsWith(".seo") )
+			// The check ignores case, so a file ending in ".SEO" is accepted as well; any other
+			// extension keeps the dialog open.
+			if( !openFileDialog.FileName.EndsWith(".seo", StringComparison.OrdinalIgnoreCase) )
 			{
 				e.Cancel = true;
 			}
