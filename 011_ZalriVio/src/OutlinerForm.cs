@@ -530,15 +530,14 @@ using SubSystems;
                     Stream dataStream = (Stream)e.Data.GetData("UniformResourceLocator");
 
                     int b;
-                    // The loop stops only when a zero byte is read. ReadByte returns -1 at end of
-                    // stream, which is not zero and is appended as a character, so a stream with
-                    // no terminator keeps the loop running.
+                    // The loop stops when a zero byte is read or when ReadByte returns -1 at end
+                    // of stream, so a stream with no terminator ends the loop too.
                     do
                     {
                         b = dataStream.ReadByte();
-                        if (b != 0)
+                        if (b > 0)
                             sb.Append((char)b);
-                    } while (b != 0);
+                    } while (b > 0);
                     dataStream.Close();
                     
 
