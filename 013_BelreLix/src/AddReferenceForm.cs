@@ -275,10 +275,11 @@ namespace BelreLix
 			catch(Exception ex)
 			{
 				ErrorReportForm.ShowDialog(ex.Message, ex);
+				return;
 			}
 
-			// Close runs even when Save throws, so a failed save still closes the form, with
-			// DialogResult left unset unless Save succeeded.
+			// Close runs only when Save succeeds; a failed save keeps the form open so the
+			// entry can be corrected.
 			this.Close();
 		}
 
