@@ -335,15 +335,19 @@ namespace BelreLix
         {
             try
             {
+                Hashtable cache = this.cachedImages_;
+                if (cache == null)
+                {
+                    return;
+                }
                 string url = SelectedBook.ImageUrlMedium;
                 // Images are cached by URL, so selecting the same book again skips the download. A
                 // cached hit goes straight to SetImage.
-                if (this.cachedImages_[url] == null)
+                if (cache[url] == null)
                 {
                     // Not already cached - set the loading label text & make sure it's shown
 
-                    this.lblLoadingImage.Text = "Loading image...";
-                    this.lblLoadingImage.Visible = true;
+                    this.BeginInvoke(new MethodInvoker(this.ShowLoadingLabel));
                     // Load the image
                     HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(url);
 
@@ -351,13 +355,15 @@ namespace BelreLix
                     try
                     {
                         stream = httpReq.GetResponse().GetResponseStream();
-                        Image image = Image.FromStream(stream);
+                        Image loaded = Image.FromStream(stream);
+                        Image image = new Bitmap(loaded);
+                        loaded.Dispose();
                         stream.Close();
                         // Locked because the cache is written from the loader thread and read in
                         // SetImage.
-                        lock (this.cachedImages_)
+                        lock (cache)
                         {
-                            this.cachedImages_[url] = image;
+                            cache[url] = image;
                         }
                     }
                     catch (ThreadInterruptedException)
@@ -393,12 +399,28 @@ namespace BelreLix
                 // so a cached image is shown without a request. A browser closed while the image
                 // loaded has nothing to show it in.
                 if (!this.IsDisposed && this.IsHandleCreated)
-                    this.BeginInvoke(new MethodInvoker(this.SetImage));
+                {
+                    try
+                    {
+                        this.BeginInvoke(new MethodInvoker(this.SetImage));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The form was closed while the image was loading.
+                        return;
+                    }
+                }
             }
             catch (System.Exception exc)
             {
                 CalvaZo.ErrorReportForm.ShowDialog(exc.Message, exc);
             }
+        }
+
+        private void ShowLoadingLabel()
+        {
+            this.lblLoadingImage.Text = "Loading image...";
+            this.lblLoadingImage.Visible = true;
         }
 
         public void SetImage()
