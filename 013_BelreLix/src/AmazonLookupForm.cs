@@ -48,9 +48,9 @@ namespace BelreLix
                 if(btnSearch!=null)btnSearch.Click -= new System.EventHandler(this.btnSearch_Click);
                 if(btnClose!=null)btnClose.Click -= new System.EventHandler(this.btnClose_Click);
 
-                // This form disposes the data set it was given through ParentDataSet, so the
-                // caller must not keep using it after the form closes.
-                if(parentDataSet_!=null)parentDataSet_.Dispose();
+                // The data set given through ParentDataSet belongs to the caller, so this form
+                // only drops its reference to it and the caller may keep using it.
+                parentDataSet_=null;
 
 				if(components != null)
 					components.Dispose();
