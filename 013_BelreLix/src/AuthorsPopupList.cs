@@ -372,7 +372,7 @@ namespace BelreLix
 				else
 				{
 					
-					if(lbAuthors.Text != null && nameSelectedInListWhenReturnPressed_ != "")
+					if(nameSelectedInListWhenReturnPressed_ != null && nameSelectedInListWhenReturnPressed_ != "")
 					{
 						this.AuthorList = CalvaZo.StringUtils.CreateDelimitedList(authorsMinusOne, "; ") + ';' + nameSelectedInListWhenReturnPressed_ + ';';
 						parentTextBox_.Text = parentTextBox_.Text + "; ";
@@ -527,6 +527,7 @@ namespace BelreLix
 			{
 				if(e.KeyValue == 13)		// carriage return
 				{
+					this.nameSelectedInListWhenReturnPressed_ = lbAuthors.Text;
 					AddHighlightedAuthor();
 			}
 				if(e.KeyValue == 27) // Escape key
