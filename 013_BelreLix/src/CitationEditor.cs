@@ -134,7 +134,7 @@ namespace BelreLix
 
 		public FuzzyDateParser LookupDateControl(string colName)
 		{
-			return (FuzzyDateParser) dateControlLookupTable_["Date_Pub".ToLower()];
+			return (FuzzyDateParser) dateControlLookupTable_[colName.ToLower()];
 		}
 
 		/// <summary>
