@@ -204,7 +204,7 @@ namespace BelreLix
 					this.btnInsertCitation.Click -= new EventHandler(this.btnInsert_Click);
 				}
 				if(this.tabs != null) {
-					this.tabs.TabIndexChanged -= new EventHandler(this.tabs_TabIndexChanged);
+					this.tabs.SelectedIndexChanged -= new EventHandler(this.tabs_TabIndexChanged);
 				}
 				if(this.gridAssignmentCitations != null) {
 					this.gridAssignmentCitations.CitationsDeselected -= new EventHandler(this.gridAssignmentCitations_CitationsDeselected);
@@ -538,7 +538,7 @@ namespace BelreLix
 			this.tabs.TabIndex = 19;
 			this.tabs.TabStyle = typeof(TabRendererWorkbookMode);
 			this.tabs.ThemesEnabled = true;
-			this.tabs.TabIndexChanged += new System.EventHandler(this.tabs_TabIndexChanged);
+			this.tabs.SelectedIndexChanged += new System.EventHandler(this.tabs_TabIndexChanged);
 			// 
 			// tabSearch
 			// 
@@ -796,9 +796,10 @@ namespace BelreLix
 
 		private void btnInsert_Click(object sender, EventArgs e) {
 			try {
-				AlroNorSetTM.biblioRow [] citations = this.gridCitations.SelectedCitations;
-				// Inserting always reads from the search grid, even when the assignment tab is
-				// active.
+				AlroNorSetTM.biblioRow [] citations = (this.tabs.SelectedTab == this.tabAssignmentCitations)
+					? this.gridAssignmentCitations.SelectedCitations
+					: this.gridCitations.SelectedCitations;
+				// Inserting reads from the grid on the active tab.
 				if(citations.Length != 1)
 					throw new Exception("Expected 1 Refeference only");
 
@@ -808,12 +809,12 @@ namespace BelreLix
 							"Missing page number range");
 						this.pageRangeEditor1.Focus();
 					} else {
-						this.CitationPicked(this.gridCitations.SelectedCitations[0],
+						this.CitationPicked(citations[0],
 							this.pageRangeEditor1.StartPageAsNullableInt,
 							this.pageRangeEditor1.EndPageAsNullableInt);
 					}
 				} else {
-					this.CitationPicked(this.gridCitations.SelectedCitations[0]);
+					this.CitationPicked(citations[0]);
 				}
 
 			} catch(Exception e2) {
@@ -889,11 +890,14 @@ namespace BelreLix
 			try {
 				// Refreshes the preview and button state from the grid on the newly shown tab,
 				// because the two grids keep separate selections.
-				TabPageAdv tab = this.tabs.TabPages[this.tabs.SelectedIndex];
-				if(tab == this.tabAssignmentCitations) {
-					this.ShowCitations(this.gridAssignmentCitations.SelectedCitations);
+				TabPageAdv tab = this.tabs.SelectedTab;
+				AlroNorSetTM.biblioRow [] citations = (tab == this.tabAssignmentCitations)
+					? this.gridAssignmentCitations.SelectedCitations
+					: this.gridCitations.SelectedCitations;
+				if(citations.Length > 0) {
+					this.ShowCitations(citations);
 				} else {
-					this.ShowCitations(this.gridCitations.SelectedCitations);
+					this.gridCitations_CitationsDeselected(sender, e);
 				}
 			} catch(Exception e2) {
 				ErrorReportForm.ShowDialog(e2.Message, e2);
