@@ -206,16 +206,16 @@ namespace FenveRix
 				scriptStrBD.Append("<TD>");
 				// The trailing non-breaking space keeps each cell from being empty, so the cell is
 				// still drawn with its border when the value is blank.
-				scriptStrBD.Append(dRow["Authors"].ToString()+"&nbsp;");
+				scriptStrBD.Append(System.Net.WebUtility.HtmlEncode(dRow["Authors"].ToString())+"&nbsp;");
 				scriptStrBD.Append("</TD>");
 				scriptStrBD.Append("<TD>");
-				scriptStrBD.Append(dRow["Classname"].ToString()+"&nbsp;");
+				scriptStrBD.Append(System.Net.WebUtility.HtmlEncode(dRow["Classname"].ToString())+"&nbsp;");
 				scriptStrBD.Append("</TD>");
 				scriptStrBD.Append("<TD>");
-				scriptStrBD.Append(dRow["RefType"].ToString()+"&nbsp;");
+				scriptStrBD.Append(System.Net.WebUtility.HtmlEncode(dRow["RefType"].ToString())+"&nbsp;");
 				scriptStrBD.Append("</TD>");
 				scriptStrBD.Append("<TD>");
-				scriptStrBD.Append(dRow["Title"].ToString()+"&nbsp;");
+				scriptStrBD.Append(System.Net.WebUtility.HtmlEncode(dRow["Title"].ToString())+"&nbsp;");
 				scriptStrBD.Append("</TD>");
 			}
 			catch(Exception ex)	
