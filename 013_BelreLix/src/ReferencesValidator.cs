@@ -84,8 +84,15 @@ namespace BelreLix
 
 			// Recomputed after any updater run, so true only when both styles and publication
 			// definitions are present now, whichever path ran above.
-			return (BelreLix.ReferenceBuilder.ReferenceFormats.Formats.Styles.Count > 0 &&
-				AlroNor.PublicationDefinitions.PublicationDefinitions.Definitions.Count > 0);
+			try
+			{
+				return (BelreLix.ReferenceBuilder.ReferenceFormats.Formats.Styles.Count > 0 &&
+					AlroNor.PublicationDefinitions.PublicationDefinitions.Definitions.Count > 0);
+			}
+			catch(Exception)
+			{
+				return false;
+			}
 		}
 	}
 }
