@@ -300,6 +300,7 @@ namespace BelreLix
             }
             catch ( Exception )
             {
+                throw;
             }
             finally
             {
