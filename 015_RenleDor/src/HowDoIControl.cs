@@ -466,9 +466,8 @@ namespace RenleDor
 		{
 			try
 			{
-				// The help file is opened from a fixed absolute path, not from
-				// Application.StartupPath.
-				Help.ShowHelp( this, @"c:\program files\belvevia\elnedor\elnedor.chm" );
+				// The help file is opened from Application.StartupPath.
+				Help.ShowHelp( this, Application.StartupPath + "\\elnedor.chm" );
 			}
 			catch (Exception ex)
 			{
