@@ -205,6 +205,13 @@ namespace EVRIREN
 							canClose = false;
 							return;
 						}
+						catch (Exception saveEx)
+						{
+							ErrorReportForm.ShowDialog(saveEx.Message, saveEx);
+							e.Cancel = true;
+							canClose = false;
+							return;
+						}
 						// An empty name after answering Yes means the save dialog was dismissed,
 						// so the close is cancelled and no changes are lost.
 						if (DocumentFileName == "")
