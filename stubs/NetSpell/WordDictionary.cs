@@ -74,7 +74,7 @@ namespace NetSpell.SpellChecker.Dictionary
 namespace NetSpell.SpellChecker.Dictionary.Phonetic
 {
 	/// <summary>The namespace of NetSpell's phonetic rules, which the word processor imports
-	/// (WordProcDoc.4.cs) and uses nothing of; a namespace is only seen from outside through a type in it.</summary>
+	/// (WordProcDoc.FileEditViewMenus.cs) and uses nothing of; a namespace is only seen from outside through a type in it.</summary>
 	internal static class Rules
 	{
 	}
