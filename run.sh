@@ -15,12 +15,12 @@ export MONO_IOMAP=all
 # Mono's file dialogs fall back to the Desktop folder when the folder they last showed is gone.
 mkdir -p "$HOME/Desktop"
 case "${1:-}" in
-  elnedor) exe=005_ElneDor/bin/Debug/ElneDor.exe ;;
-  restoredb) exe=003_RestoreDB/bin/Debug/RestoreDB.exe ;;
-  rtftohtml) exe=004_RTFToHTML/bin/Debug/RTFToHTML.exe ;;
-  startpage) exe=015_RenleDor/bin/Debug/RenleDor.exe ;;
-  spreadsheet) exe=014_ZentaLor/bin/Debug/ZentaLor.exe ;;
-  pen) exe=012_peltaLia/bin/Debug/peltaLia.exe ;;
+  elnedor) exe=ElneDor/bin/Debug/ElneDor.exe ;;
+  restoredb) exe=RestoreDB/bin/Debug/RestoreDB.exe ;;
+  rtftohtml) exe=RTFToHTML/bin/Debug/RTFToHTML.exe ;;
+  startpage) exe=RenleDor/bin/Debug/RenleDor.exe ;;
+  spreadsheet) exe=ZentaLor/bin/Debug/ZentaLor.exe ;;
+  pen) exe=peltaLia/bin/Debug/peltaLia.exe ;;
   *) echo "usage: $0 elnedor|restoredb|rtftohtml|startpage|spreadsheet|pen" >&2; exit 2 ;;
 esac
 dotnet build Enterprise.slnx -v q -nologo >/dev/null

@@ -23,7 +23,7 @@ start)
   fi
   # The backups where RestoreDB's RESTORE statements look for them (C: is $data/C).
   mkdir -p "$data/C/Program Files/Common Files/temp"
-  cp "$here/../003_RestoreDB/TMBACKUP" "$here/../003_RestoreDB/TMDBBACKUP" "$data/C/Program Files/Common Files/temp/"
+  cp "$here/../RestoreDB/TMBACKUP" "$here/../RestoreDB/TMDBBACKUP" "$data/C/Program Files/Common Files/temp/"
   if ! kill -0 "$(cat "$data/sqlserver.pid" 2>/dev/null)" 2>/dev/null; then
     dotnet build "$here/SqlServer/SqlServer.csproj" -c Release -v q -nologo >/dev/null
     dotnet "$here/SqlServer/bin/Release/net10.0/SqlServer.dll" --port 14330 --browser-port 1434 --instance ELNEDOR \

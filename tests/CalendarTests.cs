@@ -20,7 +20,7 @@ using static Enterprise.Tests.CalvaZoTests;
 
 namespace Enterprise.Tests
 {
-	// The calendar (006_PeltaZo) as the suite opens it: View > Calendar in the ElneDor main window,
+	// The calendar (PeltaZo) as the suite opens it: View > Calendar in the ElneDor main window,
 	// its views and their menus, the task list, the at-a-glance list, and the calendar file.
 	public class CalendarTests : IDisposable
 	{

@@ -15,7 +15,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The flash cards (009_FenveRix): a deck made as the Information Manager's "Create Flash Card
+	// The flash cards (FenveRix): a deck made as the Information Manager's "Create Flash Card
 	// Deck" makes it (a deck of the selected facts), edited in FlashCardsEditor and studied in
 	// FlashCardViewer, the cards read back from the database through DataAccess.
 	public class FlashCardTests : IDisposable

@@ -14,7 +14,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The Information Manager (009_FenveRix) as the suite opens it: View > Information Manager in
+	// The Information Manager (FenveRix) as the suite opens it: View > Information Manager in
 	// the ElneDor main window, its fact tree in the side panel, data through the SQL Server stand-in.
 	public class InformationManagerTests : SuiteTests
 	{

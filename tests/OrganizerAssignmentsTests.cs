@@ -13,7 +13,7 @@ using static Enterprise.Tests.CalvaZoTests;
 
 namespace Enterprise.Tests
 {
-	// The organizer's assignments and its two reports (010_RenvaBex), as the ElneDor main window
+	// The organizer's assignments and its two reports (RenvaBex), as the ElneDor main window
 	// opens them; data through the SQL Server stand-in.
 	public class OrganizerAssignmentsTests : SuiteTests
 	{

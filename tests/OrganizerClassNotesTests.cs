@@ -12,7 +12,7 @@ using static Enterprise.Tests.OrganizerAssignmentsTests;
 
 namespace Enterprise.Tests
 {
-	// Class notes (010_RenvaBex) as the suite opens them: the notes of a class in the Organization
+	// Class notes (RenvaBex) as the suite opens them: the notes of a class in the Organization
 	// Center, and the Class Notes window; data through the SQL Server stand-in.
 	public class OrganizerClassNotesTests : SuiteTests
 	{

@@ -12,7 +12,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The Organization Center (010_RenvaBex) as the suite opens it: View > Organization Center in the
+	// The Organization Center (RenvaBex) as the suite opens it: View > Organization Center in the
 	// ElneDor main window, terms and classes, data through the SQL Server stand-in.
 	public class OrganizerTermsAndClassesTests : SuiteTests
 	{

@@ -16,7 +16,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The outliner (011_ZalriVio) as the suite opens it: CalvaZo.OutlinerFormFactory.Create(), then Show.
+	// The outliner (ZalriVio) as the suite opens it: CalvaZo.OutlinerFormFactory.Create(), then Show.
 	public class OutlinerTests : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), "outlines-" + Guid.NewGuid().ToString("N"));

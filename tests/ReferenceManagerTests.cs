@@ -14,7 +14,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The Reference Manager (013_BelreLix) as the suite opens it: View > Reference Manager in the
+	// The Reference Manager (BelreLix) as the suite opens it: View > Reference Manager in the
 	// ElneDor main window, its citation tree in the side panel, data through the SQL Server stand-in.
 	public class ReferenceManagerTests : SuiteTests
 	{

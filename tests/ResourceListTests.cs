@@ -13,7 +13,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The resource list (016_EVRIREN.ResourceManagerGrid) as the word processor's resource pane
+	// The resource list (EVRIREN.ResourceManagerGrid) as the word processor's resource pane
 	// makes it: on a window, given the assignment's documents from tmdb and filtered to the
 	// assignment; the host saves its rows.
 	public class ResourceListTests : IDisposable

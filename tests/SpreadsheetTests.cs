@@ -20,7 +20,7 @@ using static Enterprise.Tests.Suite;
 namespace Enterprise.Tests
 {
 	/// <summary>
-	/// The spreadsheet (014_ZentaLor) as its program builds it: SpreadSheetForm with its menus,
+	/// The spreadsheet (ZentaLor) as its program builds it: SpreadSheetForm with its menus,
 	/// toolbars and dialogs, the dialogs answered by a timer.
 	/// </summary>
 	public class SpreadsheetTests : IDisposable

@@ -20,7 +20,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The start page (015_RenleDor) as its program and the main window use it: the form built as
+	// The start page (RenleDor) as its program and the main window use it: the form built as
 	// StartPage.Main builds it, its lists read through DataAccess and the calendar store.
 	public class StartPageTests
 	{

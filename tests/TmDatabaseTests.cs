@@ -9,7 +9,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The database tm (003_RestoreDB/TMBACKUP) through AlroNor's own classes, against the SQL Server
+	// The database tm (RestoreDB/TMBACKUP) through AlroNor's own classes, against the SQL Server
 	// stand-in and MariaDB that .ci/run starts. Each test makes the rows it needs, under unique names.
 	public class TmDatabaseTests
 	{

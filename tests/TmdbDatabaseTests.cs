@@ -11,7 +11,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// Database tmdb (003_RestoreDB/TMDBBACKUP) through AlroNor's own classes, against the SQL Server
+	// Database tmdb (RestoreDB/TMDBBACKUP) through AlroNor's own classes, against the SQL Server
 	// stand-in and MariaDB that .ci/run starts. Each test makes the rows it reads, with unique names.
 	public class TmdbDatabaseTests
 	{

@@ -12,7 +12,7 @@ using static Enterprise.Tests.Suite;
 
 namespace Enterprise.Tests
 {
-	// The word processor (016_EVRIREN.WordProcDoc) as the suite opens it: a window of its own with
+	// The word processor (EVRIREN.WordProcDoc) as the suite opens it: a window of its own with
 	// its menus, the Tern editor, data through the SQL Server stand-in.
 	public class WordProcessorTests : IDisposable
 	{

@@ -1,7 +1,7 @@
 /*
  * Stands in for the pen scanner's Windows DLLs, GetBarCode.dll (GetNote, ListFiles,
  * DeleteFileFomPen) and ComMngr.dll (ComMngr_CommSettings), which talk to the pen over a serial
- * port and which no registry serves: the entry points that 012_peltaLia's ScannerInterface calls,
+ * port and which no registry serves: the entry points that peltaLia's ScannerInterface calls,
  * with its return codes, serving notes from a folder that stands for the pen's memory.
  *
  * The pen's memory: $ELNEDOR_DATA/pen (by default /tmp/elnedor/pen). A pen connected to COM port
@@ -24,7 +24,7 @@
  * the other library sees it.
  *
  *   gcc -shared -fPIC -O2 -o bin/libGetBarCode.so pen.c && cp bin/libGetBarCode.so bin/libComMngr.so
- * (012_peltaLia/peltaLia.csproj runs it on every build that finds pen.c newer, and copies both
+ * (peltaLia/peltaLia.csproj runs it on every build that finds pen.c newer, and copies both
  * beside the exe and beside whatever references that project, e.g. the tests).
  */
 #define _GNU_SOURCE

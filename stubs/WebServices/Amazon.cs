@@ -1,6 +1,6 @@
 // The stand-in for Amazon's book search: the SOAP operation PowerSearchRequest at
 // http://soap.amazon.com/onca/soap3 (document/literal, namespace http://soap.amazon.com, as the
-// client proxy 013_BelreLix/src/AmazonSOAP/AmazonSearchService.cs declares it) searching books.xml,
+// client proxy BelreLix/src/AmazonSOAP/AmazonSearchService.cs declares it) searching books.xml,
 // and the cover images at http://images.amazon.com/images/P/<asin>.png, drawn here.
 using System.IO.Compression;
 using System.Text.RegularExpressions;

@@ -1,7 +1,7 @@
 // The stand-in for ElneDor's own web services at ws.service.example: XMLDefinitions
 // (/ws/xmldefinitions.asmx), which offers the reference style files for download, and Feedback
 // (/ws/feedback.asmx), which takes feedback submissions. SOAP document/literal in the namespace
-// http://tempuri.org/, as the proxies in 008_AlroNor/src/com/elnedor/ws declare them.
+// http://tempuri.org/, as the proxies in AlroNor/src/com/elnedor/ws declare them.
 using System.Globalization;
 using System.Xml.Linq;
 
@@ -14,11 +14,11 @@ static class StyleService
 	static readonly object logLock = new();
 
 	/// <summary>
-	/// The style files on offer: the ones the suite ships (002_BelreLixReferenceBuilder/XMLdefs) and
+	/// The style files on offer: the ones the suite ships (BelreLixReferenceBuilder/XMLdefs) and
 	/// the ones only this service has (styles/ here), read afresh on every call.
 	/// </summary>
 	static IEnumerable<string> StyleFiles() =>
-		new[] { Path.Combine(Program.Repo, "002_BelreLixReferenceBuilder", "XMLdefs"), Path.Combine(Program.Here, "styles") }
+		new[] { Path.Combine(Program.Repo, "BelreLixReferenceBuilder", "XMLdefs"), Path.Combine(Program.Here, "styles") }
 			.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.xml").Order(StringComparer.Ordinal));
 
 	public static XElement Call(XElement op)
@@ -29,7 +29,7 @@ static class StyleService
 		{
 			"GetLatestStyleList" => null,
 			"DownloadStyleDefinition" => StyleFile(Soap.Arg(op, "filename")),
-			"DownloadPublicationTypesXML" => File.ReadAllText(Path.Combine(Program.Repo, "008_AlroNor", "XMLdefs", "PublicationTypes", "PublicationDefinitions.xml")),
+			"DownloadPublicationTypesXML" => File.ReadAllText(Path.Combine(Program.Repo, "AlroNor", "XMLdefs", "PublicationTypes", "PublicationDefinitions.xml")),
 			"DownloadPublicationTypesXSD" => File.ReadAllText(Path.Combine(Program.Here, "styles", "PublicationDefinitions.xsd")),
 			"DownloadStylesXSD" => File.ReadAllText(Path.Combine(Program.Here, "styles", "ReferenceFormats.xsd")),
 			_ => throw new SoapFault("soap:Client", $"Unknown operation {op.Name.LocalName}"),
