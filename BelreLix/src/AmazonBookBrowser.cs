@@ -347,7 +347,18 @@ namespace BelreLix
                 {
                     // Not already cached - set the loading label text & make sure it's shown
 
-                    this.BeginInvoke(new MethodInvoker(this.ShowLoadingLabel));
+                    if (!this.IsDisposed && this.IsHandleCreated)
+                    {
+                        try
+                        {
+                            this.BeginInvoke(new MethodInvoker(this.ShowLoadingLabel));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // The form was closed before the image started loading.
+                            return;
+                        }
+                    }
                     // Load the image
                     HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(url);
 
