@@ -204,7 +204,7 @@ namespace BelreLix
 					this.btnInsertCitation.Click -= new EventHandler(this.btnInsert_Click);
 				}
 				if(this.tabs != null) {
-					this.tabs.SelectedIndexChanged -= new EventHandler(this.tabs_TabIndexChanged);
+					this.tabs.SelectedIndexChanged -= new EventHandler(this.tabs_SelectedIndexChanged);
 				}
 				if(this.gridAssignmentCitations != null) {
 					this.gridAssignmentCitations.CitationsDeselected -= new EventHandler(this.gridAssignmentCitations_CitationsDeselected);
@@ -538,7 +538,7 @@ namespace BelreLix
 			this.tabs.TabIndex = 19;
 			this.tabs.TabStyle = typeof(TabRendererWorkbookMode);
 			this.tabs.ThemesEnabled = true;
-			this.tabs.SelectedIndexChanged += new System.EventHandler(this.tabs_TabIndexChanged);
+			this.tabs.SelectedIndexChanged += new System.EventHandler(this.tabs_SelectedIndexChanged);
 			// 
 			// tabSearch
 			// 
@@ -886,7 +886,7 @@ namespace BelreLix
 	
 		}
 
-		private void tabs_TabIndexChanged(object sender, EventArgs e) {
+		private void tabs_SelectedIndexChanged(object sender, EventArgs e) {
 			try {
 				// Refreshes the preview and button state from the grid on the newly shown tab,
 				// because the two grids keep separate selections.

@@ -640,14 +640,14 @@ namespace FenveRix.FlashCards
 				// Randomize Routine
 
 				System.Random r = new Random();
-				int desk;
+				int swapIndex;
 				DataRow tempRow;
 				for(int y = 0; y < this.FlashCardFacts.Length; y++)
 				{
-					desk = r.Next(y, FlashCardFacts.Length);
+					swapIndex = r.Next(y, FlashCardFacts.Length);
 					tempRow = FlashCardFacts[y];
-					FlashCardFacts[y] = FlashCardFacts[desk];
-					FlashCardFacts[desk] = tempRow;
+					FlashCardFacts[y] = FlashCardFacts[swapIndex];
+					FlashCardFacts[swapIndex] = tempRow;
 				}
 
 				CurrencyManager cm = (CurrencyManager)this.BindingContext[this.FlashCardFacts];
