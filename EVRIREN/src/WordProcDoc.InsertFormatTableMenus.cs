@@ -1005,7 +1005,7 @@ namespace EVRIREN
 		private void tern1_Hypertext(object Sender, ref StrHyperlink link)
 		{
 			System.Diagnostics.Process m_process = new System.Diagnostics.Process();
-			// Mono's shell execute stops short of xdg-open (mono/mono#19836): there xdg-open is given the link.
+			// Mono's shell execute stops short of xdg-open: there xdg-open is given the link.
 			m_process.StartInfo = Type.GetType("Mono.Runtime") == null ? new System.Diagnostics.ProcessStartInfo(link.code) : new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
 			if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://"))
 			{

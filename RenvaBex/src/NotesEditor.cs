@@ -673,7 +673,7 @@ namespace RenvaBex
 		private void tern1_Hypertext(object Sender, ref SubSystems.TE.tc.StrHyperlink link)
 		{
 			Process process			=	new Process();
-			// Mono's shell execute stops short of xdg-open (mono/mono#19836): there xdg-open is given the link.
+			// Mono's shell execute stops short of xdg-open: there xdg-open is given the link.
 			process.StartInfo = Type.GetType("Mono.Runtime") == null ? new ProcessStartInfo(link.code) : new ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
 			 
 			string linkText		=	link.code.Trim();

@@ -2068,7 +2068,7 @@ namespace RenvaBex
 				try
 				{					
 					Process p = new Process();
-					// Mono's shell execute stops short of xdg-open (mono/mono#19836): there xdg-open is given the link.
+					// Mono's shell execute stops short of xdg-open: there xdg-open is given the link.
 					p.StartInfo = Type.GetType("Mono.Runtime") == null ? new ProcessStartInfo(link.code) : new ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
 					if(link.code.Trim().StartsWith("http://") || link.code.Trim().StartsWith(@"http:\\"))
 					{
