@@ -61,6 +61,22 @@ namespace SubSystems.TE
 			Render();
 		}
 
+		/// <summary>Mono's line layout can stop with "Item has already been added" when the run a
+		/// line starts with changes while the line is laid out (its table of kerning fonts is
+		/// keyed by that run's font); laid out once more, the line starts with the run it now
+		/// has.</summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			try
+			{
+				base.OnHandleCreated(e);
+			}
+			catch (ArgumentException)
+			{
+				base.OnHandleCreated(e);
+			}
+		}
+
 		/// <summary>No licence is needed.</summary>
 		public static void TerSetLicenseKey(string key)
 		{
