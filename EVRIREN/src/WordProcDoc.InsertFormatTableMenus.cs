@@ -1007,7 +1007,7 @@ namespace EVRIREN
 			System.Diagnostics.Process m_process = new System.Diagnostics.Process();
 			// Mono's shell execute stops short of xdg-open: there xdg-open is given the link.
 			m_process.StartInfo = Type.GetType("Mono.Runtime") == null ? new System.Diagnostics.ProcessStartInfo(link.code) : new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
-			if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://"))
+			if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://") || link.code.Trim().StartsWith(@"https:\\") || link.code.Trim().StartsWith("https://"))
 			{
 				m_process.Start();
 			}

@@ -268,7 +268,7 @@ namespace ZalriVio
                Process p = new Process();
                // Mono's shell execute stops short of xdg-open: there xdg-open is given the link.
                p.StartInfo = Type.GetType("Mono.Runtime") == null ? new ProcessStartInfo(link.code) : new ProcessStartInfo("xdg-open", "\"" + link.code + "\"");
-               if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://"))
+               if (link.code.Trim().StartsWith(@"http:\\") || link.code.Trim().StartsWith("http://") || link.code.Trim().StartsWith(@"https:\\") || link.code.Trim().StartsWith("https://"))
                {
                     p.Start();
                     return;
