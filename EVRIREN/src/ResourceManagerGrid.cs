@@ -627,7 +627,7 @@ namespace EVRIREN
                 {
                     // Only .rtf and .txt files open in the built-in word processor. Every other
                     // existing file is started through the shell using its registered application.
-                    if (filename.EndsWith(".rtf") || filename.EndsWith(".txt"))
+                    if (filename.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                     {
                         WordProcDoc wordDoc = new WordProcDoc(filename);
                         wordDoc.CurrentAssignmentKey = filterValue_;
@@ -905,9 +905,9 @@ namespace EVRIREN
                     DataRow dr = rowView.Row;
 
                     // The action depends on the extension: .ses opens the spreadsheet form, .seo
-                    // opens the outliner, and anything else goes through OpenFile. EndsWith is
-                    // case-sensitive here, so ".SES" falls through to OpenFile.
-                    if(dr["Filename"].ToString().EndsWith(".ses"))
+                    // opens the outliner, and anything else goes through OpenFile. Case is
+                    // ignored, so ".SES" opens the spreadsheet too.
+                    if(dr["Filename"].ToString().EndsWith(".ses", StringComparison.OrdinalIgnoreCase))
                     {
                         ZentaLor.SpreadSheetForm ssForm	= new ZentaLor.SpreadSheetForm(dr["Filename"].ToString());
                         System.Windows.Forms.Form spreadSheetForm	= (System.Windows.Forms.Form) ssForm;
@@ -917,7 +917,7 @@ namespace EVRIREN
                         spreadSheetForm.Show();
                         spreadSheetForm.BringToFront();
                     }
-                    else if (!dr["Filename"].ToString().EndsWith(".seo"))
+                    else if (!dr["Filename"].ToString().EndsWith(".seo", StringComparison.OrdinalIgnoreCase))
                     {
                         OpenFile(dr["Filename"].ToString());
                     }

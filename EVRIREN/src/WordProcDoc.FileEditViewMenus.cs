@@ -438,13 +438,13 @@ namespace EVRIREN
         }
 
         /// <summary>
-        /// Only names ending in ".rtf" or ".txt" are accepted. The check is case-sensitive, so
-        /// "essay.RTF" keeps the dialog open.
+        /// Only names ending in ".rtf" or ".txt" are accepted. The check ignores case, so
+        /// "essay.RTF" is accepted too.
         /// </summary>
         private void OnOpenFileDlgFileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (((OpenFileDialog)sender).FileName.EndsWith(".rtf") ||
-                ((OpenFileDialog)sender).FileName.EndsWith(".txt"))
+            if (((OpenFileDialog)sender).FileName.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase) ||
+                ((OpenFileDialog)sender).FileName.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
             {
                 e.Cancel = false;
             }
@@ -497,8 +497,8 @@ namespace EVRIREN
         /// </summary>
         private void OnSaveFileDlgFileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (((SaveFileDialog)sender).FileName.EndsWith(".rtf") ||
-                ((SaveFileDialog)sender).FileName.EndsWith(".txt"))
+            if (((SaveFileDialog)sender).FileName.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase) ||
+                ((SaveFileDialog)sender).FileName.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
             {
                 e.Cancel = false;
             }

@@ -636,9 +636,8 @@ namespace ElneDor
 					txtBkgrdFile.Focus();
 					return;
 				}
-				// The extension test is case-sensitive, so a name ending in ".JPG" is rejected
-				// while ".jpg" passes.
-				if((!txtBkgrdFile.Text.EndsWith(".bmp")) && (!txtBkgrdFile.Text.EndsWith(".jpg")) )
+				// The extension test ignores case, so a name ending in ".JPG" passes as ".jpg" does.
+				if((!txtBkgrdFile.Text.EndsWith(".bmp", StringComparison.OrdinalIgnoreCase)) && (!txtBkgrdFile.Text.EndsWith(".jpg", StringComparison.OrdinalIgnoreCase)) )
 				{
 					MessageBox.Show("Please enter valid file name", "ElneDor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					txtBkgrdFile.Text			= string.Empty;
