@@ -226,11 +226,12 @@ namespace EVRIREN
 					int read; 
 					do 
 					{
-						// The URL data is read one byte at a time up to the first zero byte, and
-						// each byte becomes one char. Nothing after that zero byte is used.
+						// The URL data is read one byte at a time up to the first zero byte or the
+						// end of the stream, and each byte becomes one char. Nothing after that
+						// zero byte is used.
 						read = URLstream.ReadByte();
-						if (read!=0) sb.Append((char)read);
-					} while(read!=0);
+						if (read>0) sb.Append((char)read);
+					} while(read>0);
 
 					URLstream.Close();
 

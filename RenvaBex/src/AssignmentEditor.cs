@@ -1965,16 +1965,16 @@ namespace RenvaBex
                     System.Text.StringBuilder URL = new System.Text.StringBuilder();
                     System.IO.Stream s = (System.IO.Stream)e.Data.GetData("UniformResourceLocator");
                     int data;
-                    // Reads single bytes until a zero byte. Each byte is appended as one char, so
-                    // only single-byte characters come through unchanged.
+                    // Reads single bytes until a zero byte or the end of the stream. Each byte is
+                    // appended as one char, so only single-byte characters come through unchanged.
                     do
                     {
                         data = s.ReadByte();
-                        if (data != 0)
+                        if (data > 0)
                         {
                             URL.Append((char)data);
                         }
-                    } while (data != 0);
+                    } while (data > 0);
                     s.Close();
                     // The Websites tab is selected before the row is added. Focus index 2 then
                     // opens the Note cell of the new row for editing.
