@@ -224,9 +224,8 @@ namespace RenleDor
 		{
 			try
 			{
-				// The help file is opened from this fixed absolute path, so it only works when
-				// installed there.
-				System.Windows.Forms.Help.ShowHelp(this,@"c:\program files\belvevia\elnedor\elnedor.chm");
+				// The help file is opened from Application.StartupPath.
+				System.Windows.Forms.Help.ShowHelp(this,Application.StartupPath + "\\elnedor.chm");
 			}
 			catch (Exception ex) 
 			{

@@ -799,7 +799,7 @@ namespace RenleDor
 		{
 			try
 			{
-				Help.ShowHelp(this,  @"c:\program files\belvevia\elnedor\elnedor.chm");
+				Help.ShowHelp(this,  Application.StartupPath + "\\elnedor.chm");
 			}
 			catch(Exception ex)
 			{
