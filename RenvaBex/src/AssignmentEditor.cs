@@ -114,6 +114,7 @@ namespace RenvaBex
                     this.gridTasks.Model.ClipboardPaste -= new Syncfusion.Windows.Forms.Grid.GridCutPasteEventHandler(this.Model_ClipboardPaste);
                 }
 
+                AlroNor.GlobalEvents.OrgCenterGlobalEvents.AssignmentDeleted -= new AlroNor.GlobalEvents.AssignmentChangedHandler(OrgCenterGlobalEvents_AssignmentDeleted);
                 if (this.gridWebsites != null)
                 {
                     this.gridWebsites.Model.QueryColWidth -= new Syncfusion.Windows.Forms.Grid.GridRowColSizeEventHandler(this.GridWebsites_QueryColWidth);

@@ -1345,6 +1345,7 @@ namespace RenvaBex
                     this.assignmentsHome.MenuContextChanged -= new MenuContextChangedHandler(assignmentsHome_MenuContextChanged);
                     this.assignmentsHome.AssignmentStatusChanged -= new AssignmentsHome.AssignmentStatusHandler(this.OnAssignmentListAssignmentStatusChanged);
                 }
+                AlroNor.GlobalEvents.OrgCenterGlobalEvents.AssignmentDeleted -= new AlroNor.GlobalEvents.AssignmentChangedHandler(this.OrgCenterGlobalEvents_AssignmentDeleted);
 
                 if (this.ParentTerm != null)
                 {
