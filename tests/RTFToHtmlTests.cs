@@ -43,7 +43,18 @@ namespace Enterprise.Tests
 			{
 				converter.RTF = Sample;
 				Assert.Equal("Plain bold italic under\r\nRed & biggreen\r\none\r\ntwo\r\n", converter.GetPlainText());
+				// The same converter makes HTML again afterwards.
+				Assert.Equal(Html(Sample), converter.GetHTML());
 			}
+		}
+
+		[Fact]
+		public void ATypedBackslashAndAKeywordAfterAGroupAreReadOnce()
+		{
+			// A backslash typed in the text (written \\) and \b right after a group's end.
+			string html = Html(Header + "\\pard\\cf0\\f0\\fs20 a\\\\b {\\i x}\\b c\\b0  d\\par\r\n}");
+			Assert.Contains("\">a\\b <i>x", html);
+			Assert.Contains("<b>c</b> d</Font>", html);
 		}
 
 		[Fact]

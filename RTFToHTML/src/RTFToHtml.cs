@@ -284,6 +284,7 @@ namespace RTFToHTML
 			{
 				this.onlyText = true;
 				ParseRTF();
+				this.onlyText = false;
 			}
 			return htmlText.ToString();
 		}
@@ -453,6 +454,8 @@ namespace RTFToHTML
 							oldIndex = newIndex +1;
 
 						}
+						else
+							oldIndex = newIndex;
 					}
 					else
 						oldIndex = newIndex;
