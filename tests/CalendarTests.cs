@@ -329,6 +329,13 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => items = RightClick(f, calWeek, At(calWeek, lecture), "Show Class in Organization Center")));
 			RenvaBex.OrgCenterForm center = main.MdiChildren.OfType<RenvaBex.OrgCenterForm>().Single();
 			Assert.Equal(classId, Convert.ToInt32(Field<RenvaBex.ClassHome>(center, "classHome1").Class["Class_key"]));
+
+			// The task's due date taken away, the assignment changed: the task leaves the calendar.
+			tasks = DataAccess.GetAssignmentDS(essayKey).Tables[0];
+			tasks.Rows[0]["Due_date"] = DBNull.Value;
+			DataAccess.InsUpdAssignmentTasks(tasks);
+			AlroNor.GlobalEvents.OrgCenterGlobalEvents.RaiseAssignmentChangedEvent(essayKey);
+			Assert.DoesNotContain(CalendarDataStore.CalendarInfo.Appointments.Cast<Appointment>(), a => a.Subject == "Outline " + tag);
 		}
 
 		[Fact]
@@ -438,6 +445,21 @@ namespace Enterprise.Tests
 				Assert.All(kept, x => Assert.False(x.AllDayEvent));
 				UltraDayView calDay = Field<UltraDayView>(f, "calDay");
 				Assert.Equal(day, DayAt(calDay, At(calDay, kept[1])));
+			}
+
+			// A file that cannot be read, twice in a minute: the warning, the file copied aside
+			// beside it, an empty calendar.
+			string file = Path.Combine(Application.StartupPath, "calendar.uws");
+			File.WriteAllText(file, "not a calendar");
+			try
+			{
+				List<string> shown = Answering(() => Assert.All(new[] { CalendarDataStore.LoadCalendar(), CalendarDataStore.LoadCalendar() }, c => Assert.Empty(c.Appointments)));
+				Assert.Equal(2, shown.Count(m => m.StartsWith("Calendar unavailable")));
+				Assert.Equal("not a calendar", File.ReadAllText(Directory.GetFiles(Application.StartupPath, "calendar_*.uws").Single()));
+			}
+			finally
+			{
+				Array.ForEach(Directory.GetFiles(Application.StartupPath, "calendar*.uws"), File.Delete);
 			}
 		}
 	}

@@ -254,7 +254,7 @@ namespace AlroNor.Calendar
 				ErrorLog.LogException(ex);
 
 				File.Copy(Application.StartupPath + "\\calendar.uws", 
-					"calendar_" + DateTime.Now.DayOfYear + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + ".uws");
+					Application.StartupPath + "\\calendar_" + DateTime.Now.DayOfYear + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + ".uws", true);
 
 				return new UltraCalendarInfo();
 			}
@@ -413,13 +413,13 @@ namespace AlroNor.Calendar
 
 				foreach(DataRow taskDetail in taskDetails.Rows)
 				{
+					CalendarDataStore.FindAndDestroyAppointments(
+						new AppointmentKey(	AppointmentKeyType.AssignmentTask, 
+							Convert.ToInt32(taskDetail["Task_key"])
+							));
+
 					if(taskDetail["Due_date"] != System.DBNull.Value)
 					{
-						CalendarDataStore.FindAndDestroyAppointments(
-							new AppointmentKey(	AppointmentKeyType.AssignmentTask, 
-								Convert.ToInt32(taskDetail["Task_key"])
-								));
-
 						CalendarDataStore.AddAllDayAppointment( 
 							taskDetail["TaskName"].ToString(),
 							Convert.ToDateTime(taskDetail["Due_date"]), 
