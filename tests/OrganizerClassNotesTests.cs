@@ -83,11 +83,35 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode, Dump));
 			Assert.Equal(new[] { "Cells " + tag, "Genes " + tag }, Titles(classId));
 
-			// Delete Note, after confirmation.
+			// The list sorted by title, last first (its heading double-clicked twice): the note
+			// chosen there is the one saved on leaving and the one Delete Note deletes.
 			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
+			SortByTitleLastFirst(list);
+			Assert.Equal(new[] { "Genes " + tag, "Cells " + tag }, Listed(list));
+			list.CurrentCell.MoveTo(2, 2);
+			list.CurrentCell.MoveTo(1, 2);
+			Assert.Contains("Alleles " + tag, editor.RTF);
+			editor.RTF = @"{\rtf1\ansi Meiosis " + tag + @"\par}";
+			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode, Dump));
+			DataTable stored = DataAccess.GetAllClassNotesForClass(classId, "");
+			Assert.Contains("Meiosis " + tag, stored.Select("Note_title = 'Genes " + tag + "'")[0]["Notes"].ToString());
+			Assert.Contains("Mitosis " + tag, stored.Select("Note_title = 'Cells " + tag + "'")[0]["Notes"].ToString());
+			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
+			SortByTitleLastFirst(list);
 			list.CurrentCell.MoveTo(1, 2);
 			Assert.Equal(new[] { "Confirmation: Do you want to delete this Note ?" }, Answering(() => Tool("Delete Note").PerformClick(), Press("Yes"), Dump));
-			Assert.Single(Titles(classId));
+			Assert.Equal(new[] { "Cells " + tag }, Titles(classId));
+		}
+
+		/// <summary>The notes list's title heading double-clicked twice.</summary>
+		static void SortByTitleLastFirst(Syncfusion.Windows.Forms.Grid.GridDataBoundGrid list)
+		{
+			System.Drawing.Rectangle heading = (System.Drawing.Rectangle)typeof(Syncfusion.Windows.Forms.Grid.GridControlBase).GetMethod("GetCellBounds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, new object[] { 0, 2 });
+			for (int i = 0; i < 2; i++)
+			{
+				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, heading.X + 5, heading.Y + 5, 0) });
+				MouseUp(list, heading.X + 5, heading.Y + 5);
+			}
 		}
 
 		[Fact]
@@ -230,6 +254,12 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => Pick(Field<ComboBox>(notes, "cmbClass"), "Dept " + tag), Dump));
 			Assert.Equal(new[] { "Lecture " + tag }, Listed(list));
 			Assert.Contains("Cells divide", tern.Data);
+			// The editor entered again and again: one save when it loses the focus.
+			for (int i = 0; i < 3; i++)
+				typeof(Control).GetMethod("OnEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tern, new object[] { EventArgs.Empty });
+			object lostFocus = typeof(Control).GetField("LostFocusEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Delegate handlers = ((System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tern))[lostFocus];
+			Assert.Single(handlers.GetInvocationList(), h => h.Method.Name == "OnTern1LostFocus");
 
 			// New Note, titled and written; bold from the formatting bar.
 			Assert.Empty(Answering(Field<Button>(notes, "btnNewNote").PerformClick, Dump));

@@ -2363,13 +2363,14 @@ namespace RenvaBex
 			}
 
 			/// <summary>
-			/// The lost-focus autosave is attached each time the editor is entered. Every path that
-			/// leaves the editor by another route detaches it first.
+			/// The lost-focus autosave is attached, once, each time the editor is entered. Every path
+			/// that leaves the editor by another route detaches it first.
 			/// </summary>
 			private void OnTern1Enter(object sender, System.EventArgs e)
 			{
 				try
 				{
+					this.tern1.LostFocus -=new EventHandler(this.OnTern1LostFocus);
 					this.tern1.LostFocus +=new EventHandler(this.OnTern1LostFocus);
 				}
 				catch(Exception ex)

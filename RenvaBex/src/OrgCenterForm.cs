@@ -1031,9 +1031,9 @@ namespace RenvaBex
 			if(dtNotes!=null && dtNotes.Rows.Count>0)
 			{
 				// Grid row indexes start at 1, below the header row, so grid row N maps to
-				// dtNotes.Rows[N-1]. For example, grid row 3 is table row 2. Every note lookup in
-				// this form relies on this offset.
-				DataRow currentRow=dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1];
+				// dtNotes.DefaultView[N-1], the view the grid shows in its sort order. For example,
+				// grid row 3 is view row 2. Every note lookup in this form relies on this offset.
+				DataRow currentRow=dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row;
 				// A title still being typed in column 2 lives only in the cell renderer. It is
 				// copied into the row here so validation sees what the user typed, not the last
 				// committed value.
@@ -1121,6 +1121,7 @@ namespace RenvaBex
 			{	
 				dtNotes =AlroNor.DataAccess.GetAllClassNotesForClass(classId,txtFind.Text.Trim());
 				this.gridNoteList.DataSource=dtNotes;
+				dtNotes.DefaultView.ListChanged += new ListChangedEventHandler(this.OnNotesViewListChanged);
 				// With an empty result, the editor is cleared so it does not keep showing the
 				// previous class's note.
 				if(dtNotes.Rows.Count==0)
@@ -1164,7 +1165,7 @@ namespace RenvaBex
 					cmd.ExecuteScalar();
                     // The background image name is copied into the in-memory row too. Otherwise
                     // the next comparison against the row would show it as out of date.
-                    dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["BkgrdFileName"]=this.classHome1.notesEditor1.BackGroundImageFile;
+                    dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["BkgrdFileName"]=this.classHome1.notesEditor1.BackGroundImageFile;
 
 				}
 			
@@ -1212,13 +1213,13 @@ namespace RenvaBex
 				if(dtNotes.Rows.Count>0)
 				{
 					// Update classhome tern's data if its not updated
-					if(this.classHome1.notesEditor1.RTF != dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"].ToString())
+					if(this.classHome1.notesEditor1.RTF != dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"].ToString())
 					{
-						dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"] = this.classHome1.notesEditor1.RTF;
+						dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"] = this.classHome1.notesEditor1.RTF;
 
 					}
 					
-					currentRow=dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1];
+					currentRow=dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row;
 				}
 				// The new note is only created when the current note passes title validation.
 				// Otherwise focus goes back to the grid so the user can fix the title.
@@ -1334,7 +1335,7 @@ namespace RenvaBex
 					{
 						// The delete uses the key of the current grid row, read through the header
 						// offset, so the grid cursor has to be on the note to delete.
-						AlroNor.DataAccess.DeleteClassNotes(Convert.ToInt32(dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Class_note_key"]));
+						AlroNor.DataAccess.DeleteClassNotes(Convert.ToInt32(dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Class_note_key"]));
 						// Reloads the list afterwards. If no notes remain, PopulateData clears the
 						// editor.
 						PopulateData();
@@ -1360,12 +1361,12 @@ namespace RenvaBex
 				// through this handler.
 				this.classHome1.notesEditor1.TernLostFocus-=new NotesEditor.TernLostFocusHandler(this.OnNotesEditor1_TernLostFocus);
 				// Update classhome tern's data if its not updated
-				if(this.classHome1.notesEditor1.RTF != dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"].ToString())
+				if(this.classHome1.notesEditor1.RTF != dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"].ToString())
 				{
-					dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"] = this.classHome1.notesEditor1.RTF;
+					dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"] = this.classHome1.notesEditor1.RTF;
 				}
 				
-				DataRow currentRow=dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1];
+				DataRow currentRow=dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row;
 				if(OnSaveValidate(currentRow))
 				{
 					UpdateNotes(currentRow);
@@ -1377,6 +1378,15 @@ namespace RenvaBex
 			{
 				ErrorReportForm.ShowDialog(ex.Message, ex);
 			}
+		}
+		/// <summary>
+		/// A sort of the list brings another note to the current row: the editor shows that note,
+		/// as on entering its row, so that what is saved from the editor stays with the note.
+		/// </summary>
+		private void OnNotesViewListChanged(object sender, ListChangedEventArgs e)
+		{
+			if(e.ListChangedType == ListChangedType.Reset)
+				OnGridNoteList_RowEnter(this.gridNoteList, new GridRowEventArgs(this.gridNoteList.CurrentCell.RowIndex));
 		}
 		private void OnGridNoteList_RowEnter(object sender, GridRowEventArgs e)
 		{
@@ -1403,7 +1413,7 @@ namespace RenvaBex
 		{
 			// Leaving the title cell with an invalid title shows a warning and forces focus back
 			// into that cell. Leaving the date column (1) always moves to the title column.
-			if(gridNoteList.CurrentCell.ColIndex==2 && !OnSaveValidate(dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]))
+			if(gridNoteList.CurrentCell.ColIndex==2 && !OnSaveValidate(dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row))
 			{
 				MessageBox.Show("Please Enter Valid Note Title","Validation",MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.gridNoteList.CurrentCell.MoveTo(this.gridNoteList.CurrentCell.RowIndex,2,GridSetCurrentCellOptions.SetFocus);
@@ -1453,12 +1463,12 @@ namespace RenvaBex
 				{
                 
 					// Update classhome tern's data if its not updated
-					if(this.classHome1.notesEditor1.RTF != dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"].ToString())
+					if(this.classHome1.notesEditor1.RTF != dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"].ToString())
 					{
-						dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"] = this.classHome1.notesEditor1.RTF;
+						dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"] = this.classHome1.notesEditor1.RTF;
 					}
 				
-					DataRow currentRow=dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1];
+					DataRow currentRow=dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row;
 
 					// The search only runs after the current note has been validated and saved.
 					// Otherwise the reloaded list would drop the unsaved edits.
@@ -3019,7 +3029,7 @@ namespace RenvaBex
 				// The corrected text is copied into the current note row, read through the header
 				// offset, before AutoSave runs. AutoSave does not reach the database while
 				// isSpellCheck is set.
-				dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"]=classHome1.notesEditor1.RTF;
+				dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"]=classHome1.notesEditor1.RTF;
 				AutoSave();
 			}	
 		}
@@ -3033,7 +3043,7 @@ namespace RenvaBex
 			
 			if(this.dtNotes!=null && dtNotes.Rows.Count>0)
 			{
-				dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"]=classHome1.notesEditor1.RTF;
+				dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"]=classHome1.notesEditor1.RTF;
 				AutoSave();
 			}			
 		}
@@ -4256,19 +4266,19 @@ namespace RenvaBex
 				if(dtNotes!=null && dtNotes.Rows.Count>0)
 				{
 				// Update classhome tern's data if its not updated
-					if(this.classHome1.notesEditor1.RTF != dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"].ToString())
+					if(this.classHome1.notesEditor1.RTF != dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"].ToString())
 					{
-						dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Notes"] = this.classHome1.notesEditor1.RTF;
+						dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Notes"] = this.classHome1.notesEditor1.RTF;
 					}
 				
-					DataRow currentRow=dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1];
+					DataRow currentRow=dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row;
 					if(OnSaveValidate(currentRow))
 					{
 						UpdateNotes(currentRow);
 					}
 					else
 					{
-						AlroNor.DataAccess.DeleteClassNotes(Convert.ToInt32(dtNotes.Rows[this.gridNoteList.CurrentCell.RowIndex-1]["Class_note_key"]));
+						AlroNor.DataAccess.DeleteClassNotes(Convert.ToInt32(dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["Class_note_key"]));
 					}
 					savedSuccessfully=true;
 					isDuplicate=false;
