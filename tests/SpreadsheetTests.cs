@@ -255,6 +255,16 @@ namespace Enterprise.Tests
 			Assert.Equal(2, chart.Series.Count);
 			Assert.Equal(ChartSeriesType.Line, chart.Series[0].Type);
 			Assert.Equal(new[] { 4.0, 6.0 }, Enumerable.Range(0, chart.Series[0].Points.Count).Select(i => chart.Series[0].Points[i].YValues[0]));
+
+			// Its chart deleted and the sheet saved, it opens without it; opened in a window that
+			// shows another sheet's chart, it shows none.
+			SpreadSheetForm other = Sheet(path);
+			again.ActiveBorderPanel = Charts(again).Single();
+			Field<ContextMenu>(again, "contextMenu2").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Delete").PerformClick();
+			Assert.Empty(Answering(() => Click(again, "btnSaveSpreadSheet")));
+			Assert.Empty(Charts(Sheet(path)));
+			Assert.Equal(new[] { "Open" }, Answering(() => Click(other, "btnOpenSpreadSheet"), FileName(path)));
+			Assert.Empty(Charts(other));
 		}
 
 		[Fact]
@@ -282,6 +292,19 @@ namespace Enterprise.Tests
 			Answering(() => g.Close(), Press("No"));
 			Assert.True(g.IsDisposed);
 			Assert.Equal("250.00", Shown(Grid(Sheet(path)), 1, 1));
+
+			// Saved once, then Yes and the save fails (its folder gone): the window stays open with
+			// the changes.
+			string gone = Path.Combine(dir, "gone");
+			Directory.CreateDirectory(gone);
+			SpreadSheetForm h = Sheet();
+			Type(Grid(h), 1, 1, "7");
+			Answering(() => Click(h, "btnSaveSpreadSheet"), FileName(Path.Combine(gone, "week.ses")));
+			Directory.Delete(gone, true);
+			Type(Grid(h), 1, 1, "8");
+			Answering(() => h.Close(), Press("Yes"));
+			Assert.False(h.IsDisposed);
+			Assert.True(Grid(h).Modified);
 		}
 
 		[Fact]

@@ -1182,6 +1182,10 @@ namespace ZentaLor
                     gridControl1.Model = GridModel.LoadBinary(this.openFileDlg.FileName);
                     this.Text = this.openFileDlg.FileName;
                     this.currentFileName = this.openFileDlg.FileName;
+                    // The previous sheet's charts go with it.
+                    foreach (Control ctrl in new ArrayList(this.gridControl1.Controls))
+                        if (ctrl is BorderPanel)
+                            this.gridControl1.Controls.Remove(ctrl);
                     this.DesrializeChatrs();
                 }
             }
@@ -1194,7 +1198,7 @@ namespace ZentaLor
         /// <summary>
         /// Saves to currentFileName, or asks for a name first when the sheet has never been saved.
         /// isSaved reports the outcome to OnSpreadSheetFormClosing: false when the dialog is
-        /// dismissed, true after a successful write.
+        /// dismissed or the save fails, true after a successful write.
         /// </summary>
         private void OnSaveSpreadSheetClick(object sender, System.EventArgs e)
         {
@@ -1236,6 +1240,7 @@ namespace ZentaLor
             }
             catch (Exception ex)
             {
+                this.isSaved = false;
                 CalvaZo.ErrorReportForm.ShowDialog(string.Empty, ex);
             }
         }
@@ -2321,7 +2326,7 @@ namespace ZentaLor
 
         /// <summary>
         /// Collects one record per chart panel on the grid, in control order. With no chart panels
-        /// nothing is written, and any existing companion file stays as it is.
+        /// nothing is written, and any existing companion file is deleted.
         /// </summary>
         private void SaveCharts()
         {
@@ -2339,6 +2344,10 @@ namespace ZentaLor
                 if (allChartProp.Length > 0)
                 {
                     this.SerializeCharts(allChartProp);
+                }
+                else
+                {
+                    System.IO.File.Delete(this.currentFileName.Substring(0, this.currentFileName.IndexOf(".ses")) + ".chart");
                 }
             }
             catch (Exception ex)
