@@ -142,6 +142,9 @@ namespace Enterprise.Tests
 			Assert.Equal("SELECT b.Title, b.Authors AS 'Who'\n\nFROM\nbiblio AS b INNER JOIN citationXassignment AS x ON b.Ref_key = x.citation_key"
 				+ "\n\nWHERE\n\tx.assignment_key = 4\n\nORDER BY Title DESC", q.GetSQL());
 			Assert.StartsWith("SELECT COUNT(*) AS Count\n\nFROM\nbiblio AS b INNER JOIN", q.GetCountSQL());
+			// A join on another operator compares with that operator.
+			Assert.Equal("biblio AS b LEFT OUTER JOIN citationXassignment AS x ON b.Ref_key < x.citation_key",
+				Join.CreateLeftOuterJoin(new Column(biblio, "Ref_key"), new Column(links, "citation_key"), "<").GetSqlString(false, false, true));
 
 			SelectQuery s = new SelectQuery("one");
 			s.AddResultColumn(new Column(new Table("facts"), "Label"));

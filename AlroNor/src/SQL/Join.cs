@@ -117,10 +117,9 @@ namespace AlroNor.SQL
 				if(where_ != null)
 					return where_;
 
-				// With no explicit condition, the two columns are compared with equality, whatever
-				// operator was given.
+				// With no explicit condition, the two columns are compared with the operator given.
 				Where where = new Where(Where.AND);
-				where.AddCondition(new WhereCondition(this.Column1, WhereComparitor.Equals, this.Column2));
+				where.AddCondition(new WhereCondition(this.Column1 + " " + operatr_ + " " + this.Column2));
 				return where;
 			}
 		}
