@@ -264,6 +264,9 @@ namespace Enterprise.Tests
 				Assert.Equal("Ada Lovelace", (string)splash.Invoke((Func<string>)(() => splash.Controls.Find("lblUserName", true).Single().Text)));
 				Assert.True(SplashForm.isTrail);
 
+				// The status and the closing come from this thread, not the splash's: the splash's
+				// own thread touches its window.
+				Control.CheckForIllegalCrossThreadCalls = true;
 				SplashForm.SetStatus("Loading the calendar");
 				Assert.Equal("Loading the calendar", (string)splash.Invoke((Func<string>)(() => splash.Controls.Find("lblNotify", true).Single().Text)));
 				Assert.Equal("Loading the calendar", SplashForm.LogEntries.Last().LogEntry);
@@ -275,6 +278,7 @@ namespace Enterprise.Tests
 			}
 			finally
 			{
+				Control.CheckForIllegalCrossThreadCalls = false;
 				File.WriteAllText(config, saved);
 			}
 		}

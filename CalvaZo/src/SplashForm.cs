@@ -203,7 +203,11 @@ namespace CalvaZo
         // Called by the splash thread's start delegate
         private static void ShowForm()
         {
-            ms_frmSplash = new SplashForm();
+            SplashForm splash = new SplashForm();
+            // The handle is made on this thread before the form is handed out, so SetStatus and
+            // CloseForm can always marshal to it.
+            IntPtr handle = splash.Handle;
+            ms_frmSplash = splash;
             // Application.Run runs this form's message loop and blocks this thread until the form
             // closes.
             Application.Run(ms_frmSplash);
@@ -229,10 +233,12 @@ namespace CalvaZo
         /// <param name="newStatus">current state represented in words/description</param>
         public static void SetStatus(string newStatus)
         {
-            if (ms_frmSplash == null)
+            SplashForm splash = ms_frmSplash;
+            if (splash == null)
                 return;
 
-            ms_frmSplash.Notify = newStatus;
+            // The label belongs to the splash thread, so that thread sets it.
+            splash.Invoke(new MethodInvoker(delegate { splash.Notify = newStatus; }));
         }
         #endregion
 
