@@ -180,6 +180,15 @@ namespace Enterprise.Tests
 			Application.DoEvents();
 			Text(g).RTFOutput = false;
 			Assert.Equal("Green and flat", Text(g).Data.TrimEnd());
+			// An entry's editor not painted yet (never shown) gives its text back unchanged.
+			TreeListNode leaves = Tree(g).Nodes[0].Nodes[0];
+			object rtf = leaves["RTF"];
+			using (OutlineElementEditor hidden = new OutlineElementEditor())
+			{
+				hidden.EditNode(leaves);
+				hidden.EndEdit();
+			}
+			Assert.Equal(rtf, leaves["RTF"]);
 
 			// Closing with unsaved changes asks; Cancel keeps the window, No closes it.
 			Type(g, " and veined");

@@ -32,7 +32,8 @@ namespace ZalriVio
 		{
 			get 
 			{ 
-				return tern1.Data;
+				// Until the first paint the text waits in pendingRTF_, not in the editor.
+				return isInitialPaint_ ? pendingRTF_ : tern1.Data;
 			}
 			set 
 			{ 
