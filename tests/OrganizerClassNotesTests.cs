@@ -83,11 +83,14 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode, Dump));
 			Assert.Equal(new[] { "Cells " + tag, "Genes " + tag }, Titles(classId));
 
-			// The list sorted by title, last first (its heading double-clicked twice): the note
-			// chosen there is the one saved on leaving and the one Delete Note deletes.
+			// The list sorted by title, last first (its heading double-clicked twice): what was
+			// typed is kept in its note, the editor shows the note now chosen, and the note chosen
+			// there is the one saved on leaving and the one Delete Note deletes.
 			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
+			editor.RTF = @"{\rtf1\ansi Prophase " + tag + @"\par}";
 			SortByTitleLastFirst(list);
 			Assert.Equal(new[] { "Genes " + tag, "Cells " + tag }, Listed(list));
+			Assert.Contains("Alleles " + tag, editor.RTF);
 			list.CurrentCell.MoveTo(2, 2);
 			list.CurrentCell.MoveTo(1, 2);
 			Assert.Contains("Alleles " + tag, editor.RTF);
@@ -95,7 +98,7 @@ namespace Enterprise.Tests
 			Assert.Empty(Answering(() => tree.FocusedNode = tree.FocusedNode.ParentNode, Dump));
 			DataTable stored = DataAccess.GetAllClassNotesForClass(classId, "");
 			Assert.Contains("Meiosis " + tag, stored.Select("Note_title = 'Genes " + tag + "'")[0]["Notes"].ToString());
-			Assert.Contains("Mitosis " + tag, stored.Select("Note_title = 'Cells " + tag + "'")[0]["Notes"].ToString());
+			Assert.Contains("Prophase " + tag, stored.Select("Note_title = 'Cells " + tag + "'")[0]["Notes"].ToString());
 			Assert.Empty(Answering(() => oc.Tree.SelectClassNotes(classId), Dump));
 			SortByTitleLastFirst(list);
 			list.CurrentCell.MoveTo(1, 2);

@@ -107,6 +107,8 @@ namespace RenvaBex
 		private System.Windows.Forms.RichTextBox text;
 		private System.Data.DataTable termsTbl;
 		private System.Data.DataTable dtNotes;
+		// The note whose text the editor was loaded with.
+		private DataRow noteInEditor;
 		private bool isSpellCheck = false;
 		public bool spellCheckComplete = false;
 
@@ -1165,7 +1167,7 @@ namespace RenvaBex
 					cmd.ExecuteScalar();
                     // The background image name is copied into the in-memory row too. Otherwise
                     // the next comparison against the row would show it as out of date.
-                    dtNotes.DefaultView[this.gridNoteList.CurrentCell.RowIndex-1].Row["BkgrdFileName"]=this.classHome1.notesEditor1.BackGroundImageFile;
+                    currentRow["BkgrdFileName"]=this.classHome1.notesEditor1.BackGroundImageFile;
 
 				}
 			
@@ -1380,13 +1382,21 @@ namespace RenvaBex
 			}
 		}
 		/// <summary>
-		/// A sort of the list brings another note to the current row: the editor shows that note,
-		/// as on entering its row, so that what is saved from the editor stays with the note.
+		/// A sort of the list brings another note to the current row. The editor's text is saved
+		/// to the note it was loaded from first; then the editor shows the note now at the current
+		/// row, as on entering its row, so that what is saved from the editor stays with its note.
 		/// </summary>
 		private void OnNotesViewListChanged(object sender, ListChangedEventArgs e)
 		{
-			if(e.ListChangedType == ListChangedType.Reset)
+			if(e.ListChangedType == ListChangedType.Reset && noteInEditor != null && noteInEditor.Table == dtNotes)
+			{
+				if(this.classHome1.notesEditor1.RTF != noteInEditor["Notes"].ToString())
+				{
+					noteInEditor["Notes"] = this.classHome1.notesEditor1.RTF;
+					UpdateNotes(noteInEditor);
+				}
 				OnGridNoteList_RowEnter(this.gridNoteList, new GridRowEventArgs(this.gridNoteList.CurrentCell.RowIndex));
+			}
 		}
 		private void OnGridNoteList_RowEnter(object sender, GridRowEventArgs e)
 		{
@@ -1397,6 +1407,7 @@ namespace RenvaBex
 				if(dtNotes!=null && dtNotes.Rows.Count>0 &&  dtNotes.Rows.Count >= e.RowIndex-1)
 				{
 					classHome1.notesEditor1.RTF= dtNotes.DefaultView[e.RowIndex-1]["Notes"].ToString();
+					noteInEditor = dtNotes.DefaultView[e.RowIndex-1].Row;
 				}
 			}
 			catch(Exception ex)
