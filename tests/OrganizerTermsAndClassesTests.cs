@@ -181,6 +181,11 @@ namespace Enterprise.Tests
 			Validate(day);
 		}
 
+		static void RenameTable(string from, string to)
+		{
+			new System.Data.SqlClient.SqlCommand("EXEC sp_rename '" + from + "', '" + to + "'", DataAccess.ConnectionTMDB).ExecuteNonQuery();
+		}
+
 		static string[] Schedule(int classKey)
 		{
 			return DataAccess.GetClassSchedulesForClass(classKey).Select().Select(r => r["DayOfWeek"] + Convert.ToDateTime(r["Lecture_start"]).ToString(" HH:mm ") + r["Lecture_minutes"] + " " + r["WeeksScheduled"]).OrderBy(d => d).ToArray();
@@ -265,6 +270,13 @@ namespace Enterprise.Tests
 			Assert.Equal(new[] { "02:00 PM", "04:00 PM", "08:15 AM", "09:45 AM" }, new[] { days[2], days[5] }.SelectMany(d => new[] { "dtpStartTime", "dtpEndTime" }.Select(p => Field<Control>(d.TimeRangeSelector, p).Text)));
 			Assert.Equal("Odd", days[5].WeeksScheduled);
 			Times(days[5], "Odd", "08:15 AM", "10:00 AM");
+			// A database call that fails in the save shows its error and leaves the editor open.
+			RenameTable("class_schedule", "class_schedule_gone");
+			List<string> failed;
+			try { failed = Answering(() => Field<Button>(editor, "btnCancelSave").PerformClick()); }
+			finally { RenameTable("class_schedule_gone", "class_schedule"); }
+			Assert.Equal(new[] { "Error" }, failed);
+			Assert.Equal(ClassHomeTabs.ClassSetup, home.SelectedTab);
 			Assert.Empty(Answering(() => Field<Button>(editor, "btnCancelSave").PerformClick()));
 			Assert.Equal(new[] { "2 14:00 120 All", "5 08:15 105 Odd" }, Schedule(classKey));
 

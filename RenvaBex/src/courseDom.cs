@@ -841,9 +841,9 @@ namespace RenvaBex
 
 
 		/// <summary>
-		/// Save to the database
+		/// Save to the database; false when a database call failed (the error is shown)
 		/// </summary>
-		public void Save()
+		public bool Save()
 		{
 			try
 			{
@@ -932,10 +932,12 @@ namespace RenvaBex
 					// Rebinding picks up the class's real key, so a new class's schedules now
 					// filter by its own id.
 					BindClassSchedules(this.CurrentClass);//show schedule correctly for new class
+					return true;
 			}
 			catch (Exception ex)
 			{
 				CalvaZo.ErrorReportForm.ShowDialog(ex.Message, ex); 
+				return false;
 			}
 		}
 
@@ -1932,13 +1934,11 @@ namespace RenvaBex
 					}
 				}
 
-				// ClassEditComplete is raised only when validation passes. Save reports its own
-				// errors instead of throwing.
+				// ClassEditComplete is raised only when validation passes and Save succeeds. Save
+				// reports its own errors and returns false instead of throwing.
 				if (ValidateData() == true)
 				{
-					this.Save();
-					
-					if (this.ClassEditComplete != null)
+					if (this.Save() && this.ClassEditComplete != null)
 						this.ClassEditComplete(this, Convert.ToInt32(row["Class_key"]));
 				}
 			}
