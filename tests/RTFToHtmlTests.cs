@@ -91,6 +91,13 @@ namespace Enterprise.Tests
 				Assert.Contains("<b></Font><Font face=\"" + input.Font.Name + "\" size=1 color=\"#FF0000\">Hello", html);
 				Assert.Contains(" world", html);
 				Assert.EndsWith("</Font></Body></Html>", html);
+				// Converted again before Clear All: the new font and colour, with no message.
+				input.SelectAll();
+				input.SelectionFont = new Font(FontFamily.GenericSerif, 12);
+				input.SelectionColor = Color.Blue;
+				Click(form, "Show RTF");
+				Assert.Empty(Suite.Answering(() => Click(form, "Show Html")));
+				Assert.Contains("<Font face=\"" + FontFamily.GenericSerif.Name + "\" size=4 color=\"#0000FF\">Hello world", form.Controls["htmlTxtBx"].Text);
 				Click(form, "Clear All");
 				Assert.Equal("", form.RTF);
 				Assert.Equal("", form.Controls["htmlTxtBx"].Text);

@@ -328,8 +328,7 @@ namespace RTFToHTML
 
 		/// <summary>
 		/// Reads entries shaped like "{\fN name;}" until the closing brace. Each entry is stored as
-		/// key "fN" mapped to the font name. A duplicate key throws on Add, and the message is
-		/// shown.
+		/// key "fN" mapped to the font name, replacing a name that an earlier text gave that key.
 		/// </summary>
 		private void GetFontsTable()
 		{
@@ -347,7 +346,7 @@ namespace RTFToHTML
 					nIndex = lastIndex+1;
 					lastIndex = rtfTxtBx.Text.IndexOf(";", nIndex);
 					string tmp2 = rtfTxtBx.Text.Substring(nIndex, lastIndex - nIndex);
-					this.fontNamesHT.Add(tmp,tmp2);
+					this.fontNamesHT[tmp] = tmp2;
 					// Skips the ";" and the "}" that close the entry.
 					nIndex = lastIndex + 2;
 				}while(rtfTxtBx.Text.Substring(nIndex,1) !="}");
@@ -394,7 +393,7 @@ namespace RTFToHTML
 					tmp = rtfTxtBx.Text.Substring(nIndex, lastIndex - nIndex);
 					col.BLUE = Int32.Parse(tmp.Substring(4,tmp.Length - 4));
 					nIndex = lastIndex + 1;
-					fontColorsHT.Add("cf" + fontCnt.ToString(),col);
+					fontColorsHT["cf" + fontCnt.ToString()] = col;
 					fontCnt++;
 				}
 				while(rtfTxtBx.Text.Substring(nIndex,1) !="}");
